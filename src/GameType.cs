@@ -1,0 +1,28 @@
+using UnityEngine;
+using FishStructs;
+
+public class GameType : MonoBehaviour {
+	public static GameType instance;
+	public UILabel normalAreaNameLabel;
+	public UILabel challengeAreaNameLabel;
+	void Awake()
+	{
+		instance = this;
+	}
+	
+	public void Show(bool bShow)
+	{
+		gameObject.GetComponent<ShowAnimation>().Show(bShow);
+	}
+	
+	public void setAreaName()
+	{
+		// With no normal areas, the normal label keeps its old text.
+		if (Singleton<HallManager>.instance.listArea.Count > 0)
+		{
+			normalAreaNameLabel.text = Singleton<HallManager>.instance.listArea[0].area_name;		
+		}
+		// challengeArea is read without a null check.
+		challengeAreaNameLabel.text = Singleton<HallManager>.instance.challengeArea.area_name;				
+	}
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+public class NumberSprites : MonoBehaviour
+{
+	public Sprite[] spritelist;
+	
+	private static NumberSprites instance;
+	
+	public static NumberSprites Instance{
+		get { 
+		    return instance; 
+		}
+	}
+	
+	
+	void Awake()
+	{
+		instance = this;
+	}
+	
+	/// <summary>
+	/// Only digits 0 to 9 map to a sprite, and anything else gives null, so spritelist needs ten
+	/// entries.
+	/// </summary>
+	public Sprite GetSpriteByNum(int _num)
+	{
+		if(_num > 9 || _num < 0)
+			return null;
+		else
+			return spritelist[_num];
+	}
+}

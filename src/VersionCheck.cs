@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class VersionCheck
+{
+	public VersionCheck()
+	{
+	}
+
+	public static void Check()
+	{
+	}
+}
