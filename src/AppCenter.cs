@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using QWDebug;
 using SLua;
 
 [CustomLuaClass]//Lua反射需要这个属性

@@ -129,7 +129,7 @@ class CDataExchange : DataModule
         }
 
         // Sent even when every entry was filtered out.
-        EventSystem.sendEvent((int)Events.DATA_GET_GIFT_LIST, null, (int)EventModule.MODULE_EXCHANGE);
+        EventSystem.sendEvent((int)game_events.LIST_GIFT_SHOP, null, (int)EventModule.MODULE_EXCHANGE);
     }
 
     /// <summary>
@@ -305,7 +305,7 @@ class CDataExchange : DataModule
         itemData.name = data.itemName;
         // Replaces any earlier entry for the same id.
         _dataItemList[itemData.itemTypeID] = itemData;
-        EventSystem.sendEvent((int)ItemEventType.GET_ITEM_DATA_EVENT, itemData, (int)EventModule.MODULE_EXCHANGE);
+        EventSystem.sendEvent(UI_EVENT_DEF.FRESH_ITEM, itemData, (int)EventModule.MODULE_EXCHANGE);
     }
 
     /// <summary>
@@ -320,7 +320,7 @@ class CDataExchange : DataModule
         {
             return;
         }
-        EventSystem.sendEvent((int)ItemEventType.GET_ITEM_DESC_EVENT, data, (int)EventModule.MODULE_EXCHANGE);
+        EventSystem.sendEvent((int)game_events.QUERY_ITEM_DESC, data, (int)EventModule.MODULE_EXCHANGE);
 
 
 

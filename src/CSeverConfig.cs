@@ -182,7 +182,7 @@ public class CSeverConfig : Singleton<CSeverConfig>
     private void onResult(NetWork.servInfo serv)
     {
         // Only an IPv4 literal replaces the host. Other results keep the host name.
-        if (serv.ipFamily == ADDRESS_FAMILY.IPv4 &&  serv.isIp )
+        if (serv.ipFamily == NetWork.IP_FAMILY.IP_V4 &&  serv.isIp )
         {
             _recharge_server = serv.strIp;
         }

@@ -50,7 +50,7 @@ public class EnterNoticeWindow : MonoBehaviour
         finalLineHeight = (float)labelMessage.fontSize;
 
         // A socket disconnect hides this dialog so it does not stay open over a dead connection.
-        EventSystem.register(EventType.SOCKET_STATUS_DISCONNECT, onDisconnect);
+        EventSystem.register((int)GlobalEvent.EVENT_ID.CONNECT_DISCONNECT, onDisconnect);
     }
 
 

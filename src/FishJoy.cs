@@ -78,7 +78,7 @@ public class FishJoy : MonoBehaviour
         Singleton<SceneManager>.instance.OnLeaveGame += new SceneManager.LeaveGameDelegate(onLeaveGame);
         Singleton<SceneManager>.instance.OnStartGame += new SceneManager.StartGameDelegate(onStartGame);
         JoyManager.instance.OnJoyGameStart += new JoyManager.JoyGameStartDelegate(onStartGame);
-            EventSystem.register(1, new onEventFunc(onDisconnect), 0);
+            EventSystem.register((int)GlobalEvent.EVENT_ID.CONNECT_DISCONNECT, new onEventFunc(onDisconnect), 0);
     }
 
     public void Show(bool bShow)

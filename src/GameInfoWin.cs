@@ -141,7 +141,7 @@ public class GameInfoWin : MonoBehaviour
         SceneManager.instance.OnStartGame += onGameStart;
         SceneManager.instance.OnLeaveGame += onLeaveGame;
 
-        EventSystem.register(EventSystem.Type.DISCONNECT, onDisconnect);
+        EventSystem.register((int)GlobalEvent.EVENT_ID.CONNECT_DISCONNECT, onDisconnect);
     }
 
     /// <summary>

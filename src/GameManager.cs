@@ -445,7 +445,7 @@ public class GameManager : MonoBehaviour
         // logged-in state and re-enables auto login.
         if (haveLogind)
         {
-            EventSystem.sendEvent((int)GlobalEvent.EVENT_ID.CONNECT_SHUT,null,0);
+            EventSystem.sendEvent((int)AllEvent.LogOut,null,0);
             haveLogind = false;
             autoLogin = true;
         }
@@ -678,7 +678,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     void _relogin()
     {
-        EventSystem.sendEvent((int)GlobalEvent.EVENT_ID.CONNECT_SHUT,null,0);
+        EventSystem.sendEvent((int)AllEvent.LogOut,null,0);
         stopLoginTimeout();
         if (Global.channel == "anzhi" || Global.channel == "cr_huawei_gc")
         {

@@ -68,7 +68,7 @@ public class HallManager : Singleton<HallManager>
 
     private void _recLogin(int id, byte[] buff)
     {
-        EventSystem.sendEvent(EVENTTYPE.LOGINSUCCESS, null,0);
+        EventSystem.sendEvent((int)Global.GameEvent.LOGIN, null,0);
         uint stones = 0;
         if (Global.userInfo != null)
         {

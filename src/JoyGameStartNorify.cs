@@ -31,7 +31,7 @@ public class JoyGameStartNorify : MonoBehaviour
 
     void Start()
     {
-        EventSystem.register(EventSystem.Type.DISCONNECT, onDisconnect);
+        EventSystem.register((int)GlobalEvent.EVENT_ID.CONNECT_DISCONNECT, onDisconnect);
     }
 
     private void onDisconnect(int id, object parm)

@@ -63,7 +63,7 @@ public partial class JoyManager : MonoBehaviour
     void Start()
     {
         init();
-        EventSystem.register((int)EventEnum.EVERNT_LOGIN, onLogin);
+        EventSystem.register((int)Global.GameEvent.LOGIN, onLogin);
     }
 
     void onLogin(int nEvent,System.Object param)

@@ -21,7 +21,7 @@ public class JoySignNotify : MonoBehaviour
     {
         Singleton<SceneManager>.instance.OnLeaveGame += new SceneManager.LeaveGameDelegate(onLeaveGame);
 
-        EventSystem.register((int)EventEnum.EVERNT_LOGIN,onLogin);
+        EventSystem.register((int)Global.GameEvent.LOGIN,onLogin);
 
         Singleton<SceneManager>.instance.OnStartGame += new SceneManager.StartGameDelegate(onGameStart);
     }
@@ -32,7 +32,7 @@ public class JoySignNotify : MonoBehaviour
         // target and method.
         Singleton<SceneManager>.instance.OnLeaveGame -= new SceneManager.LeaveGameDelegate(onLeaveGame);
 
-        EventSystem.unregEvent((int)EventEnum.EVERNT_LOGIN, onLogin);
+        EventSystem.unregEvent((int)Global.GameEvent.LOGIN, onLogin);
 
         Singleton<SceneManager>.instance.OnStartGame -= new SceneManager.StartGameDelegate(onGameStart);
     }

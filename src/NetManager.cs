@@ -192,20 +192,20 @@ public class NetManager : MonoBehaviour
                 {
 
                     client.status = NET_STATE.NOTCONNT;
-                    EventSystem.sendEvent(ECMDEvent.ECMDEvent_NetConnectFailed, client.server, 1);
+                    EventSystem.sendEvent((int)GlobalEvent.EVENT_ID.CONNECT_FAILED, client.server, 1);
                 }
                 else if (client.status == NET_STATE.DISCONNECT)
                 {
                     client.status = NET_STATE.NOTCONNT;
 
-                    EventSystem.sendEvent(ECMDEvent.ECMDEvent_NetDisconnect, client.server, 1);
+                    EventSystem.sendEvent((int)GlobalEvent.EVENT_ID.CONNECT_DISCONNECT, client.server, 1);
                     // After removal, the next getClient for this type builds a new client.
                     _clientList.Remove(client.server.nType);
                 }
                 else if (client.status == NET_STATE.CONNECTSUCC)
                 {
                     client.status = NET_STATE.ESTABLISHED;
-                    EventSystem.sendEvent(ECMDEvent.ECMDEvent_NetConnectSucc, client.server, 1);
+                    EventSystem.sendEvent((int)GlobalEvent.EVENT_ID.CONNECT_SUCCESS, client.server, 1);
                 }
             }
         }

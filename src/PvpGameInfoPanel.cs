@@ -103,7 +103,7 @@ public class PvpGameInfoPanel : MonoBehaviour {
         Singleton<SceneManager>.instance.OnStartGame += onGameStart;
         JoyManager.instance.OnJoyGameStart += onJoyGameStart;
 
-        EventSystem.register(EventId.GameEventLogin, onLogin, 0);
+        EventSystem.register((int)Global.GameEvent.LOGIN, onLogin, 0);
     }
 
     void OnDestroy()
@@ -116,7 +116,7 @@ public class PvpGameInfoPanel : MonoBehaviour {
         Singleton<SceneManager>.instance.OnStartGame -= onGameStart;
         JoyManager.instance.OnJoyGameStart -= onJoyGameStart;
 
-        EventSystem.unregEvent(EventId.GameEventLogin, onLogin, 0);
+        EventSystem.unregEvent((int)Global.GameEvent.LOGIN, onLogin, 0);
     }
 
     /// <summary>

@@ -20,7 +20,7 @@ public class PvpHelpWindow : MonoBehaviour {
 
 	void Start () {
 
-        EventSystem.register(1, onDisconnect, 0);
+        EventSystem.register((int)GlobalEvent.EVENT_ID.CONNECT_DISCONNECT, onDisconnect, 0);
     }
 
     void onDisconnect(int id, object parm)

@@ -58,7 +58,7 @@ public class PvpRankWindow : MonoBehaviour {
     {
         Singleton<PvpManager>.instance.OnPvpRank += onRecieveRank;
 
-        EventSystem.register(1, onDisconnect, 0);
+        EventSystem.register((int)GlobalEvent.EVENT_ID.CONNECT_DISCONNECT, onDisconnect, 0);
     }
 
     void Update()

@@ -36,11 +36,11 @@ public class RealNameAuthenticationWidget : MonoBehaviour {
     {
         updateRealNameAuthenticationWidget();
 
-        EventSystem.register(EventID.USER_LOGIN_SUCESS, onLogin);
+        EventSystem.register((int)Global.GameEvent.LOGIN, onLogin);
     }
     void OnDisable()
     {
-        EventSystem.unregEvent(EventID.USER_LOGIN_SUCESS, onLogin);
+        EventSystem.unregEvent((int)Global.GameEvent.LOGIN, onLogin);
     }
 
     private void onButtonClicked()

@@ -38,7 +38,7 @@ public class VipPackagePanel : MonoBehaviour
         scrollView = this.transform.Find("Window/Background/BottomBackground/ScrollView").GetComponent<UIScrollView>();
         dataVipPackage = DataCenter.getModule<DataVipPackage>();
 
-        EventSystem.register((int)EventType.NetEvent.Login, onLogin);
+        EventSystem.register((int)Global.GameEvent.LOGIN, onLogin);
     }
 
     void onLogin(int id,object parm)

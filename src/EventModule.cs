@@ -1,0 +1,7 @@
+/// <summary>
+/// Module name CDataExchange sends under.
+/// </summary>
+public enum EventModule
+{
+    MODULE_EXCHANGE
+}
