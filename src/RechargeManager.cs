@@ -142,10 +142,10 @@ public class RechargeManager : MonoBehaviour
 
         // The server's totals replace the local ones instead of adding to them.
         Global.userInfo.total_recharge = (double)msg.total_recharge;
-        Global.userInfo.vip = (int)msg.vip;
-        Global.userInfo.money = (int)msg.money;
-        Global.userInfo.coin = (int)msg.coin;
-        Global.userInfo.ticket = (int) msg.ticket;
+        Global.userInfo.vip = (uint)msg.vip;
+        Global.userInfo.money = (uint)msg.money;
+        Global.userInfo.coin = (uint)msg.coin;
+        Global.userInfo.ticket = (uint) msg.ticket;
         HallWindow.Instance.SetMainUserData();
 
         RechargePanel.Instance.updateShow();
