@@ -135,11 +135,11 @@ namespace NetWork
                 string datastr = string.Empty;
                 if (_isEncrypt)
                 {
-                    _strUrl = string.Format("http://119.29.29.29/d?dn={0}&id={1}&ttl=1", serverInfo, _id);
+                    _strUrl = string.Format("{2}/d?dn={0}&id={1}&ttl=1", serverInfo, _id, CConfigManage.getString("HTTPDNS_SERVER", string.Empty));
                 }
                 else
                 {
-                    _strUrl = string.Format("http://119.29.29.29/d?dn={0}", _server.strServer);
+                    _strUrl = string.Format("{1}/d?dn={0}", _server.strServer, CConfigManage.getString("HTTPDNS_SERVER", string.Empty));
                 }
                 _www = new WWW(_strUrl);
                 _timer = System.DateTime.Now.Ticks;
