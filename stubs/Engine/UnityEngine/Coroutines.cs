@@ -86,6 +86,14 @@ namespace UnityEngine
             if (!more || c.finished)
             {
                 Finish(c);
+                // The engine resumes a coroutine that waits on this one as soon as it ends.
+                foreach (Coroutine waiter in running.ToArray())
+                {
+                    if (waiter.waitCoroutine == c && !waiter.owner.destroyed && waiter.owner.m_GameObject.activeInHierarchy)
+                    {
+                        Advance(waiter);
+                    }
+                }
                 return;
             }
             c.yieldFrame = Time.frameCount;
