@@ -1,10 +1,11 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// State the whole client shares: the build and channel, the servers to start from, the switches
 /// the server sends, and the logged-in player.
 /// </summary>
-public static partial class Global
+public static class Global
 {
     public enum GameEvent
     {
@@ -75,5 +76,21 @@ public static partial class Global
         url = string.Empty;
         version = 0;
         return false;
+    }
+
+    /// <summary>
+    /// Local position at which a widget of the given size along the edge's axis lies just beyond
+    /// that screen edge, centred along the other axis.
+    /// </summary>
+    public static Vector3 TweenOutScreenEdge(ScreenEdge edge, float size, UIWidget.Pivot pivot)
+    {
+        if (edge == ScreenEdge.Left)
+        {
+            // Share of the widget on the right of its pivot.
+            float right = pivot == UIWidget.Pivot.Left ? 1f : (pivot == UIWidget.Pivot.Right ? 0f : 0.5f);
+            return new Vector3(-Screen.width * 0.5f - right * size, 0f, 0f);
+        }
+        // Left, Center and Right pivots all sit halfway up the widget.
+        return new Vector3(0f, -Screen.height * 0.5f - size * 0.5f, 0f);
     }
 }
