@@ -24,7 +24,12 @@ public class EventDelegate
 
     public bool Execute()
     {
-        if (mCallback == null && mTarget != null && !string.IsNullOrEmpty(mMethodName))
+        if (mMethodName != null && mTarget == null)
+        {
+            // The target was destroyed.
+            return false;
+        }
+        if (mCallback == null && mMethodName != null)
         {
             MethodInfo method = FindMethod(mTarget.GetType(), mMethodName);
             if (method != null)
