@@ -140,7 +140,7 @@ public static class FrameDelayCall {
 			inited = true;
 			
 			//计时方法
-			UpdateManager.AddUpdate(null,0,OnUpdate);
+			SCUpdate.UpdateManager.AddUpdate(null,0,OnUpdate);
 		}
 	}
 	

@@ -29,7 +29,7 @@ public static class LinearTween {
 		if(!isInit)
 		{
 			isInit = true;
-			UpdateManager.AddUpdate(null,0,OnUpdate);
+			SCUpdate.UpdateManager.AddUpdate(null,0,OnUpdate);
 		}
 	}
 

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public static class Configs
+{
+    public static bool DebugMode = false;
+
+    public static string buddleID
+    {
+        get { return Application.identifier; }
+    }
+}

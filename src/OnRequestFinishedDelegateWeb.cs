@@ -1,0 +1,4 @@
+/// <summary>
+/// Told the downloaded length once a plain web download has finished.
+/// </summary>
+public delegate void OnRequestFinishedDelegateWeb(int length);
