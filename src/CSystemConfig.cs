@@ -112,7 +112,7 @@ public class CSystemConfig
         // The top level must be an object whose values are arrays. Each element is kept as its
         // ToString text.
         LitJson.JsonData jdParse = LitJson.JsonMapper.ToObject(fileText.text);
-        IDictionary<string, LitJson.JsonData> dic = jdParse.Inst_Object;
+        IDictionary<string, LitJson.JsonData> dic = System.Linq.Enumerable.ToDictionary(jdParse.Keys, k => k, k => jdParse[k]);
 
 
 
