@@ -19,7 +19,7 @@ public static class sc
 
     public static GameObject LoadPrefab(string name)
     {
-        return new GameObject(name);
+        return GameObject.CreatePlaceholderAsset(name);
     }
 
     public class HallGameManager
