@@ -6,6 +6,6 @@ public static class Configs
 
     public static string buddleID
     {
-        get { return Application.identifier; }
+        get { return ExternalInterface._GetCFBundleID(); }
     }
 }

@@ -58,14 +58,14 @@ public static class SC_MessageBox
     private static void addButton(GameObject box, string name, string text, Action<object> call, object arg)
     {
         Text label = addText(box, name, text, Color.white);
-        Button btn = label.gameObject.AddComponent<Button>();
-        btn.onClick.AddListener(() =>
+        // Clicks reach the box through UIEventListener, as they reach every window of this client.
+        UIEventListener.Get(label.gameObject).onClick = delegate (GameObject go)
         {
             GameObject.Destroy(box);
             if (call != null)
             {
                 call(arg);
             }
-        });
+        };
     }
 }
