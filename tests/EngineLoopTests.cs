@@ -115,4 +115,28 @@ public class EngineLoopTests
         Assert.Same(root.transform, panel.transform.parent);
         Assert.Equal("child", panel.transform.GetChild(0).name);
     }
+
+    // On a placeholder (scene content that is not here) Find makes the missing path, GetComponent
+    // adds the component and its inspector fields get blank objects, so CoinNumber can clone its
+    // Model and draw three digits; an object the code builds itself stays empty, as in Unity.
+    [Fact]
+    public void PlaceholderFindAndGetComponentCreateWhatTheCodeBuiltDoesNot()
+    {
+        EngineLoop.Reset();
+        new GameObject("sprites").AddComponent<ScoreNumSprites>().spritelist = new Sprite[10];
+        GameObject root = GameObject.CreatePlaceholder("GameScene");
+        CoinNumber coins = root.transform.Find("Score/Coins").GetComponent<CoinNumber>();
+        Assert.NotNull(coins.Model);
+
+        Assert.Equal(3, coins.showNum(305, new Vector3(10f, 0f, 0f)));
+        Transform third = coins.transform.GetChild(2);
+        Assert.Equal("Num_2", third.name);
+        Assert.Equal(new Vector3(20f, 0f, 0f), third.localPosition);
+        Assert.NotNull(third.GetComponent<SpriteRenderer>());
+
+        GameObject plain = new GameObject("plain");
+        Assert.Null(plain.transform.Find("Score"));
+        Assert.Null(plain.GetComponent<CoinNumber>());
+        Assert.Null(plain.AddComponent<CoinNumber>().Model);
+    }
 }

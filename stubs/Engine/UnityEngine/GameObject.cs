@@ -125,6 +125,10 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c.m_GameObject = this;
             components.Add(c);
+            if (isPlaceholder)
+            {
+                Placeholders.FillFields(c);
+            }
             EngineLoop.ComponentAdded(c);
             return c;
         }
@@ -159,6 +163,16 @@ namespace UnityEngine
         }
 
         public Component GetComponent(Type type)
+        {
+            Component found = FindComponent(type);
+            if (found == null && isPlaceholder)
+            {
+                found = AddForPlaceholder(type);
+            }
+            return found;
+        }
+
+        internal Component FindComponent(Type type)
         {
             foreach (Component c in components)
             {
@@ -195,14 +209,19 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>(bool includeInactive)
         {
-            return (T)(object)FindInChildren(typeof(T), includeInactive);
+            Component found = FindInChildren(typeof(T), includeInactive);
+            if (found == null && isPlaceholder)
+            {
+                found = AddForPlaceholder(typeof(T));
+            }
+            return (T)(object)found;
         }
 
         internal Component FindInChildren(Type type, bool includeInactive)
         {
             if (includeInactive || activeInHierarchy)
             {
-                Component c = GetComponent(type);
+                Component c = FindComponent(type);
                 if (c != null)
                 {
                     return c;
@@ -246,7 +265,12 @@ namespace UnityEngine
 
         public T GetComponentInParent<T>()
         {
-            return (T)(object)FindInParent(typeof(T));
+            Component found = FindInParent(typeof(T));
+            if (found == null && isPlaceholder)
+            {
+                found = AddForPlaceholder(typeof(T));
+            }
+            return (T)(object)found;
         }
 
         internal Component FindInParent(Type type)
@@ -257,7 +281,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                Component c = t.m_GameObject.GetComponent(type);
+                Component c = t.m_GameObject.FindComponent(type);
                 if (c != null)
                 {
                     return c;
@@ -335,7 +359,7 @@ namespace UnityEngine
                 {
                     return go;
                 }
-                Transform found = go.m_Transform.Find(string.Join("/", parts, 1, parts.Length - 1));
+                Transform found = go.m_Transform.FindExisting(string.Join("/", parts, 1, parts.Length - 1));
                 if (found != null && found.m_GameObject.activeInHierarchy)
                 {
                     return found.m_GameObject;

@@ -1,4 +1,11 @@
-// Stand-in for the scenes and prefabs that are not here: placeholder objects (design section 2).
+// Stand-in for the scenes and prefabs that are not here (design section 2). A placeholder object
+// stands for scene or prefab content: looking into it by name or by component type finds what the
+// prefab would have held, made blank on first use. Objects the code builds itself are left as in Unity.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
 namespace UnityEngine
 {
     public sealed partial class GameObject
@@ -16,6 +23,153 @@ namespace UnityEngine
             GameObject go = new GameObject(name, true);
             go.isPlaceholder = true;
             return go;
+        }
+
+        Component AddForPlaceholder(Type type)
+        {
+            if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.ContainsGenericParameters)
+            {
+                return null;
+            }
+            return AddComponentInternal(type);
+        }
+    }
+
+    internal static class Placeholders
+    {
+        const int MaxDepth = 6;
+        const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+        static readonly List<Type> filling = new List<Type>();
+
+        // Transform.Find: below a placeholder, a missing child is the prefab's child, made blank.
+        internal static Transform Find(Transform from, string path)
+        {
+            Transform t = from;
+            foreach (string part in path.Split('/'))
+            {
+                if (part.Length == 0)
+                {
+                    continue;
+                }
+                Transform next = t.FindExisting(part);
+                if (next == null)
+                {
+                    if (!t.m_GameObject.isPlaceholder)
+                    {
+                        return null;
+                    }
+                    next = CreateChild(t, part);
+                }
+                t = next;
+            }
+            return t;
+        }
+
+        static Transform CreateChild(Transform parent, string name)
+        {
+            GameObject child = new GameObject(name, parent.m_GameObject.isAsset);
+            child.isPlaceholder = true;
+            child.layer = parent.m_GameObject.layer;
+            child.m_Transform.m_Parent = parent;
+            parent.m_Children.Add(child.m_Transform);
+            return child.m_Transform;
+        }
+
+        // Gives a new component on a placeholder the objects its prefab would have set in the
+        // inspector: each null object field gets a blank child named after the field.
+        internal static void FillFields(Component c)
+        {
+            Type type = c.GetType();
+            if (filling.Count >= MaxDepth || filling.Contains(type))
+            {
+                return;
+            }
+            filling.Add(type);
+            try
+            {
+                for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+                {
+                    foreach (FieldInfo f in t.GetFields(Flags))
+                    {
+                        if (Cloner.IsSerialized(f) && !f.IsDefined(typeof(HideInInspector), false) && f.GetValue(c) == null)
+                        {
+                            FillField(c, f);
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                filling.Remove(type);
+            }
+        }
+
+        static void FillField(Component owner, FieldInfo f)
+        {
+            Type type = f.FieldType;
+            if (type.IsArray)
+            {
+                if (IsObjectType(type.GetElementType()))
+                {
+                    f.SetValue(owner, Array.CreateInstance(type.GetElementType(), 0));
+                }
+                return;
+            }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                if (IsObjectType(type.GetGenericArguments()[0]))
+                {
+                    f.SetValue(owner, Activator.CreateInstance(type));
+                }
+                return;
+            }
+            if (!IsObjectType(type) || type.IsAbstract)
+            {
+                return;
+            }
+            if (typeof(MonoBehaviour).IsAssignableFrom(type))
+            {
+                Component existing = FindInScene(type);
+                if (existing != null)
+                {
+                    f.SetValue(owner, existing);
+                    return;
+                }
+            }
+            if (filling.Contains(type))
+            {
+                return;
+            }
+            Transform child = owner.transform.FindExisting(f.Name) ?? CreateChild(owner.transform, f.Name);
+            if (type == typeof(GameObject))
+            {
+                f.SetValue(owner, child.m_GameObject);
+            }
+            else
+            {
+                f.SetValue(owner, child.m_GameObject.FindComponent(type) ?? child.m_GameObject.AddComponentInternal(type));
+            }
+        }
+
+        static bool IsObjectType(Type type)
+        {
+            return type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type);
+        }
+
+        static Component FindInScene(Type type)
+        {
+            foreach (GameObject go in EngineLoop.LiveObjects())
+            {
+                foreach (Component c in go.components)
+                {
+                    if (c.GetType() == type && !c.destroyed)
+                    {
+                        return c;
+                    }
+                }
+            }
+            return null;
         }
     }
 }

@@ -221,7 +221,7 @@ namespace UnityEngine
                 {
                     if (go.CompareTag("MainCamera") && go.activeInHierarchy)
                     {
-                        Camera c = go.GetComponent<Camera>();
+                        Camera c = (Camera)go.FindComponent(typeof(Camera));
                         if (c != null)
                         {
                             return c;

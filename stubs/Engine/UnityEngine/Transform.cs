@@ -171,7 +171,7 @@ namespace UnityEngine
 
         public Transform Find(string name)
         {
-            return FindExisting(name);
+            return Placeholders.Find(this, name);
         }
 
         public Transform FindChild(string name)

@@ -1,0 +1,385 @@
+// Stand-in for the device's screen and touch input: a text console (design section 3) that runs the
+// frame loop on the wall clock and takes one command a line.
+using System;
+using System.Collections;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+
+namespace UnityEngine
+{
+    public static class ConsoleHost
+    {
+        const float FrameTime = 1f / 30f;
+        const string Usage = "? commands: show [path] | click path | type path text | key KeyCode | touch x y | wait seconds | quit";
+
+        public static string Execute(string line)
+        {
+            StringBuilder sb = new StringBuilder();
+            StringWriter w = new StringWriter(sb);
+            w.NewLine = "\n";
+            try
+            {
+                Run(line.Trim(), w);
+            }
+            catch (Exception e)
+            {
+                w.WriteLine("error " + e.GetType().Name + ": " + e.Message);
+            }
+            return sb.ToString();
+        }
+
+        public static void Run(TextReader input, TextWriter output)
+        {
+            BlockingCollection<string> lines = new BlockingCollection<string>();
+            Thread reader = new Thread(() =>
+            {
+                string l;
+                while ((l = input.ReadLine()) != null)
+                {
+                    lines.Add(l);
+                }
+                lines.CompleteAdding();
+            });
+            reader.IsBackground = true;
+            reader.Start();
+
+            Stopwatch clock = Stopwatch.StartNew();
+            double nextFrame = 0;
+            while (!EngineLoop.QuitRequested && !lines.IsCompleted)
+            {
+                int waitMs = (int)Math.Max(0, (nextFrame - clock.Elapsed.TotalSeconds) * 1000);
+                string line;
+                if (lines.TryTake(out line, waitMs))
+                {
+                    output.Write(Execute(line));
+                    output.Flush();
+                    continue;
+                }
+                if (clock.Elapsed.TotalSeconds >= nextFrame)
+                {
+                    EngineLoop.Step(FrameTime);
+                    nextFrame = Math.Max(nextFrame + FrameTime, clock.Elapsed.TotalSeconds - 0.5);
+                }
+            }
+            if (!EngineLoop.QuitRequested)
+            {
+                Application.Quit();
+            }
+        }
+
+        static void Run(string line, TextWriter w)
+        {
+            string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
+            {
+                return;
+            }
+            switch (words[0])
+            {
+                case "show":
+                    Show(words.Length > 1 ? words[1] : null, w);
+                    return;
+                case "click":
+                    if (words.Length == 2)
+                    {
+                        Click(words[1], w);
+                        return;
+                    }
+                    break;
+                case "type":
+                    if (words.Length >= 2)
+                    {
+                        string rest = line.Substring(4).TrimStart();
+                        int gap = rest.IndexOfAny(new[] { ' ', '\t' });
+                        TypeText(words[1], gap < 0 ? string.Empty : rest.Substring(gap + 1).TrimStart(), w);
+                        return;
+                    }
+                    break;
+                case "key":
+                    KeyCode key;
+                    if (words.Length == 2 && Enum.TryParse(words[1], true, out key))
+                    {
+                        Input.PressKey(key);
+                        return;
+                    }
+                    break;
+                case "touch":
+                    float x;
+                    float y;
+                    if (words.Length == 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+                        && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+                    {
+                        Input.PressAt(x, y);
+                        return;
+                    }
+                    break;
+                case "wait":
+                    float seconds;
+                    if (words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+                    {
+                        Wait(seconds);
+                        return;
+                    }
+                    break;
+                case "quit":
+                    Application.Quit();
+                    return;
+            }
+            w.WriteLine(Usage);
+        }
+
+        // Runs frames for that much game time, no faster than the wall clock, so that replies from
+        // network threads arrive as they would on a device.
+        static void Wait(float seconds)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            int frames = Math.Max(1, (int)Math.Round(seconds / FrameTime));
+            for (int i = 1; i <= frames && !EngineLoop.QuitRequested; i++)
+            {
+                EngineLoop.Step(FrameTime);
+                int ahead = (int)((i * FrameTime - clock.Elapsed.TotalSeconds) * 1000);
+                if (ahead > 0)
+                {
+                    Thread.Sleep(ahead);
+                }
+            }
+        }
+
+        // A path is the names from a root object down, "a/b/c".
+        static GameObject Resolve(string path)
+        {
+            string[] parts = path.Trim('/').Split(new[] { '/' }, 2);
+            GameObject fallback = null;
+            foreach (GameObject root in EngineLoop.Roots())
+            {
+                if (root.name != parts[0])
+                {
+                    continue;
+                }
+                Transform t = parts.Length == 1 ? root.transform : root.transform.FindExisting(parts[1]);
+                if (t != null)
+                {
+                    if (t.gameObject.activeInHierarchy)
+                    {
+                        return t.gameObject;
+                    }
+                    fallback = fallback ?? t.gameObject;
+                }
+            }
+            return fallback;
+        }
+
+        static void Show(string path, TextWriter w)
+        {
+            if (path == null)
+            {
+                foreach (GameObject root in EngineLoop.Roots())
+                {
+                    ShowTree(root, 0, w);
+                }
+                return;
+            }
+            GameObject go = Resolve(path);
+            if (go == null)
+            {
+                w.WriteLine("no object " + path);
+                return;
+            }
+            ShowTree(go, 0, w);
+        }
+
+        static void ShowTree(GameObject go, int depth, TextWriter w)
+        {
+            if (!go.activeSelf)
+            {
+                return;
+            }
+            StringBuilder sb = new StringBuilder();
+            sb.Append(' ', depth * 2).Append(go.name);
+            foreach (Component c in go.components)
+            {
+                string value;
+                if (TryWidgetValue(c, out value))
+                {
+                    sb.Append("  ").Append(c.GetType().Name).Append("=\"").Append(value).Append('"');
+                }
+            }
+            w.WriteLine(sb.ToString());
+            foreach (Transform child in go.transform.m_Children.ToArray())
+            {
+                ShowTree(child.m_GameObject, depth + 1, w);
+            }
+        }
+
+        // A widget's shown value: its public string text, else its public value.
+        static bool TryWidgetValue(Component c, out string value)
+        {
+            value = null;
+            if (c is Transform || c.destroyed)
+            {
+                return false;
+            }
+            object v;
+            if (TryRead(c, "text", typeof(string), out v) || TryRead(c, "value", null, out v))
+            {
+                value = Convert.ToString(v, CultureInfo.InvariantCulture) ?? string.Empty;
+                return true;
+            }
+            return false;
+        }
+
+        static bool TryRead(object target, string name, Type requiredType, out object value)
+        {
+            value = null;
+            Type type = target.GetType();
+            PropertyInfo p = type.GetProperty(name, BindingFlags.Instance | BindingFlags.Public);
+            if (p != null && p.CanRead && p.GetIndexParameters().Length == 0 && (requiredType == null || p.PropertyType == requiredType))
+            {
+                try
+                {
+                    value = p.GetValue(target);
+                    return true;
+                }
+                catch (TargetInvocationException)
+                {
+                    return false;
+                }
+            }
+            FieldInfo f = type.GetField(name, BindingFlags.Instance | BindingFlags.Public);
+            if (f != null && (requiredType == null || f.FieldType == requiredType))
+            {
+                value = f.GetValue(target);
+                return true;
+            }
+            return false;
+        }
+
+        static Component FindByTypeName(GameObject go, string typeName)
+        {
+            foreach (Component c in go.components)
+            {
+                if (c.GetType().Name == typeName && !c.destroyed)
+                {
+                    return c;
+                }
+            }
+            return null;
+        }
+
+        static bool HasOwnOnClick(Component c)
+        {
+            return Messages.Find(c.GetType(), "OnClick", 0) != null;
+        }
+
+        // A tap as the UI library delivers it: the listener's press and click delegates, the button's
+        // click list, and the OnClick message. A part that answers OnClick itself gets only the message.
+        static void Click(string path, TextWriter w)
+        {
+            GameObject go = Resolve(path);
+            if (go == null)
+            {
+                w.WriteLine("no object " + path);
+                return;
+            }
+            if (!go.activeInHierarchy)
+            {
+                w.WriteLine("inactive " + path);
+                return;
+            }
+            Component listener = FindByTypeName(go, "UIEventListener");
+            if (listener != null && !HasOwnOnClick(listener))
+            {
+                Delegate onPress = ReadField(listener, "onPress") as Delegate;
+                if (onPress != null)
+                {
+                    Call(onPress, go, true);
+                    Call(onPress, go, false);
+                }
+                Delegate onClick = ReadField(listener, "onClick") as Delegate;
+                if (onClick != null)
+                {
+                    Call(onClick, go);
+                }
+            }
+            Component button = FindByTypeName(go, "UIButton");
+            if (button != null && !HasOwnOnClick(button))
+            {
+                object list = ReadField(button, "onClick");
+                if (list != null)
+                {
+                    Type eventDelegate = list.GetType().IsGenericType ? list.GetType().GetGenericArguments()[0] : null;
+                    MethodInfo execute = eventDelegate == null ? null : eventDelegate.GetMethod("Execute", BindingFlags.Public | BindingFlags.Static, null, new[] { list.GetType() }, null);
+                    if (execute != null)
+                    {
+                        Call(execute, null, list);
+                    }
+                }
+            }
+            go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        }
+
+        // As in the engine, a handler that throws is logged and the tap goes on.
+        static void Call(Delegate handler, params object[] args)
+        {
+            try
+            {
+                handler.DynamicInvoke(args);
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException ?? e);
+            }
+        }
+
+        static void Call(MethodInfo method, object target, params object[] args)
+        {
+            try
+            {
+                method.Invoke(target, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException ?? e);
+            }
+        }
+
+        static object ReadField(object target, string name)
+        {
+            object value;
+            return TryRead(target, name, null, out value) ? value : null;
+        }
+
+        static void TypeText(string path, string text, TextWriter w)
+        {
+            GameObject go = Resolve(path);
+            if (go == null)
+            {
+                w.WriteLine("no object " + path);
+                return;
+            }
+            Component input = FindByTypeName(go, "UIInput");
+            if (input == null)
+            {
+                w.WriteLine("no UIInput on " + path);
+                return;
+            }
+            PropertyInfo p = input.GetType().GetProperty("value", BindingFlags.Instance | BindingFlags.Public);
+            if (p != null && p.CanWrite)
+            {
+                p.SetValue(input, text);
+                return;
+            }
+            FieldInfo f = input.GetType().GetField("value", BindingFlags.Instance | BindingFlags.Public);
+            if (f != null)
+            {
+                f.SetValue(input, text);
+            }
+        }
+    }
+}
