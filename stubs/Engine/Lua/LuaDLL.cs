@@ -21,7 +21,7 @@ namespace LuaInterface
 
     public class LuaIndexes
     {
-        public static int LUA_GLOBALSINDEX = -10002;
+        public const int LUA_GLOBALSINDEX = -10002;
     }
 
     public class LuaDLL
