@@ -23,6 +23,11 @@ namespace UnityEngine
             Task.Run(Fetch);
         }
 
+        public static WWW LoadFromCacheOrDownload(string url, int version)
+        {
+            return new WWW(url);
+        }
+
         async Task Fetch()
         {
             try
@@ -89,6 +94,12 @@ namespace UnityEngine
         public string data
         {
             get { return text; }
+        }
+
+        // A downloaded bundle is a blank one: its assets are blank placeholders of the type asked for.
+        public AssetBundle assetBundle
+        {
+            get { return m_Done && m_Error == null ? new AssetBundle() : null; }
         }
 
         public void Dispose()
