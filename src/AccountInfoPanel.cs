@@ -101,13 +101,13 @@ public class AccountInfoPanel : MonoBehaviour
             }else
             {
                 showInfoPanel();
-                MainApp.Instance.SetHallSubState((int)HallState.SubMenu.MAIN_MENU);
+                MainApp.Instance.SetHallSubState(HallSubState.HSS_Main);
                 HallController.Instance.ChangeWindow(HallSunWin.Hall);
             }
         }else
         {
             init();
-            MainApp.Instance.SetHallSubState((int)HallState.SubMenu.SETTING);
+            MainApp.Instance.SetHallSubState(HallSubState.SETTING);
             GuideManager.instance.hideBindNotifyInHall();
         }
     }

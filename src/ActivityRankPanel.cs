@@ -39,12 +39,12 @@ public class ActivityRankPanel : MonoBehaviour
         {
             // Closing resets the hall sub-state before switching back to the hall window. Opening
             // only marks the friendly-match state, and the caller does the window change.
-            MainApp.Instance.SetHallSubState((int)EntityDef.HallDef.Hall_Null);
+            MainApp.Instance.SetHallSubState(HallSubState.None);
 			HallController.Instance.ChangeWindow(HallSunWin.Hall);
         }
         else
         {
-            MainApp.Instance.SetHallSubState((int)EntityDef.HallDef.Hall_FriendBattle);
+            MainApp.Instance.SetHallSubState(HallSubState.Hall_FriendBattle);
         }
     }
 

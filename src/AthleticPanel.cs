@@ -225,7 +225,7 @@ public class AthleticPanel : MonoBehaviour
         if (ticket > 0)
         {
             isRewardWinActive = true;
-            NotifyWindow.instance.showMessage(message, NotifyWindow.ButtonTotal.OneButton, _clickSure);
+            NotifyWindow.instance.showMessage(message, NotifyType.confirm, _clickSure);
         }
     }
 

@@ -145,7 +145,7 @@ public class BroadcastManager:Singleton<BroadcastManager> {
     /// <param name="buff"></param>
     private void _recStopServerNotice(int id, byte[] buff) {
         FishStructs.StopServerNotice interface_ = new FishStructs.StopServerNotice(buff);
-        NotifyWindow.instance.showMessage(interface_.note, MessageBoxType.OK);
+        NotifyWindow.instance.showMessage(interface_.note, NotifyType.confirm);
     }
 
     /// <summary>

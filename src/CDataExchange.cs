@@ -354,11 +354,11 @@ class CDataExchange : DataModule
         // A zero item id shows one notice and any other id shows another.
         if (data.item_typeid == 0)
         {
-            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130374), NotifyWindow.NOTIFY_BTN.NOTIFY_BTN_YES, null);
+            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130374), NotifyType.confirm, null);
         }
         else
         {
-            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130375), NotifyWindow.NOTIFY_BTN.NOTIFY_BTN_YES, null);
+            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130375), NotifyType.confirm, null);
         }
 
         // The report is sent only when the item is in the shop list. With an empty list, getItem
@@ -389,11 +389,11 @@ class CDataExchange : DataModule
         }
         if (data.item_typeid == 0)
         {
-            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130374), NotifyWindow.NOTIFY_BTN.NOTIFY_BTN_YES, null);
+            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130374), NotifyType.confirm, null);
         }
         else
         {
-            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130375), NotifyWindow.NOTIFY_BTN.NOTIFY_BTN_YES, null);
+            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130375), NotifyType.confirm, null);
         }
         // Same reporting rule as _recBuyItemRespone.
         GiftShopInfo pInfo = getItem(data.item_typeid);

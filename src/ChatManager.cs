@@ -58,7 +58,7 @@ public class ChatManager : Singleton<ChatManager>
 
         if (data.flag == 0)//玩家不在线
         {
-            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130258), MessageBoxType.OK);
+            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130258), NotifyType.confirm);
         }
         else
         {

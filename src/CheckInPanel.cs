@@ -88,7 +88,7 @@ public class CheckInPanel : MonoBehaviour
         if (true == black.activeInHierarchy)
         {
             // 关闭签到窗口
-            MainApp.Instance.SetHallSubState(MainApp.HallSubState.None);
+            MainApp.Instance.SetHallSubState(HallSubState.None);
             black.SetActive(false);
         }
         else
@@ -349,12 +349,12 @@ public class CheckInPanel : MonoBehaviour
         GameObject black = transform.Find("Window/black").gameObject;
         if (visible)
         {
-            MainApp.Instance.SetHallSubState(MainApp.HallSubState.CheckInPanel);
+            MainApp.Instance.SetHallSubState(HallSubState.CheckInPanel);
             black.SetActive(true);
         }
         else
         {
-            MainApp.Instance.SetHallSubState(MainApp.HallSubState.None);
+            MainApp.Instance.SetHallSubState(HallSubState.None);
             // On the first close, the VIP package is shown instead of the room list, and only
             // once.
             if (isFirstTime)

@@ -97,7 +97,7 @@ public class CountDownWindow : MonoBehaviour {
         if(time <= 0)
         {
             Singleton<SceneManager>.instance.reqLeaveGame();
-            MainApp.Instance.SetHallSubState(HallSubScene.HallState_RoomList);
+            MainApp.Instance.SetHallSubState(HallSubState.RoomList);
             this.gameObject.SetActive(false);
             isComplete = true;
         }

@@ -67,7 +67,7 @@ public class DailyTaskManager : Singleton<DailyTaskManager>
         }
         else
         {
-            NotifyWindow.instance.showMessage(LanguageMgr.getValue(150065), NotifyWindow.ShowType.CONFIRME, null,false);
+            NotifyWindow.instance.showMessage(LanguageMgr.getValue(150065), NotifyType.confirm, null,false);
         }
     }
 

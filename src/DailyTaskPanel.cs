@@ -104,7 +104,7 @@ public class DailyTaskPanel : MonoBehaviour
 
 		if (!bShow)
 		{
-			MainApp.Instance.SetHallSubState(MainApp.HallSubState.None);
+			MainApp.Instance.SetHallSubState(HallSubState.None);
 			HallController.Instance.ChangeWindow(HallSunWin.Hall);
 		}
         else

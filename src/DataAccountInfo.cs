@@ -4,6 +4,11 @@
 /// </summary>
 public class DataAccountInfo : DataModule
 {
+    public const int SET = 0;
+    public const int VERIFIED = 1;
+    public const int VERIFYING = 2;
+    public const int VERIFIED_FAILD = 3;
+
     public int authenticationStatus;
     public string idCard = string.Empty;
     public string name = string.Empty;

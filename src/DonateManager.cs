@@ -52,7 +52,7 @@ public class DonateManager : Singleton<DonateManager> {
             NotifyWindow.instance.showMessage(
                 LanguageMgr.getValue(130006),
                 2,
-                LeaveGame, showClose: false);
+                LeaveGame, false);
         }
     }
 

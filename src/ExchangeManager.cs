@@ -137,7 +137,7 @@ public class ExchangeManager : MonoBehaviour
                 strMessage = string.Format("兑换失败\n\n{0}",
                 getErrMsg(msg.result, msg.ret_msg));
             sc.gameManager.ExchangeFishFailed();
-            NotifyWindow.instance.showMessage(strMessage, showClose: false, notifyType: 1, notifyBtnClick: returnHall);
+            NotifyWindow.instance.showMessage(strMessage, 1, returnHall, false);
         }
         else
         {
@@ -215,13 +215,13 @@ public class ExchangeManager : MonoBehaviour
                     msg.ret_msg);
                 else
                     str = string.Format("兑换失败,确认退出？");
-                NotifyWindow.instance.showMessage(str, 2, confirm, showClose: false);
+                NotifyWindow.instance.showMessage(str, 2, confirm, false);
             }
             else
             {
                 str = string.Format("兑换失败\n\n{0},确认退出？",
                 getErrMsg(msg.result, msg.ret_msg));
-                NotifyWindow.instance.showMessage(str, 2, confirm, showClose: false);
+                NotifyWindow.instance.showMessage(str, 2, confirm, false);
             }
         }
     }

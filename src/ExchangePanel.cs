@@ -83,13 +83,13 @@ public class ExchangePanel : MonoBehaviour
         gobjWindow.SetActive(bShow);
         if(!bShow)
         {
-            MainApp.Instance.SetHallSubState(SubGameUIStatus.HALL_MAIN);
+            MainApp.Instance.SetHallSubState(HallSubState.HSS_Main);
             HallController.Instance.ChangeWindow(HallSunWin.Hall);
             clearItemPanel();
         }
         else
         {
-            MainApp.Instance.SetHallSubState(SubGameUIStatus.EXCHANGE_PANEL);
+            MainApp.Instance.SetHallSubState(HallSubState.EXCHANGE_PANEL);
             refreshUI();
         }
     }

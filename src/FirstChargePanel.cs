@@ -48,7 +48,7 @@ public class FirstChargePanel : MonoBehaviour
         window.GetComponent<ShowAnimation>().Show(bShow);
         if (!bShow)
         {
-            MainApp.Instance.SetHallSubState(SubGameUIStatus.HALL_MAIN);
+            MainApp.Instance.SetHallSubState(HallSubState.HSS_Main);
             HallController.Instance.ChangeWindow(HallSunWin.Hall); 
         }
         else
@@ -59,7 +59,7 @@ public class FirstChargePanel : MonoBehaviour
                 itemID = Singleton<HallManager>.instance.rechargeList[0].recharge_id;
                 updateUI(itemID);
             }
-            MainApp.Instance.SetHallSubState(SubGameUIStatus.FIRST_RECHARGE);
+            MainApp.Instance.SetHallSubState(HallSubState.FIRST_RECHARGE);
         }
     }
 

@@ -19,7 +19,7 @@ public class FishJoy : MonoBehaviour
     public PvPWindow pvpWindow;
     PvpHelpWindow helpWindow;
 
-    ActivityGameType _selectRoom;
+    InfoType _selectRoom;
 
     void Awake()
     {
@@ -34,12 +34,12 @@ public class FishJoy : MonoBehaviour
 
         UIEventListener.Get(joinJoyBtn).onClick = (go) =>
         {
-            onRoomClick(ActivityGameType.Joy);
+            onRoomClick(InfoType.Joy);
         };
 
         UIEventListener.Get(joinPkBtn).onClick = (go) =>
         {
-            onRoomClick(ActivityGameType.Pvp);
+            onRoomClick(InfoType.PVP);
         };
 
         // Buttons are shown or hidden from server switch flags once at wake; call refreshUI again
@@ -47,12 +47,12 @@ public class FishJoy : MonoBehaviour
         refreshUI();
     }
 
-    public void onRoomClick(ActivityGameType type)
+    public void onRoomClick(InfoType type)
     {
         _selectRoom = type;
         // A PvP click is dropped while in a game whose room has roomFlag 1; other cases request
         // room status for the chosen type.
-        if (type == ActivityGameType.Pvp)
+        if (type == InfoType.PVP)
         {
             if (Singleton<SceneManager>.instance.IsInGame)
             {
@@ -105,7 +105,7 @@ public class FishJoy : MonoBehaviour
     /// </summary>
     public void showWin()
     {
-        if (_selectRoom == ActivityGameType.Joy)
+        if (_selectRoom == InfoType.Joy)
         {
             showJoyWin();
         }

@@ -4,6 +4,14 @@ using FishStructs;
 
 public class FriendManager : Singleton<FriendManager>
 {
+	/// <summary>
+	/// FriendInfo.today_gift: 1 once gold has been given to the friend today.
+	/// </summary>
+	public enum GiveStatus
+	{
+		HAVE_GIVEN = 1,
+	}
+
 	public delegate void OnFriendListChanged();
 
 	//event

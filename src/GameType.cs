@@ -2,6 +2,10 @@ using UnityEngine;
 using FishStructs;
 
 public class GameType : MonoBehaviour {
+	// GameWindow.gameType is 1 in a match room; a joy match started from a normal room is 2.
+	public const int MatchGame = 1;
+	public const int JoyGame = 2;
+
 	public static GameType instance;
 	public UILabel normalAreaNameLabel;
 	public UILabel challengeAreaNameLabel;

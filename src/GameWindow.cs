@@ -153,7 +153,7 @@ public class GameWindow : MonoBehaviour
 		// notify by the time seats are reset.
 		gobjWindow.SetActive(visible);     
 		if(visible){
-			MainApp.Instance.SetGameState(GameState.GAME_STATE_GAMING);
+			MainApp.Instance.SetGameState(GAME_STATE.GAME_STATE_GAMESENCE);
 			InitWindow();		//游戏界面初始化，各座位显示哪些按钮等等操作
 		}
 	}
@@ -609,7 +609,7 @@ public class GameWindow : MonoBehaviour
 		//发送离开游戏房间消息
 		Singleton<SceneManager>.instance.reqLeaveGame();
 		GameNotify.instance.hideMobileChargeNotify();
-		MainApp.Instance.SetGameState(GameState.GAME_STATE_HALL);
+		MainApp.Instance.SetGameState(GAME_STATE.GAME_STATE_HALL);
 		// The current bullet count goes into the debug log when the player leaves.
 		DebugProcess.addLog("RocketRocketRocketRocketRocketRocketRocket:::::::::" + Singleton<SceneManager>.instance.bulletCount);
 	}
@@ -933,7 +933,7 @@ public class GameWindow : MonoBehaviour
 		GameController.Instance.Leave();
 		Singleton<RoomManager>.instance.reqRoom(Singleton<HallManager>.instance.challengeArea.area_id);
 		HallController.Instance.ChangeWindow(HallSunWin.Challenge);
-		MainApp.Instance.SetGameState(GameState.GAME_STATE_HALL);
+		MainApp.Instance.SetGameState(GAME_STATE.GAME_STATE_HALL);
 	}
 	
 	public void setGameTime(float leftTime) {

@@ -398,4 +398,5 @@ public enum HallSunWin
     VipNoticeWindow,
     PK,
     DailyTask,
+    None,
 }

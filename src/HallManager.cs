@@ -3,6 +3,15 @@ using UnityEngine;
 
 public class HallManager : Singleton<HallManager>
 {
+    /// <summary>
+    /// AreaInfo.area_flags; ordinary areas send 0.
+    /// </summary>
+    public enum AreaFlag
+    {
+        FAST_AREA = 1,
+        PVP_AREA = 2,
+    }
+
     //当用户信息变化时触发的事件
     public delegate void OnUserInfoChanged();
     public event OnUserInfoChanged onUserInfoChanged;

@@ -230,14 +230,14 @@ public partial class JoyManager : MonoBehaviour
         if (rc.result == (int)JOY_SIGN_UP_ERROR.CODE_JOY_SCHEDULE_COIN_NOT_ENOUGH||
             rc.result==(int)JOY_SIGN_UP_ERROR.CODE_JOY_SCHEDULE_DIAMOND_NOT_ENOUGH)
         {
-            NotifyWindow.instance.showMessage(notify, (int)MESSAGE_TYPE.ERROR_OK_CANCEL,()=>{
+            NotifyWindow.instance.showMessage(notify, NotifyType.yesNo,()=>{
                 JoyWindow.instance.showWindow(false);
                 Singleton<ShopManager>.instance.reqShopList(ShopListRequestType.Shop);
             });
         }
         else
         {
-            NotifyWindow.instance.showMessage(notify, (int)MESSAGE_TYPE.NOTICE_OK);
+            NotifyWindow.instance.showMessage(notify, NotifyType.confirm);
         }
 
         if (rc.result == 1)

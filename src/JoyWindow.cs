@@ -237,7 +237,7 @@ public class JoyWindow : MonoBehaviour
     void _showSignUpNotify()
     {
         string notify = string.Format(LanguageMgr.getValue(LanguageKey.JOY_COST_HINT), _info.costNum);
-        NotifyWindow.instance.showMessage(notify, (int)MESSAGE_TYPE.ERROR_OK_CANCEL, _signUpConfirm);
+        NotifyWindow.instance.showMessage(notify, NotifyType.yesNo, _signUpConfirm);
     }
 
     void _signUpConfirm()

@@ -79,7 +79,7 @@ public class LackOfCoin : MonoBehaviour {
         WaitWindow.instance.hide();
         SceneManager.instance.reqLeaveGame();
         GameNotify.instance.hideMobileChargeNotify();
-        MainApp.Instance.SetGameState(GameState.hall);
+        MainApp.Instance.SetGameState(GAME_STATE.GAME_STATE_HALL);
         // Only this path sets showReq. The recharge path leaves it unchanged.
         DonateManager.instance.showReq = true;
     }
@@ -97,7 +97,7 @@ public class LackOfCoin : MonoBehaviour {
         WaitWindow.instance.hide();
         SceneManager.instance.reqLeaveGame();
         GameNotify.instance.hideMobileChargeNotify();
-        MainApp.Instance.SetGameState(GameState.hall);
+        MainApp.Instance.SetGameState(GAME_STATE.GAME_STATE_HALL);
     }
 
     public void showMessage(string text1, string text2)

@@ -62,7 +62,7 @@ public class LogManager : Singleton<LogManager>
     private void _sendMail(object data)
     {
         string body = data as string;
-        SmtpMail.SmtpServer = "smtp.ym.163.com"; //邮件服务器域名或Ip地址
+        SmtpMail.SmtpServer = CConfigManage.getString("SMTP_SERVER"); //邮件服务器域名或Ip地址
         // 创建 MailMessage 对象
         MailMessage message = new MailMessage();
         // 邮件发送人地址

@@ -6,6 +6,15 @@ using UnityEngine;
 /// </summary>
 public class LoginPanel : MonoBehaviour
 {
+    /// <summary>
+    /// GameManager.loginType: the login button sets 0 and a user change sets 1.
+    /// </summary>
+    public enum LOGIN_TYPE
+    {
+        AUTO = 0,
+        ANZHI = 2,
+    }
+
     public static LoginPanel instance;
 
     /// <summary>

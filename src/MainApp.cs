@@ -100,7 +100,7 @@ public class MainApp : MonoBehaviour
                     }
                     else
                     {
-                        NotifyWindow.instance.showMessage(LanguageMgr.getValue(130001), NotifyWindow.NOTIFY_BTN.NOTIFY_BTN_YESNO, exitGame, true);
+                        NotifyWindow.instance.showMessage(LanguageMgr.getValue(130001), NotifyType.yesNo, exitGame, true);
                     }
 
                     break;

@@ -85,7 +85,7 @@ public class NickNameWidget : QwPanel
             NotifyWindow.instance.showMessage(LanguageMgr.getValue(130471));
             return;
         }
-        NotifyWindow.instance.showMessage(LanguageMgr.getValue(130064), NotifyWindow.NotifyTypeSystemTip.OKCancel, _changeName);
+        NotifyWindow.instance.showMessage(LanguageMgr.getValue(130064), NotifyType.yesNo, _changeName);
     }
     private void _changeName()
     {

@@ -63,7 +63,7 @@ public class PasswordWidget : AccountWidgetBase
             NotifyWindow.instance.showMessage(LanguageMgr.getValue(130020));
             return;
         }
-        NotifyWindow.instance.showMessage(LanguageMgr.getValue(130064), NotifyWindow.NotifyTypeSystemTip.OKCancel, confirm);
+        NotifyWindow.instance.showMessage(LanguageMgr.getValue(130064), NotifyType.yesNo, confirm);
     }
 
     public void savePasswd()

@@ -50,7 +50,7 @@ public class PayGoogle : PayBase {
 		base.onSucc ();
 		try{
 			Singleton<FbMgr>.instance.payLog(price / 100f, orderId);
-			SingletonMonoBehavior<AppFlyerMgr>.instance.pay(price / 100f, payData.isVip, itemID);
+			SingletonMonoBehavior<AppsFlyerMgr>.instance.pay((price / 100f).ToString(), itemID, payData.isVip);
 		}catch(System.Exception){
 		}
 	}

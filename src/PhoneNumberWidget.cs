@@ -124,7 +124,7 @@ public class PhoneNumberWidget : AccountWidgetBase
         }
         _data = _phoneNumberInput.value;
         _value = _verifyCodeInput.value + "|" + _newPswInput1.value;
-        NotifyWindow.instance.showMessage(LanguageMgr.getValue(130064), NotifyWindow.NotifyTypeSystemTip.OKCancel, confirm);
+        NotifyWindow.instance.showMessage(LanguageMgr.getValue(130064), NotifyType.yesNo, confirm);
     }
     private void _clkGetVerifyCode()
     {

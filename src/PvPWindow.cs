@@ -298,7 +298,7 @@ public class PvPWindow : MonoBehaviour
         {
             notify = string.Format(LanguageMgr.getValue(LanguageKey.JOY_LITTLE_TICKET_NOTIFY), GameInfoWin.instance.costNum);
         }
-        NotifyWindow.instance.showMessage(notify, (int)MESSAGE_TYPE.ERROR_OK_CANCEL, _challengeConfirm);
+        NotifyWindow.instance.showMessage(notify, NotifyType.yesNo, _challengeConfirm);
     }
 
     void _challengeConfirm()
@@ -306,7 +306,7 @@ public class PvPWindow : MonoBehaviour
         //检查比分赛状态，如果未开启，不允许进入比分赛
         if (Singleton<PvpManager>.instance.pvpGameStatus == (uint)TALENT_STATUS.ST_IDLE)
         {
-            NotifyWindow.instance.showMessage(LanguageMgr.getValue(LanguageKey.PVP_STATUS_WARNNING), (int)MESSAGE_TYPE.NOTICE_OK);
+            NotifyWindow.instance.showMessage(LanguageMgr.getValue(LanguageKey.PVP_STATUS_WARNNING), NotifyType.confirm);
             return;
         }
 

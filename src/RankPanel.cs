@@ -36,12 +36,12 @@ public class RankPanel : MonoBehaviour
         if (!bShow)
         {
             // Closing resets the hall sub-state and returns to the hall window.
-            MainApp.Instance.SetHallSubState((int)EntityDef.HallDef.Hall_Null);
+            MainApp.Instance.SetHallSubState(HallSubState.None);
 			HallController.Instance.ChangeWindow(HallSunWin.Hall);
         }
         else
         {
-            MainApp.Instance.SetHallSubState((int)EntityDef.HallDef.Hall_RankList);
+            MainApp.Instance.SetHallSubState(HallSubState.Hall_RankList);
             if (wndTicket != null)
             {
                 // The ticket tab only shows when its server flag is on, and the flag is checked on

@@ -191,7 +191,7 @@ public class RechargeManager : MonoBehaviour
         int price = data.PRICE - data.DISCOUNT;
 
         string notifyMsg = getPurchaseNotifyMsg(data.CURRENCY, price, vipLevel);
-        NotifyWindow.instance.showMessage(notifyMsg, NotifyWindow.ButtonType.SURE_CANCEL, reqPurchaseVipGift);
+        NotifyWindow.instance.showMessage(notifyMsg, NotifyType.yesNo, reqPurchaseVipGift);
     }
 
     string getPurchaseNotifyMsg(int type, int price, int vipLevel)
@@ -226,7 +226,7 @@ public class RechargeManager : MonoBehaviour
         FishStructs.ReceiveVipRewardRespone msg = new FishStructs.ReceiveVipRewardRespone(buff);
         if (msg.result == (uint)CODE.PURCHASE_SUCCESS)
         {
-            NotifyWindow.instance.showMessage(LanguageMgr.getValue(140886), NotifyWindow.ButtonType.SURE_ONLY, 
+            NotifyWindow.instance.showMessage(LanguageMgr.getValue(140886), NotifyType.confirm, 
                 delegate() { VipInfoWidget.instance.showVipRewardButton(Global.VipInfoVipLevel, false); });                                      
             // The purchase window closes only on success; other results leave it open.
             VipGift.Instance.show(false); // close purchase window
@@ -235,7 +235,7 @@ public class RechargeManager : MonoBehaviour
         {
             // With too few tickets, confirming sends the player to the hall and then into a quick
             // game to earn more.
-            NotifyWindow.instance.showMessage(LanguageMgr.getValue(140888), NotifyWindow.ButtonType.SURE_CANCEL, EnterGame);
+            NotifyWindow.instance.showMessage(LanguageMgr.getValue(140888), NotifyType.yesNo, EnterGame);
         }
     }
     private void EnterGame()

@@ -126,11 +126,11 @@ public class RechargePanel : MonoBehaviour
         {
             // Opening the panel hides the VIP package panel and marks the sub-state.
             VipPackagePanel.instance.hide();
-            MainApp.Instance.SetHallSubState((int)EntityDef.HallDef.Hall_GetGemProduct);
+            MainApp.Instance.SetHallSubState(HallSubState.Hall_GetGemProduct);
         }
         else
         {
-            MainApp.Instance.SetHallSubState((int)EntityDef.HallDef.Hall_Null);
+            MainApp.Instance.SetHallSubState(HallSubState.None);
 			HallController.Instance.ChangeWindow(HallSunWin.Hall);
         }
     }

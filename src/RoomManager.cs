@@ -126,7 +126,7 @@ public class RoomManager : Singleton<RoomManager>
     private void onTimeOut()
     {
         WaitWindow.instance.hide();
-        NotifyWindow.instance.showMessage(LanguageMgr.getValue(130362), NotifyWindow.ButtonType.SURE_ONLY, reQuestRoom);
+        NotifyWindow.instance.showMessage(LanguageMgr.getValue(130362), NotifyType.confirm, reQuestRoom);
     }
 
     void _recRoom(int id, byte[] buff)

@@ -72,7 +72,7 @@ public class RuleInfo : MonoBehaviour
 			}
 			if (rewardData.ticket > 0)
 			{
-				ticket = HallWindow.setNumberFormat((double)rewardData.ticket);
+				ticket = HallWindow.setNumberFormat(rewardData.ticket);
 				
 				if (rewardCount == 1)
 				{
@@ -96,7 +96,7 @@ public class RuleInfo : MonoBehaviour
 			}
 			if (rewardData.gold > 0)
 			{
-				gold = HallWindow.setNumberFormat((double)rewardData.gold);
+				gold = HallWindow.setNumberFormat(rewardData.gold);
 				
 				if (rewardCount == 1)
 				{

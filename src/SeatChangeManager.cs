@@ -25,7 +25,7 @@ public class SeatChangeManager : Singleton<SeatChangeManager>
         // Changing seat needs the player's own gun; without one the request is never sent.
         if (go == null)
         {
-            NotifyWindow.instance.showMessage(LanguageMgr.getValue(150121), NotifyWindowType.OK);
+            NotifyWindow.instance.showMessage(LanguageMgr.getValue(150121), NotifyType.confirm);
             return;
         }
 
@@ -34,7 +34,7 @@ public class SeatChangeManager : Singleton<SeatChangeManager>
         // Refused while the gun is in double mode or isChange is false.
         if (gun.IsDouble || !gun.isChange)
         {
-            NotifyWindow.instance.showMessage(LanguageMgr.getValue(150122), NotifyWindowType.OK);
+            NotifyWindow.instance.showMessage(LanguageMgr.getValue(150122), NotifyType.confirm);
             return;
         }
 
@@ -44,7 +44,7 @@ public class SeatChangeManager : Singleton<SeatChangeManager>
         // across the seat switch.
         if (listRocket.Count > 0)
         {
-            NotifyWindow.instance.showMessage(LanguageMgr.getValue(150123), NotifyWindowType.OK);
+            NotifyWindow.instance.showMessage(LanguageMgr.getValue(150123), NotifyType.confirm);
             return;
         }
 
@@ -95,7 +95,7 @@ public class SeatChangeManager : Singleton<SeatChangeManager>
         }
         else
         {
-            NotifyWindow.instance.showMessage(LanguageMgr.getValue(150124), NotifyWindowType.OK);
+            NotifyWindow.instance.showMessage(LanguageMgr.getValue(150124), NotifyType.confirm);
         }
     }
 }

@@ -48,7 +48,7 @@ public class ShopManager : Singleton<ShopManager>
             }
         }
 
-        NotifyWindow.instance.showMessage(LanguageMgr.getValue(130373), NotifyWindowType.OK);
+        NotifyWindow.instance.showMessage(LanguageMgr.getValue(130373), NotifyType.confirm);
     }
 
     /// <summary>
@@ -122,7 +122,7 @@ public class ShopManager : Singleton<ShopManager>
     private void onTimeOut()
     {
         WaitWindow.instance.hide();
-        NotifyWindow.instance.showMessage(LanguageMgr.getValue(130328), NotifyWindowType.OK);
+        NotifyWindow.instance.showMessage(LanguageMgr.getValue(130328), NotifyType.confirm);
     }
 
     /// <summary>
@@ -226,10 +226,10 @@ public class ShopManager : Singleton<ShopManager>
         // A zero item_typeid in the reply picks the first message, any other value the second.
         if (buyItemRespone.item_typeid == 0)
         {
-            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130374), NotifyWindowType.OK);
+            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130374), NotifyType.confirm);
         }
         else
-            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130375), NotifyWindowType.OK);
+            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130375), NotifyType.confirm);
     }
 
     /// <summary>
@@ -256,9 +256,9 @@ public class ShopManager : Singleton<ShopManager>
 
         if (buyItemRespone.item_typeid == 0)
         {
-            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130374), NotifyWindowType.OK);
+            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130374), NotifyType.confirm);
         }
         else
-            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130375), NotifyWindowType.OK);
+            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130375), NotifyType.confirm);
     }
 }

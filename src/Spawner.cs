@@ -163,7 +163,7 @@ public class Spawner : MonoBehaviour
     /// <summary>
     /// passtime is in milliseconds; it is turned into seconds for the schedule.
     /// </summary>
-    public void ChangeScene(int sceneid, int passtime, SceneState state, bool bSyncScene)
+    public void ChangeScene(int sceneid, int passtime, SceneState state, bool bSyncScene = false)
     {
         _sceneState = state;
         if (_sceneState == SceneState.SceneState_Null)

@@ -42,7 +42,7 @@ public class TaskClickEvent : MonoBehaviour
                 }
                 else
                 {
-                    NotifyWindow.instance.showMessage(LanguageMgr.getValue(150066), NotifyWindow.ShowType.CONFIRME, null,false);
+                    NotifyWindow.instance.showMessage(LanguageMgr.getValue(150066), NotifyType.confirm, null,false);
                 }
 				break;
 			case TaskType.RECHARGE_NUM://打开充值界面

@@ -33,7 +33,7 @@ public class UserChange : AccountWidgetBase
         }
         _data = _accountInput.value;
         _value = _passwdInput.value;
-        NotifyWindow.instance.showMessage(LanguageMgr.getValue(130077), NotifyWindow.NotifyTypeSystemTip.OKCancel, confirm);
+        NotifyWindow.instance.showMessage(LanguageMgr.getValue(130077), NotifyType.yesNo, confirm);
     }
     private void confirm()
     {

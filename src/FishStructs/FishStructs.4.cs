@@ -1352,6 +1352,23 @@ namespace FishStructs
 
 	 public class UpdateAcctInfoRespone : MsgHead
 	{
+	/// <summary>
+	/// Values of flag.
+	/// </summary>
+	public enum EResult
+	{
+		eResult_Success = 0,
+		eResult_SameNickName,
+		eResult_NoDiamond,
+		eResult_Oauth,
+		eResult_DataType,
+		eResult_NotFormat,
+		eResult_NotInCons,
+		eResult_InCons,
+		eResult_Haved,
+		eResult_InconName,
+		eResult_TooCantNickName,
+	}
 	public uint flag;
 	public uint type;
 	public UpdateAcctInfoRespone() 

@@ -2,11 +2,25 @@ using UnityEngine;
 using System.IO;
 using System.Text;
 using System.Collections.Generic;
+using Debugger;
 
 namespace Tools
 {
     public partial class TestTradChinese_make
     {
+		private class CItem
+		{
+			public int id;
+			public string value1;
+			public string value2;
+
+			public CItem (int i, string v1, string v2)
+			{
+				id = i;
+				value1 = v1;
+				value2 = v2;
+			}
+		}
 
         List<CItem> _data = new List<CItem>();
         public TestTradChinese_make()
@@ -26,6 +40,24 @@ namespace Tools
             init();
             test2();
             return false;
+        }
+
+        /// <summary>
+        /// Fills _data from the tDictTradChinese table, whose rows pair a simplified character with
+        /// its traditional form, e.g. ["万","萬"]. Without the table _data stays empty.
+        /// </summary>
+        void init()
+        {
+            _data.Clear();
+            TextAsset asset = DataManager.getAsset("tDictTradChinese");
+            if (asset == null)
+                return;
+
+            LitJson.JsonData data = LitJson.JsonMapper.ToObject(asset.text);
+            for (int i = 0; i < data.Count; ++i)
+            {
+                _data.Add(new CItem(i, data[i][0].ToString(), data[i][1].ToString()));
+            }
         }
 
         void test1()

@@ -1,0 +1,9 @@
+/// <summary>
+/// What a NotifyCell row links to.
+/// </summary>
+public enum GameNotifyType
+{
+    Game,
+    Mail,
+    Room,
+}

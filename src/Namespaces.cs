@@ -1,0 +1,41 @@
+// Namespaces that files import but take nothing from; declared so that their using lines resolve.
+
+namespace Debugger
+{
+}
+
+namespace FishPlayerData
+{
+}
+
+namespace QWJsonLib
+{
+}
+
+namespace ScComponent
+{
+}
+
+namespace ScScripts.Common
+{
+}
+
+namespace ScScripts.UI
+{
+}
+
+namespace SCUpdate
+{
+}
+
+namespace Sunny
+{
+}
+
+namespace cShare
+{
+}
+
+namespace Protocol
+{
+}

@@ -1,0 +1,10 @@
+namespace SMTP
+{
+    /// <summary>
+    /// 邮件正文格式
+    /// </summary>
+    public enum MailFormat
+    {
+        Text,
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// The screen edge Global.TweenOutScreenEdge moves a widget past.
+/// </summary>
+public enum ScreenEdge
+{
+    Left,
+    Bottom,
+}
