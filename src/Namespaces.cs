@@ -16,15 +16,7 @@ namespace ScComponent
 {
 }
 
-namespace ScScripts.Common
-{
-}
-
 namespace ScScripts.UI
-{
-}
-
-namespace SCUpdate
 {
 }
 
