@@ -8,6 +8,14 @@ using FishStructs;
 class CDataExchange : DataModule
 {
     /// <summary>
+    /// Module name that listeners of the exchange data register under.
+    /// </summary>
+    public enum RADER_ID_CLASS
+    {
+        EXCHANGE_INFO_RADER
+    }
+
+    /// <summary>
     /// Shop entries keyed by item type id, rebuilt by each gift-list response.
     /// </summary>
     private Dictionary<uint, GiftShopInfo> _dataList = new Dictionary<uint, GiftShopInfo>();

@@ -8,6 +8,17 @@ using UnityEngine;
 public class MessageManager
 {
     /// <summary>
+    /// Ids of the replies DataVipPackage parses (RechargeResponeEx, QueryDiscountGiftRespone,
+    /// BuyRetDiscountGiftRespone).
+    /// </summary>
+    public enum TYPE_SELF_RES_PACKET
+    {
+        CMD_RECHARGE_RESULT_RESPONSE = 110366,
+        CMD_QUERY_DISCOUNT_GIFT_RESPONSE = 110367,
+        CMD_BUY_RET_DISCOUNT_GIFT_RESPONSE = 110368,
+    }
+
+    /// <summary>
     /// One multicast delegate per message id.
     /// </summary>
     private static Dictionary<int, MessageHandle> _funcList = new Dictionary<int, MessageHandle>();
