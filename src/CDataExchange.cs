@@ -8,6 +8,14 @@ using FishStructs;
 class CDataExchange : DataModule
 {
     /// <summary>
+    /// Module name that listeners of the exchange data register under.
+    /// </summary>
+    public enum RADER_ID_CLASS
+    {
+        EXCHANGE_INFO_RADER
+    }
+
+    /// <summary>
     /// Shop entries keyed by item type id, rebuilt by each gift-list response.
     /// </summary>
     private Dictionary<uint, GiftShopInfo> _dataList = new Dictionary<uint, GiftShopInfo>();
@@ -354,11 +362,11 @@ class CDataExchange : DataModule
         // A zero item id shows one notice and any other id shows another.
         if (data.item_typeid == 0)
         {
-            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130374), NotifyWindow.NOTIFY_BTN.NOTIFY_BTN_YES, null);
+            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130374), NotifyType.confirm, null);
         }
         else
         {
-            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130375), NotifyWindow.NOTIFY_BTN.NOTIFY_BTN_YES, null);
+            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130375), NotifyType.confirm, null);
         }
 
         // The report is sent only when the item is in the shop list. With an empty list, getItem
@@ -389,11 +397,11 @@ class CDataExchange : DataModule
         }
         if (data.item_typeid == 0)
         {
-            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130374), NotifyWindow.NOTIFY_BTN.NOTIFY_BTN_YES, null);
+            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130374), NotifyType.confirm, null);
         }
         else
         {
-            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130375), NotifyWindow.NOTIFY_BTN.NOTIFY_BTN_YES, null);
+            NotifyWindow.instance.showMessage(LanguageMgr.getValue(130375), NotifyType.confirm, null);
         }
         // Same reporting rule as _recBuyItemRespone.
         GiftShopInfo pInfo = getItem(data.item_typeid);
