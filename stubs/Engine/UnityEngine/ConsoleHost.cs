@@ -71,6 +71,7 @@ namespace UnityEngine
             {
                 Application.Quit();
             }
+            EngineLoop.Step(FrameTime);
         }
 
         static void Run(string line, TextWriter w)
@@ -129,6 +130,7 @@ namespace UnityEngine
                     break;
                 case "quit":
                     Application.Quit();
+                    EngineLoop.Step(FrameTime);
                     return;
             }
             w.WriteLine(Usage);
@@ -140,9 +142,13 @@ namespace UnityEngine
         {
             Stopwatch clock = Stopwatch.StartNew();
             int frames = Math.Max(1, (int)Math.Round(seconds / FrameTime));
-            for (int i = 1; i <= frames && !EngineLoop.QuitRequested; i++)
+            for (int i = 1; i <= frames; i++)
             {
                 EngineLoop.Step(FrameTime);
+                if (EngineLoop.QuitRequested)
+                {
+                    return;
+                }
                 int ahead = (int)((i * FrameTime - clock.Elapsed.TotalSeconds) * 1000);
                 if (ahead > 0)
                 {

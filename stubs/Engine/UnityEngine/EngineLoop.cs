@@ -59,6 +59,10 @@ namespace UnityEngine
             SendToRunning("LateUpdate");
             Coroutines.Tick(true);
             RunDestroys();
+            if (QuitRequested)
+            {
+                Shutdown();
+            }
         }
 
         public static void RunFor(float seconds, float frameTime = 1f / 30f)
@@ -105,13 +109,24 @@ namespace UnityEngine
             SendToActive("OnApplicationPause", pause);
         }
 
+        // As in a player, a quit takes effect at the end of the frame that asked for it.
         internal static void RequestQuit()
         {
             QuitRequested = true;
-            if (!quitSent)
+        }
+
+        // OnApplicationQuit, then the scene is torn down (OnDisable, OnDestroy), as the player does on exit.
+        static void Shutdown()
+        {
+            if (quitSent)
             {
-                quitSent = true;
-                SendToActive("OnApplicationQuit", null);
+                return;
+            }
+            quitSent = true;
+            SendToActive("OnApplicationQuit", null);
+            foreach (GameObject root in Roots())
+            {
+                DestroyGameObject(root);
             }
         }
 
@@ -139,11 +154,13 @@ namespace UnityEngine
             }
         }
 
+        // A behaviour enabled while the pass runs gets the message from the next frame on.
         static void SendToRunning(string message)
         {
-            foreach (MonoBehaviour b in behaviours.ToArray())
+            List<MonoBehaviour> running = behaviours.FindAll(b => b.started && b.onEnableSent && !b.destroyed);
+            foreach (MonoBehaviour b in running)
             {
-                if (b.started && b.onEnableSent && !b.destroyed)
+                if (b.onEnableSent && !b.destroyed)
                 {
                     Messages.Lifecycle(b, message);
                 }

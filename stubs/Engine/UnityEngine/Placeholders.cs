@@ -88,16 +88,7 @@ namespace UnityEngine
             filling.Add(type);
             try
             {
-                for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
-                {
-                    foreach (FieldInfo f in t.GetFields(Flags))
-                    {
-                        if (Cloner.IsSerialized(f) && !f.IsDefined(typeof(HideInInspector), false) && f.GetValue(c) == null)
-                        {
-                            FillField(c, f);
-                        }
-                    }
-                }
+                FillObject(c, c, type, 0);
             }
             finally
             {
@@ -105,14 +96,40 @@ namespace UnityEngine
             }
         }
 
-        static void FillField(Component owner, FieldInfo f)
+        // The engine serializes the fields of a [Serializable] plain class held in a field too, so
+        // their objects are filled the same way, below the component's object.
+        static void FillObject(Component owner, object target, Type type, int depth)
+        {
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(object); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(Flags))
+                {
+                    if (!Cloner.IsSerialized(f) || f.IsDefined(typeof(HideInInspector), false))
+                    {
+                        continue;
+                    }
+                    object value = f.GetValue(target);
+                    if (value == null)
+                    {
+                        FillField(owner, target, f);
+                    }
+                    else if (depth < MaxDepth && f.FieldType.IsClass && f.FieldType.IsSerializable && !(value is Object)
+                        && !(value is string) && !(value is IEnumerable) && !typeof(Delegate).IsAssignableFrom(f.FieldType))
+                    {
+                        FillObject(owner, value, value.GetType(), depth + 1);
+                    }
+                }
+            }
+        }
+
+        static void FillField(Component owner, object target, FieldInfo f)
         {
             Type type = f.FieldType;
             if (type.IsArray)
             {
                 if (IsObjectType(type.GetElementType()))
                 {
-                    f.SetValue(owner, Array.CreateInstance(type.GetElementType(), 0));
+                    f.SetValue(target, Array.CreateInstance(type.GetElementType(), 0));
                 }
                 return;
             }
@@ -120,7 +137,7 @@ namespace UnityEngine
             {
                 if (IsObjectType(type.GetGenericArguments()[0]))
                 {
-                    f.SetValue(owner, Activator.CreateInstance(type));
+                    f.SetValue(target, Activator.CreateInstance(type));
                 }
                 return;
             }
@@ -128,12 +145,12 @@ namespace UnityEngine
             {
                 return;
             }
-            if (typeof(MonoBehaviour).IsAssignableFrom(type))
+            if (IsSingleton(type))
             {
                 Component existing = FindInScene(type);
                 if (existing != null)
                 {
-                    f.SetValue(owner, existing);
+                    f.SetValue(target, existing);
                     return;
                 }
             }
@@ -141,15 +158,49 @@ namespace UnityEngine
             {
                 return;
             }
-            Transform child = owner.transform.FindExisting(f.Name) ?? CreateChild(owner.transform, f.Name);
+            Transform child = FindChild(owner.transform, f.Name) ?? CreateChild(owner.transform, f.Name);
             if (type == typeof(GameObject))
             {
-                f.SetValue(owner, child.m_GameObject);
+                f.SetValue(target, child.m_GameObject);
             }
             else
             {
-                f.SetValue(owner, child.m_GameObject.FindComponent(type) ?? child.m_GameObject.AddComponentInternal(type));
+                f.SetValue(target, child.m_GameObject.FindComponent(type) ?? child.m_GameObject.AddComponentInternal(type));
             }
+        }
+
+        // A field names the child it points at, but for the case of the first letter ("hallWindow"
+        // for the child "HallWindow").
+        static Transform FindChild(Transform parent, string name)
+        {
+            foreach (Transform child in parent.m_Children)
+            {
+                if (string.Equals(child.m_GameObject.name, name, StringComparison.OrdinalIgnoreCase))
+                {
+                    return child;
+                }
+            }
+            return null;
+        }
+
+        // One of the game's panels or managers that keeps its one instance in a static field.
+        static bool IsSingleton(Type type)
+        {
+            if (!typeof(MonoBehaviour).IsAssignableFrom(type) || type.Assembly == typeof(MonoBehaviour).Assembly)
+            {
+                return false;
+            }
+            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.FieldType.IsAssignableFrom(type) && f.FieldType != typeof(object))
+                    {
+                        return true;
+                    }
+                }
+            }
+            return false;
         }
 
         static bool IsObjectType(Type type)

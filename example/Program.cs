@@ -1,0 +1,102 @@
+// The start: does the hall app's part (design section 4). It builds the start scene's roots as
+// placeholders holding the components the scene holds, hands the hall's identity to `sc`, and runs
+// the console. Usage: example [uid] [token] [stones]
+using System;
+using UnityEngine;
+
+public static class Program
+{
+    // The panels whose static instance is set in their Awake and that nothing in the code creates.
+    static readonly Type[] CommonPanels = {
+        typeof(NotifyWindow), typeof(WaitWindow), typeof(GameNotify), typeof(MessagePromt), typeof(TipsPanel),
+        typeof(GoldEffect), typeof(GuideManager), typeof(NewerGuide), typeof(PassWdGetWindow), typeof(LoginPanel),
+        typeof(ShopPanel), typeof(RechargePanel), typeof(FirstChargePanel), typeof(PinppPayChannel), typeof(SetWindow),
+        typeof(AccountInfoPanel), typeof(InfoShowPanel), typeof(NickNameWidget), typeof(PasswordWidget),
+        typeof(PhoneNumberWidget), typeof(EmailWidget), typeof(PortraitWidget), typeof(RealNameAuthenticationWidget),
+        typeof(VipInfoWidget), typeof(VipNotice), typeof(VipNoticeWindow), typeof(VipGift), typeof(VipPackagePanel),
+        typeof(LackOfCoin), typeof(ExchangePanel), typeof(ExchangeNum), typeof(ExchangeCdKey), typeof(CdKeyNotifyWindow),
+        typeof(EnterNoticeWindow), typeof(BagPanel), typeof(DonateWindow), typeof(SharpTimeGiftPanel),
+        typeof(OnlineGiftPanel), typeof(AwarPanel) };
+    static readonly Type[] HallPanels = {
+        typeof(BottmPanel), typeof(FishJoy), typeof(DailyTaskPanel), typeof(TaskTipPanel), typeof(TaskClickEvent),
+        typeof(ActivityPanel), typeof(AthleticPanel), typeof(ChallengeRoomPanel), typeof(TablePanel), typeof(TableWindow),
+        typeof(RoomInfoWin), typeof(RoomListWin), typeof(RoomSelect), typeof(WorldChatInfo), typeof(PrivateChatInfo),
+        typeof(BulletinContentManager), typeof(JoySignNotify), typeof(JoyGameStartNorify) };
+    static readonly Type[] GamePanels = {
+        typeof(GameInfoWin), typeof(GameResultWin), typeof(PvpGameInfoPanel), typeof(SeatGuidePanel),
+        typeof(SeatController), typeof(AutofireController), typeof(PowerGuide), typeof(ButtonShow) };
+    static readonly Type[] GameScene = {
+        typeof(ShootManager), typeof(AnnoucementManager), typeof(Spawner), typeof(FireMgr), typeof(LockMarkController),
+        typeof(CoinOverlay), typeof(BombCoinEffect), typeof(PowerEffect), typeof(ParticleManager), typeof(NumberSprites),
+        typeof(ScoreNumSprites) };
+
+    public static int Main(string[] args)
+    {
+        Start(args.Length > 0 ? args[0] : "1048685", args.Length > 1 ? args[1] : string.Empty, args.Length > 2 ? args[2] : "0");
+        ConsoleHost.Run(Console.In, Console.Out);
+        return 0;
+    }
+
+    // The defaults are GameManager's own: its userId and its empty token.
+    public static void Start(string uid, string token, string stones)
+    {
+        sc.gameManager.fishUid = uid;
+        sc.gameManager.token = token;
+        sc.gameManager.stones = stones;
+
+        GameObject boot = GameObject.CreatePlaceholder("GlobalGenerator");
+        boot.AddComponent<GameLoading>();
+        boot.AddComponent<GlobalGenerator>();
+
+        GameObject background = GameObject.CreatePlaceholder("GameBackground");
+        background.tag = "GameBackground";
+        background.AddComponent<GameBackground>();
+        GameObject scene = GameObject.CreatePlaceholder("GameScene");
+        scene.tag = "GameScene";
+        Add(scene, GameScene);
+        // FireMgr's four seats in seat order, each a gun base holding its GunControl.
+        GameObject[] guns = new GameObject[4];
+        for (int i = 0; i < guns.Length; i++)
+        {
+            guns[i] = scene.transform.Find("Guns/Gun" + i + "/GunControl").gameObject;
+            guns[i].AddComponent<Gun>();
+        }
+        scene.GetComponent<FireMgr>().guns = guns;
+
+        // UpdateManager enables the GameManager once it has handed over the identity.
+        GameObject gm = GameObject.CreatePlaceholder("GameManager");
+        gm.AddComponent<MainApp>();
+        gm.AddComponent<NetManager>();
+        gm.AddComponent<GameManager>().enabled = false;
+        gm.AddComponent<UpdateManager>();
+        gm.AddComponent<AppsFlyerMgr>();
+
+        Transform ui = gm.transform.Find("UIRoot");
+        Panels(ui.Find("UI_Common").gameObject, CommonPanels);
+        GameObject game = ui.Find("UI_Game").gameObject;
+        game.AddComponent<GameWindow>();
+        game.AddComponent<GameController>();
+        Panels(game, GamePanels);
+        GameObject hall = ui.Find("UI_Hall").gameObject;
+        hall.transform.Find("HallWindow");
+        hall.transform.Find("SubWindow");
+        hall.AddComponent<HallController>();
+        Panels(hall, HallPanels);
+    }
+
+    static void Add(GameObject go, Type[] types)
+    {
+        foreach (Type t in types)
+        {
+            go.AddComponent(t);
+        }
+    }
+
+    static void Panels(GameObject parent, Type[] types)
+    {
+        foreach (Type t in types)
+        {
+            parent.transform.Find(t.Name).gameObject.AddComponent(t);
+        }
+    }
+}
