@@ -44,8 +44,9 @@ public static class Program
         sc.gameManager.token = token;
         sc.gameManager.stones = stones;
 
+        // The loading bar hides its own object, so it sits below the boot object.
         GameObject boot = GameObject.CreatePlaceholder("GlobalGenerator");
-        boot.AddComponent<GameLoading>();
+        boot.transform.Find("GameLoading").gameObject.AddComponent<GameLoading>();
         boot.AddComponent<GlobalGenerator>();
 
         GameObject background = GameObject.CreatePlaceholder("GameBackground");

@@ -59,7 +59,9 @@ namespace UnityEngine
                     {
                         return null;
                     }
-                    next = CreateChild(t, part);
+                    // A child made for a field ("roomEnter") is the one the code names ("RoomEnter").
+                    next = FindChild(t, part) ?? CreateChild(t, part);
+                    next.m_GameObject.name = part;
                 }
                 t = next;
             }
