@@ -54,7 +54,10 @@ public static class Program
         background.AddComponent<GameBackground>();
         GameObject scene = GameObject.CreatePlaceholder("GameScene");
         scene.tag = "GameScene";
-        Add(scene, GameScene);
+        foreach (Type t in GameScene)
+        {
+            scene.AddComponent(t);
+        }
         // FireMgr's four seats in seat order, each a gun base holding its GunControl.
         GameObject[] guns = new GameObject[4];
         for (int i = 0; i < guns.Length; i++)
@@ -79,18 +82,8 @@ public static class Program
         game.AddComponent<GameController>();
         Panels(game, GamePanels);
         GameObject hall = ui.Find("UI_Hall").gameObject;
-        hall.transform.Find("HallWindow");
-        hall.transform.Find("SubWindow");
         hall.AddComponent<HallController>();
         Panels(hall, HallPanels);
-    }
-
-    static void Add(GameObject go, Type[] types)
-    {
-        foreach (Type t in types)
-        {
-            go.AddComponent(t);
-        }
     }
 
     static void Panels(GameObject parent, Type[] types)
