@@ -34,6 +34,7 @@ namespace GameServer
             registerLogin();
             registerHall();
             registerWealth();
+            // One line a feature group; each group's handlers sit in its own file.
         }
 
         public static void Log(string text)

@@ -7,7 +7,7 @@ using FishStructs;
 
 namespace GameServer
 {
-    public class User
+    public partial class User
     {
         public uint Uin;
         public string Account = string.Empty;
@@ -37,7 +37,7 @@ namespace GameServer
         public List<DateTime> SignInDays = new List<DateTime>();
     }
 
-    public class Room
+    public partial class Room
     {
         public uint Id;
         public string Name = string.Empty;
@@ -100,7 +100,7 @@ namespace GameServer
         public byte[] Frame;
     }
 
-    public class GameState
+    public partial class GameState
     {
         public const long START_COINS = 100000;
         public const uint GAME_ID = 1;
