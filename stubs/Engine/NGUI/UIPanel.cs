@@ -16,7 +16,8 @@ public class UIPanel : UIRect
         set { mAlpha = value; }
     }
 
-    public Vector4 baseClipRegion { get; set; }
+    // A scroll panel's region is set in its prefab; here every panel shows the whole screen.
+    public Vector4 baseClipRegion { get; set; } = new Vector4(0f, 0f, Screen.width, Screen.height);
 
     public Vector4 clipRange
     {
