@@ -1,7 +1,9 @@
 // The start: does the hall app's part (design section 4). It builds the start scene's roots as
 // placeholders holding the components the scene holds, hands the hall's identity to `sc`, and runs
-// the console. Usage: example [uid] [token] [stones]
+// the console. Usage: example [uid] [token] [stones] [language], or example slot for the hall's
+// slot room
 using System;
+using System.IO;
 using UnityEngine;
 
 public static class Program
@@ -32,9 +34,42 @@ public static class Program
 
     public static int Main(string[] args)
     {
-        Start(args.Length > 0 ? args[0] : "1048685", args.Length > 1 ? args[1] : string.Empty, args.Length > 2 ? args[2] : "0");
+        if (args.Length > 0 && args[0] == "slot")
+        {
+            StartSlot();
+        }
+        else
+        {
+            // The hall sets its language before it starts the game.
+            if (args.Length > 3)
+            {
+                I2.Loc.LanguageManager.SetLanguage(args[3]);
+            }
+            Start(args.Length > 0 ? args[0] : "1048685", args.Length > 1 ? args[1] : string.Empty, args.Length > 2 ? args[2] : "0");
+        }
         ConsoleHost.Run(Console.In, Console.Out);
         return 0;
+    }
+
+    // The hall's slot room, whose host is the hall's Lua: the bundles the hall has loaded, the room
+    // with the reels and the sounds, and slot/slot.lua unpacked where the hall keeps its scripts.
+    public static void StartSlot()
+    {
+        foreach (string bundle in new[] { "slotgame.ab", "slot_bigwin.ab", "slot_megawin.ab", "slot_book.ab", "slot_wild",
+            "slot_scatter", "slot_bonus", "slot_icon_effect", "free_spin", "slot_auto" })
+        {
+            API.BundleTable[bundle] = new AssetBundle();
+        }
+        GameObject room = GameObject.CreatePlaceholder("SlotRoom");
+        room.tag = "UI";
+        room.AddComponent<SlotSoundManager>();
+        SC_LuaSlotGame reels = room.transform.Find("Machine/Reels").gameObject.AddComponent<SC_LuaSlotGame>();
+        string script = SC_LuaDefine.getLuaPath("slot");
+        Directory.CreateDirectory(Path.GetDirectoryName(script));
+        File.Copy(Path.Combine(AppContext.BaseDirectory, "slot", "slot.lua"), script, true);
+        SC_LuaBehaviour lua = room.AddComponent<SC_LuaBehaviour>();
+        lua.DoFile("slot.lua");
+        lua.CallMethod("start", room, reels, typeof(UIEventListener), typeof(SC_LuaTween), typeof(UnityEngine.Object));
     }
 
     // The defaults are GameManager's own: its userId and its empty token.

@@ -1270,6 +1270,7 @@ public class SC_LuaSlotGame : MonoBehaviour {
 				m_pNumber.transform.localPosition = new Vector3(20.0f,0f,0f);
 				SC_LuaSlotNumberAnimation num = m_pNumber.gameObject.GetComponent<SC_LuaSlotNumberAnimation>();
 				if(num){
+					num.LoopNumbers(iWinNum);
 					scoring = SlotSoundManager.SCORE();
 				}
 			}
@@ -1298,6 +1299,7 @@ public class SC_LuaSlotGame : MonoBehaviour {
 				m_pNumber.transform.localPosition = new Vector3(20.0f,-165f,0f);
 				SC_LuaSlotNumberAnimation num = m_pNumber.gameObject.GetComponent<SC_LuaSlotNumberAnimation>();
 				if(num){
+					num.LoopNumbers(iWinNum);
 					scoring = SlotSoundManager.SCORE();
 				}
 			}
@@ -1325,6 +1327,7 @@ public class SC_LuaSlotGame : MonoBehaviour {
 				m_pNumber.transform.localPosition = new Vector3(20.0f,-165f,0f);
 				SC_LuaSlotNumberAnimation num = m_pNumber.gameObject.GetComponent<SC_LuaSlotNumberAnimation>();
 				if(num){
+					num.LoopNumbers(iWinNum);
 					scoring = SlotSoundManager.SCORE();
 				}
 			}

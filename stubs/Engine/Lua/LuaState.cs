@@ -32,6 +32,40 @@ namespace LuaInterface
             detector.GetProperty("IsRunningOnUnity").SetValue(null, false);
             // Scripts get C# objects (GameObject, Vector3...) as userdata without a registration list.
             UserData.RegistrationPolicy = InteropRegistrationPolicy.Automatic;
+            // A C# member a script calls gets a Lua table or function as LuaTable and LuaFunction,
+            // and the UI listener's delegates as a function of the script.
+            CustomConvertersCollection conversions = Script.GlobalOptions.CustomConverters;
+            Func<DynValue, object> table = v => new LuaTable(Of(v.Table.OwnerScript), v.Table);
+            Func<DynValue, object> function = v => new LuaFunction(Of(v.Function.OwnerScript), v.Function);
+            conversions.SetScriptToClrCustomConversion(DataType.Table, typeof(LuaTable), table);
+            conversions.SetScriptToClrCustomConversion(DataType.Table, typeof(object), table);
+            conversions.SetScriptToClrCustomConversion(DataType.Function, typeof(LuaFunction), function);
+            conversions.SetScriptToClrCustomConversion(DataType.Function, typeof(object), function);
+            conversions.SetScriptToClrCustomConversion(DataType.Function, typeof(UIEventListener.VoidDelegate), v =>
+            {
+                LuaFunction f = (LuaFunction)function(v);
+                return (UIEventListener.VoidDelegate)(go => f.Call(go));
+            });
+            conversions.SetScriptToClrCustomConversion(DataType.Function, typeof(UIEventListener.BoolDelegate), v =>
+            {
+                LuaFunction f = (LuaFunction)function(v);
+                return (UIEventListener.BoolDelegate)((go, state) => f.Call(go, state));
+            });
+        }
+
+        static LuaState Of(Script script)
+        {
+            lock (states)
+            {
+                foreach (LuaState state in states.Values)
+                {
+                    if (state.script == script)
+                    {
+                        return state;
+                    }
+                }
+            }
+            return null;
         }
 
         public LuaState()
@@ -157,6 +191,12 @@ namespace LuaInterface
             if (f != null)
             {
                 return DynValue.NewClosure(f.closure);
+            }
+            // A class handed to a script is its static members, as the binder's class table is.
+            Type type = o as Type;
+            if (type != null)
+            {
+                return UserData.CreateStatic(type);
             }
             return DynValue.FromObject(script, o);
         }

@@ -231,6 +231,13 @@ namespace UnityEngine
             {
                 return false;
             }
+            // A shown picture is its sprite's name.
+            UnityEngine.UI.Image image = c as UnityEngine.UI.Image;
+            if (image != null)
+            {
+                value = image.sprite == null ? null : image.sprite.name;
+                return value != null && image.enabled;
+            }
             object v;
             if (TryRead(c, "text", typeof(string), out v) || TryRead(c, "value", null, out v))
             {
@@ -370,6 +377,14 @@ namespace UnityEngine
                 return;
             }
             Component input = FindByTypeName(go, "UIInput");
+            // A slider takes the value its thumb is dragged to, 0 to 1.
+            Component slider = FindByTypeName(go, "UISlider");
+            float drag;
+            if (input == null && slider != null && float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out drag))
+            {
+                slider.GetType().GetProperty("value").SetValue(slider, drag);
+                return;
+            }
             if (input == null)
             {
                 w.WriteLine("no UIInput on " + path);

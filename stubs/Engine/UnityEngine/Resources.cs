@@ -171,9 +171,12 @@ namespace UnityEngine
             return Resources.Blank(type, name);
         }
 
+        // Its art is not here either: a blank bundle holds one blank asset, e.g. a frame
+        // animation's bundle one blank frame.
         public T[] LoadAllAssets<T>() where T : Object
         {
-            return new T[0];
+            T asset = Resources.Blank(typeof(T), name) as T;
+            return asset == null ? new T[0] : new T[] { asset };
         }
 
         public void Unload(bool unloadAllLoadedObjects)
