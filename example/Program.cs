@@ -18,7 +18,7 @@ public static class Program
         typeof(VipInfoWidget), typeof(VipNotice), typeof(VipNoticeWindow), typeof(VipGift), typeof(VipPackagePanel),
         typeof(LackOfCoin), typeof(ExchangePanel), typeof(ExchangeNum), typeof(ExchangeCdKey), typeof(CdKeyNotifyWindow),
         typeof(EnterNoticeWindow), typeof(BagPanel), typeof(DonateWindow), typeof(SharpTimeGiftPanel),
-        typeof(OnlineGiftPanel), typeof(AwarPanel) };
+        typeof(OnlineGiftPanel), typeof(AwarPanel), typeof(AnnoucementManager) };
     static readonly Type[] HallPanels = {
         typeof(BottmPanel), typeof(FishJoy), typeof(DailyTaskPanel), typeof(TaskTipPanel), typeof(TaskClickEvent),
         typeof(ActivityPanel), typeof(AthleticPanel), typeof(ChallengeRoomPanel), typeof(TablePanel), typeof(TableWindow),
@@ -28,7 +28,7 @@ public static class Program
         typeof(GameInfoWin), typeof(GameResultWin), typeof(PvpGameInfoPanel), typeof(SeatGuidePanel),
         typeof(SeatController), typeof(AutofireController), typeof(PowerGuide), typeof(ButtonShow) };
     static readonly Type[] GameScene = {
-        typeof(ShootManager), typeof(AnnoucementManager), typeof(Spawner), typeof(FireMgr), typeof(LockMarkController),
+        typeof(ShootManager), typeof(Spawner), typeof(FireMgr), typeof(LockMarkController),
         typeof(CoinOverlay), typeof(BombCoinEffect), typeof(PowerEffect), typeof(ParticleManager), typeof(NumberSprites),
         typeof(ScoreNumSprites) };
 
@@ -117,6 +117,10 @@ public static class Program
         game.AddComponent<GameController>();
         Panels(game, GamePanels);
         GameObject hall = ui.Find("UI_Hall").gameObject;
+        // The hall's window stays hidden behind the loading window until the game shows it, and
+        // the service window until its button opens it.
+        hall.transform.Find("HallWindow").gameObject.SetActive(false);
+        hall.transform.Find("HallWindow/TopBtnPanel/ServiceSprite").gameObject.SetActive(false);
         hall.AddComponent<HallController>();
         Panels(hall, HallPanels);
     }

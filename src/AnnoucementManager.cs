@@ -123,7 +123,13 @@ public class AnnoucementManager:SingletonMonoBehavior<AnnoucementManager> {
 
 	public void showAnnoucement(bool bshow,bool isTop)
     {
-
+        _bShow = bshow;
+        setPos(isTop);
+        window.SetActive(bshow);
+        if (bshow)
+        {
+            show();
+        }
 	}
 
 

@@ -217,6 +217,10 @@ public class HallController : MonoBehaviour
                     FishJoy.instance.Show(true);
                     _currentPanel = FishJoy.instance.pvpWindow.gameObject;
                     break;
+                case HallSunWin.service:
+                    serviceWindow.gameObject.SetActive(true);
+                    _currentPanel = serviceWindow.gameObject;
+                    break;
                 case HallSunWin.DailyTask:
                     // Like check-in, the daily task panel is recorded now and filled after the
                     // task list request.

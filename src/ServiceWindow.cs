@@ -38,6 +38,7 @@ public class ServiceWindow : MonoBehaviour
     public void OpenOnlineService()
     {
         string urlNew = CConfigManage.getString("LIVE800_URL", string.Empty);
+        Application.OpenURL(urlNew);
     }
 
     void showWindow(bool isShow)

@@ -10,7 +10,8 @@ namespace GameServer
         /// <summary>
         /// --port N (19000), --http-port N (18080), --data DIR (Resources/json@ next to the exe),
         /// --seconds N (stop by itself after N seconds), --refuse UIN[:ERRCODE] (answer that uin's
-        /// login with 109001, errcode 3 by default; may repeat).
+        /// login with 109001, errcode 3 by default; may repeat). Standard input takes the console's
+        /// commands (Server.InfoCommand).
         /// </summary>
         public static int Main(string[] args)
         {
@@ -49,6 +50,16 @@ namespace GameServer
             foreach (var pair in refused)
                 server.State.Refused[pair.Key] = pair.Value;
             server.Start();
+            // Each line of standard input is a command of the server's console.
+            new Thread(() =>
+            {
+                string line;
+                while ((line = Console.ReadLine()) != null)
+                {
+                    if (!server.InfoCommand(line))
+                        Console.Error.WriteLine("unknown command " + line);
+                }
+            }) { IsBackground = true }.Start();
             ManualResetEvent stop = new ManualResetEvent(false);
             Console.CancelKeyPress += (s, e) =>
             {

@@ -164,6 +164,7 @@ namespace DG.Tweening
         {
             public float start;
             public Tween tween;
+            public bool ended;
         }
 
         List<Item> mItems = new List<Item>();
@@ -180,6 +181,13 @@ namespace DG.Tweening
             foreach (Item item in mItems)
             {
                 item.tween.Goto(time - item.start);
+                // A tween in a sequence runs its own end callback when the sequence passes its end.
+                bool ended = time - item.start >= item.tween.FullDuration;
+                if (ended && !item.ended && item.tween.onComplete != null)
+                {
+                    item.tween.onComplete();
+                }
+                item.ended = ended;
             }
         }
 
