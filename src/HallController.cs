@@ -338,7 +338,7 @@ public class HallController : MonoBehaviour
 
     public void showLogin(bool visible)
     {
-       
+        LoginPanel.instance.showPanel(visible);
     }
 
     public void EnterGame()

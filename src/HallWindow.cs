@@ -437,7 +437,7 @@ public class HallWindow : MonoBehaviour
     //个人信息
     private void InfoWin()
     {
-        
+        HallController.Instance.ChangeWindow(HallSunWin.Info);
     }
 	//玩家商城
     public void ShopWin()
