@@ -43,6 +43,10 @@ namespace GameServer
                 Log("refused login of " + uin + " with " + errcode);
                 return;
             }
+            // A second login of the same user sends the first connection away (OTHER_PALCE_LOGIN).
+            Session old = findSession(uin);
+            if (old != null && old != s)
+                CloseClient(uin, 1004);
             User user = State.GetOrAddUser(uin);
             user.Account = req.account;
             user.DeviceId = req.device_id;
@@ -54,6 +58,8 @@ namespace GameServer
             msg.uin = uin;
             msg.source = req.source;
             msg.nick = user.Nick;
+            msg.mobile = user.Phone;
+            msg.mail = user.Mail;
             msg.vip = user.Vip;
             msg.money = (uint)user.Money;
             msg.coin = (uint)user.Coin;
