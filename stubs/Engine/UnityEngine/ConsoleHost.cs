@@ -298,6 +298,13 @@ namespace UnityEngine
                 w.WriteLine("inactive " + path);
                 return;
             }
+            // A switched-off collider takes no touch: the code turns it off to lock a button.
+            Collider collider = go.FindComponent(typeof(Collider)) as Collider;
+            if (collider != null && !collider.enabled)
+            {
+                w.WriteLine("locked " + path);
+                return;
+            }
             Component listener = FindByTypeName(go, "UIEventListener");
             if (listener != null && !HasOwnOnClick(listener))
             {
