@@ -11,12 +11,14 @@ public static class Program
         typeof(NotifyWindow), typeof(WaitWindow), typeof(GameNotify), typeof(MessagePromt), typeof(TipsPanel),
         typeof(GoldEffect), typeof(GuideManager), typeof(NewerGuide), typeof(PassWdGetWindow), typeof(LoginPanel),
         typeof(ShopPanel), typeof(RechargePanel), typeof(FirstChargePanel), typeof(PinppPayChannel), typeof(SetWindow),
-        typeof(AccountInfoPanel), typeof(InfoShowPanel), typeof(NickNameWidget), typeof(PasswordWidget),
-        typeof(PhoneNumberWidget), typeof(EmailWidget), typeof(PortraitWidget), typeof(RealNameAuthenticationWidget),
-        typeof(VipInfoWidget), typeof(VipNotice), typeof(VipNoticeWindow), typeof(VipGift), typeof(VipPackagePanel),
+        typeof(AccountInfoPanel), typeof(VipInfoWidget), typeof(VipNotice), typeof(VipNoticeWindow), typeof(VipGift),
+        typeof(VipPackagePanel),
         typeof(LackOfCoin), typeof(ExchangePanel), typeof(ExchangeNum), typeof(ExchangeCdKey), typeof(CdKeyNotifyWindow),
         typeof(EnterNoticeWindow), typeof(BagPanel), typeof(DonateWindow), typeof(SharpTimeGiftPanel),
         typeof(OnlineGiftPanel), typeof(AwarPanel) };
+    // The account window's edit widgets, in the panel its profile page opens them from.
+    static readonly Type[] AccountWidgets = {
+        typeof(NickNameWidget), typeof(PasswordWidget), typeof(PhoneNumberWidget), typeof(EmailWidget), typeof(PortraitWidget) };
     static readonly Type[] HallPanels = {
         typeof(BottmPanel), typeof(FishJoy), typeof(DailyTaskPanel), typeof(TaskTipPanel), typeof(TaskClickEvent),
         typeof(ActivityPanel), typeof(AthleticPanel), typeof(ChallengeRoomPanel), typeof(TablePanel), typeof(TableWindow),
@@ -77,6 +79,28 @@ public static class Program
 
         Transform ui = gm.transform.Find("UIRoot");
         Panels(ui.Find("UI_Common").gameObject, CommonPanels);
+        // The account window's pages sit where AccountInfoPanel finds them, each shown by its tab (one
+        // toggle group); the window opens hidden.
+        Transform account = ui.Find("UI_Common/AccountInfoPanel/Window");
+        account.Find("AccountInfo/InfoShowPanel").gameObject.AddComponent<InfoShowPanel>();
+        Panels(account.Find("AccountInfo/InfoSetPanels").gameObject, AccountWidgets);
+        account.Find("UserChange").gameObject.AddComponent<UserChange>();
+        account.Find("RealNameAuthentication").gameObject.AddComponent<RealNameAuthenticationWidget>();
+        for (int i = 0; i < 4; i++)
+        {
+            UISprite head = account.Find("AccountInfo/InfoSetPanels/PortraitWidget/Portrait" + i).GetComponent<UISprite>();
+            head.spriteName = head.name;
+            PortraitWidget.instance.portraitList.Add(head);
+        }
+        foreach (string tab in new[] { "BtnBindInfo:AccountInfo", "BtnChangeUser:UserChange", "BtnRealNameAuthentication:RealNameAuthentication" })
+        {
+            string[] names = tab.Split(':');
+            GameObject page = account.Find(names[1]).gameObject;
+            account.Find(names[0]).GetComponent<UIToggle>().group = 1;
+            account.Find(names[0]).gameObject.AddComponent<UIToggledObjects>().activate.Add(page);
+            page.SetActive(false);
+        }
+        account.gameObject.SetActive(false);
         GameObject game = ui.Find("UI_Game").gameObject;
         game.AddComponent<GameWindow>();
         game.AddComponent<GameController>();
