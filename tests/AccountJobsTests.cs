@@ -333,4 +333,190 @@ public class AccountJobsTests : ProgramTest
         Assert.Contains("Player5701", WaitFor(HallRoot, "nickLabel  UILabel=\"Player5701\"", 5));
         Assert.Equal(2, Count(9003));
     }
+
+    // The login panel offers the bound phone with the password saved by the last login; a guest
+    // login blanks both and saves the device's id as the password instead.
+    [Fact]
+    public void LoginPanelOffersTheSavedPasswordAndAGuestSavesTheDevice()
+    {
+        if (RunElsewhere())
+            return;
+        StartServer();
+        s_server.State.GetOrAddUser(5801).Phone = "13800005801";
+        LogInAndSettle(5801);
+        SentAway(5801);
+        Run("type " + Login + "/passwdInput secret123");
+        Run("click " + Login + "/btnLogin");
+        WaitFor(HallRoot, "nickLabel  UILabel=\"Player5801\"", 5);
+
+        string panel = SentAway(5801);
+        Assert.Contains("accountInput  UIInput=\"13800005801\"", panel);
+        Assert.Contains("passwdInput  UIInput=\"secret123\"", panel);
+        Run("click " + Login + "/btnTorist");
+        Assert.Contains("accountInput  UIInput=\"\"", Run("show " + Login));
+        Until(() => PlayerPrefs.GetString("Passwd") != "secret123", 5);
+        Assert.Equal(SystemInfo.deviceUniqueIdentifier, PlayerPrefs.GetString("Passwd"));
+        Assert.Equal("13800005801", PlayerPrefs.GetString("Account"));
+    }
+
+    // The recovery window checks its inputs in order, the agreement among them, and sends nothing
+    // until all pass.
+    [Fact]
+    public void RecoveryWindowChecksItsInputsBeforeSending()
+    {
+        if (RunElsewhere())
+            return;
+        LogInAndSettle(5802);
+        SentAway(5802);
+        Run("click " + Login + "/btnGetPasswd");
+        Run("click " + GetPasswd + "/TimeSprite");
+        Assert.Contains(Text(130008), Says(130008));
+
+        string[][] tries = {
+            new[] { "", "abcd1234", "abcd1234", "130015" },
+            new[] { "123456", "", "abcd1234", "130016" },
+            new[] { "123456", "abcd1234", "", "130017" },
+            new[] { "123456", "abcd1234", "abcd5678", "130018" },
+            new[] { "123456", "密码abcd1234", "密码abcd1234", "130019" },
+            new[] { "123456", "abc123", "abc123", "130020" } };
+        foreach (string[] t in tries)
+        {
+            Run("type " + GetPasswd + "/PhoneNumInput 13800005802");
+            Run("type " + GetPasswd + "/VerifyNumInput " + t[0]);
+            Run("type " + GetPasswd + "/NewPassWdInput " + t[1]);
+            Run("type " + GetPasswd + "/ConfirmPassWdInput " + t[2]);
+            Run("click " + GetPasswd + "/btnResetLogin");
+            Assert.Contains(Text(int.Parse(t[3])), Says(int.Parse(t[3])));
+        }
+        Run("click " + Lisence + "/goTickBg");
+        Run("type " + GetPasswd + "/NewPassWdInput abcd1234");
+        Run("type " + GetPasswd + "/ConfirmPassWdInput abcd1234");
+        Run("click " + GetPasswd + "/btnResetLogin");
+        Assert.Contains(Text(150001), Says(150001));
+        Run("wait 0.5");
+        Assert.Equal(0, Count(10307) + Count(10308));
+    }
+
+    // The account window's widgets check their inputs before anything is sent: phone and email
+    // binding, the nickname and the real name.
+    [Fact]
+    public void AccountWidgetsCheckTheirInputsBeforeSending()
+    {
+        if (RunElsewhere())
+            return;
+        LogInAndSettle(5803);
+        OpenAccountWindow();
+        string phone = Widgets + "/PhoneNumberWidget";
+        Open("PhoneNumber");
+        string[][] tries = {
+            new[] { "", "123456", "abcd1234", "abcd1234", "130008" },
+            new[] { "13800005803", "", "abcd1234", "abcd1234", "130015" },
+            new[] { "13800005803", "123456", "abcd1234", "abcd5678", "130018" },
+            new[] { "13800005803", "123456", "abcd12345678abcd1", "abcd12345678abcd1", "130020" } };
+        foreach (string[] t in tries)
+        {
+            Run("type " + phone + "/NumberInput " + t[0]);
+            Run("type " + phone + "/CodeInput " + t[1]);
+            Run("type " + phone + "/NewPasswordInput " + t[2]);
+            Run("type " + phone + "/ConfirmNewPasswordInput " + t[3]);
+            Run("click " + phone + "/BtnConfirm");
+            Assert.Contains(Text(int.Parse(t[4])), Says(int.Parse(t[4])));
+        }
+        Run("click " + phone + "/BtnBack");
+
+        string email = Widgets + "/EmailWidget";
+        Open("Email");
+        Run("click " + email + "/BtnGetVerCode");
+        Assert.Contains(Text(130067), Says(130067));
+        Run("type " + email + "/EmailInput not-an-address");
+        Run("click " + email + "/BtnGetVerCode");
+        Assert.Contains(Text(130068), Says(130068));
+        Run("click " + email + "/BtnBack");
+
+        string nick = Widgets + "/NickNameWidget";
+        Open("NickName");
+        foreach (string[] t in new[] { new[] { "", "130073" }, new[] { "A", "130400" }, new[] { "Bad_Name", "130471" } })
+        {
+            Run("type " + nick + "/Input " + t[0]);
+            Run("click " + nick + "/BtnConfirm");
+            Assert.Contains(Text(int.Parse(t[1])), Says(int.Parse(t[1])));
+        }
+
+        Run("click " + Account + "/BtnRealNameAuthentication");
+        foreach (string name in new[] { "张", "Zhang" })
+        {
+            Run("type " + RealName + "/IDCardInput 11010519491231002X");
+            Run("type " + RealName + "/NameInput " + name);
+            Run("click " + RealName + "/BtnSubmit");
+            Assert.Contains(Text(150031), Says(150031));
+        }
+        Run("wait 0.5");
+        Assert.Equal(0, Count(10020) + Count(10351));
+    }
+
+    // The server's answers to a nickname: a taken one resets the field; with the diamond button
+    // switched off, a paid change the player cannot afford names the other message.
+    [Fact]
+    public void NicknameAnswersFromTheServer()
+    {
+        if (RunElsewhere())
+            return;
+        StartServer();
+        s_server.State.GetOrAddUser(5804).Nick = "Taken";
+        s_server.State.Flags[(uint)FlagManager.flagStatus.TOPPANEL_DIAMOND] = 0;
+        LogInAndSettle(5805);
+        OpenAccountWindow();
+        string nick = Widgets + "/NickNameWidget";
+        Open("NickName");
+        foreach (string[] t in new[] { new[] { "Taken", "130236" }, new[] { "Fresh", "130232" }, new[] { "Fresh2", "130072" } })
+        {
+            if (!Run("show " + nick).Contains("BtnConfirm"))
+                Open("NickName");
+            Run("type " + nick + "/Input " + t[0]);
+            Run("click " + nick + "/BtnConfirm");
+            Confirm();
+            Assert.Contains(Text(int.Parse(t[1])), Says(int.Parse(t[1])));
+            Assert.Contains("Label  UILabel=\"" + s_server.State.FindUser(5805).Nick + "\"", Run("show " + nick + "/Input"));
+        }
+        Assert.Equal("Fresh", s_server.State.FindUser(5805).Nick);
+    }
+
+    // Each time the window opens, the real-name page shows the status the server holds: under
+    // review and verified lock the inputs, a failed one offers the form again.
+    [Fact]
+    public void RealNamePageShowsTheStatusTheServerHolds()
+    {
+        if (RunElsewhere())
+            return;
+        StartServer();
+        GameServer.User user = s_server.State.GetOrAddUser(5806);
+        user.IdNo = "11010519491231002X";
+        user.IdName = "李四";
+        foreach (uint status in new uint[] { DataAccountInfo.VERIFYING, DataAccountInfo.VERIFIED_FAILD })
+        {
+            user.IdStatus = status;
+            if (status == DataAccountInfo.VERIFYING)
+                LogInAndSettle(5806);
+            else
+            {
+                Run("click " + Account + "/BtnClose");
+                Run("wait 1.5");
+            }
+            OpenAccountWindow();
+            Run("click " + Account + "/BtnRealNameAuthentication");
+            string page = Run("show " + RealName);
+            if (status == DataAccountInfo.VERIFYING)
+            {
+                Assert.Contains(Text(150034), page);
+                Assert.Contains("NameInput  UIInput=\"*四\"", page);
+                Assert.DoesNotContain("BtnSubmit", page);
+            }
+            else
+            {
+                Assert.Contains(Text(150035), page);
+                Assert.Contains("NameInput  UIInput=\"\"", page);
+                Assert.Contains("BtnSubmit", page);
+            }
+        }
+    }
 }
