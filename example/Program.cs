@@ -140,10 +140,10 @@ public static class Program
         game.AddComponent<GameWindow>();
         game.AddComponent<GameController>();
         Panels(game, GamePanels);
+        // The windows below have started (the marquee hides itself then) when the hall opens on them.
+        EngineLoop.Step(0f);
         GameObject hall = ui.Find("UI_Hall").gameObject;
-        // The hall's window stays hidden behind the loading window until the game shows it, and
-        // the service window until its button opens it.
-        hall.transform.Find("HallWindow").gameObject.SetActive(false);
+        // The service window stays hidden until its button opens it.
         hall.transform.Find("HallWindow/TopBtnPanel/ServiceSprite").gameObject.SetActive(false);
         hall.AddComponent<HallController>();
         Panels(hall, HallPanels);

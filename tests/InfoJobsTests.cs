@@ -294,13 +294,13 @@ public class InfoJobsTests : ProgramTest
 
     const string Cells = "{ 0, 1, 2, 3, 4,  5, 6, 7, 8, 0,  1, 2, 3, 4, 5 }";
 
-    // The marquee scrolls each text for a second instead of the scene's twelve.
+    // The marquee scrolls each later text for a second instead of the scene's twelve; the first
+    // scroll runs out in game time.
     static void StartMarquee(string uid)
     {
-        StartServer();
-        Program.Start(uid, string.Empty, "0");
+        LogIn(uid, string.Empty, "0");
         SingletonMonoBehavior<AnnoucementManager>.instance.tweenTime = 1;
-        WaitFor(Hall, "Player" + uid, 10);
+        Frames(12);
     }
 
     // The slot room of the start, in a persistent folder of its own, once its reels are ready.
