@@ -94,6 +94,8 @@ namespace GameServer
                 case "/stat":
                     Server.Log("stat " + target);
                     return "ok";
+                case "/share/":
+                    return _server.ShareLink(args);
                 case "/thirdpay.aspx":
                 case "/googleplayresult.aspx":
                     return order(path, args);
