@@ -20,8 +20,8 @@ public static class Program
     static readonly Type[] HallPanels = {
         typeof(BottmPanel), typeof(FishJoy), typeof(DailyTaskPanel), typeof(TaskTipPanel), typeof(TaskClickEvent),
         typeof(ActivityPanel), typeof(AthleticPanel), typeof(ChallengeRoomPanel), typeof(TablePanel), typeof(TableWindow),
-        typeof(RoomInfoWin), typeof(RoomListWin), typeof(RoomSelect), typeof(WorldChatInfo), typeof(PrivateChatInfo),
-        typeof(BulletinContentManager), typeof(JoySignNotify), typeof(JoyGameStartNorify) };
+        typeof(RoomInfoWin), typeof(RoomListWin), typeof(RoomSelect), typeof(BulletinContentManager), typeof(JoySignNotify),
+        typeof(JoyGameStartNorify) };
     static readonly Type[] GamePanels = {
         typeof(GameInfoWin), typeof(GameResultWin), typeof(PvpGameInfoPanel), typeof(SeatGuidePanel),
         typeof(SeatController), typeof(AutofireController), typeof(PowerGuide), typeof(ButtonShow) };
@@ -84,6 +84,19 @@ public static class Program
         GameObject hall = ui.Find("UI_Hall").gameObject;
         hall.AddComponent<HallController>();
         Panels(hall, HallPanels);
+        // Parts of the hall's panels that the panels only find by name. The mail reader hides itself
+        // on waking, and the share page waits, hidden, for its activity tab. The chat window holds
+        // its world and private pages and is closed until the hall opens it; each opening asks for
+        // the free message count.
+        Transform chat = hall.transform.Find("SubWindow/ChatPanel");
+        chat.Find("WorldChatInfo").gameObject.AddComponent<WorldChatInfo>();
+        chat.Find("PrivateChatInfo").gameObject.AddComponent<PrivateChatInfo>();
+        chat.gameObject.SetActive(false);
+        hall.transform.Find("SubWindow/FriendPanel/AddFriendPanel").gameObject.AddComponent<AddFriendPanel>();
+        hall.transform.Find("SubWindow/MailPanel/mailInfoWin").gameObject.AddComponent<MailInfoWin>();
+        GameObject share = hall.transform.Find("ActivityPanel/ShareSprite").gameObject;
+        share.SetActive(false);
+        share.AddComponent<Share>();
     }
 
     static void Panels(GameObject parent, Type[] types)
