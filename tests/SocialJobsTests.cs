@@ -181,7 +181,7 @@ public class SocialJobsTests : ProgramTest
         using (RawClient other = new RawClient(s_server.Port, 4802))
         {
             Run("click " + Hall + "/btnChat");
-            WaitFor(World + "/FreeNum", LanguageMgr.getValue(130147) + "5)", 3);
+            Assert.Contains(LanguageMgr.getValue(130147) + "5)", WaitFor(World + "/FreeNum", "5)", 3));
 
             Run("click " + World + "/BtnSend");
             Assert.Contains(LanguageMgr.getValue(130144), WaitFor(Notify, LanguageMgr.getValue(130144), 2));
@@ -228,7 +228,9 @@ public class SocialJobsTests : ProgramTest
         user.Trumpet = 1;
         logIn("4811");
         Run("click " + Hall + "/btnChat");
-        Assert.Contains("trumpetLabel  UILabel=\"(1)\"", WaitFor(World, "(1)", 3));
+        string page = WaitFor(World, "(1)", 3);
+        Assert.Contains("trumpetLabel  UILabel=\"(1)\"", page);
+        Assert.DoesNotContain("FreeNum", page);
 
         Run("type " + World + "/Input one");
         Run("click " + World + "/BtnSend");
