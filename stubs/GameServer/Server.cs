@@ -35,6 +35,7 @@ namespace GameServer
             registerHall();
             registerWealth();
             registerAccount();
+            registerSocial();
             // One line a feature group; each group's handlers sit in its own file.
         }
 
