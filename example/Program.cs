@@ -84,6 +84,19 @@ public static class Program
         GameObject hall = ui.Find("UI_Hall").gameObject;
         hall.AddComponent<HallController>();
         Panels(hall, HallPanels);
+        // The lists the prefabs fill: the five liveness milestones (ActiveReward keeps five states)
+        // and the seven days of the seven-day gift (one a tDictActivity daily-gift row).
+        ActiveReward liveness = hall.transform.Find("DailyTaskPanel/Window/Reward").GetComponent<ActiveReward>();
+        for (int i = 0; i < 5; i++)
+        {
+            liveness.rewardIconList.Add(liveness.transform.Find("Icon" + i).gameObject);
+            liveness.activeLableList.Add(liveness.transform.Find("Active" + i).GetComponent<UILabel>());
+        }
+        GiftPanel gift = hall.transform.Find("SubWindow/GiftPanel").GetComponent<GiftPanel>();
+        for (int i = 0; i < 7; i++)
+        {
+            gift.dayUiList.Add(gift.transform.Find("Window/Day" + i).GetComponent<DayUI>());
+        }
     }
 
     static void Panels(GameObject parent, Type[] types)

@@ -218,6 +218,7 @@ public class ActivityPanel : MonoBehaviour
 	    if (bShow)
 	    {
             setTogglePosition();
+            QueryEventTaskReq();
             
             // Opening the panel counts as having seen new activities.
             dataActivity.hasNewActivity = false;

@@ -37,6 +37,13 @@ public class CheckInManager : Singleton<CheckInManager>
         // Hides the wait window before parsing, so it closes even if handling fails later.
         WaitWindow.instance.hide();
         protoQuerySignInRespone data = new protoQuerySignInRespone(buff);
+        // The login's query (Show) hops on to the room list; the check-in button's fills the panel.
+        if (!isFirstTime)
+        {
+            CheckInPanel.Instance.updateCheckInPanel(data);
+            return;
+        }
+        isFirstTime = false;
         MainApp.Instance.SetHallSubState(0);
         HallWindow.Instance.ShowRoomList();
     }

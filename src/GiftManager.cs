@@ -17,6 +17,7 @@ public class GiftManager : Singleton<GiftManager>
 	{
         MessageManager.register((int)MsgType.SHARP_TIME_RESPONE, _recSharpTimeRespone);
         MessageManager.register((int)MsgType.RECEIVE_SHARP_TIME_GITF_RESPONE, _recReceiveSharpTimeGiftRespone);
+        MessageManager.register(110012, _recDailyGiftRespone);
 	}
 
     #region 7日签到

@@ -143,6 +143,7 @@ public class HallController : MonoBehaviour
                     break;
                 case HallSunWin.Gift:
                     gift.Show(true);
+                    Singleton<GiftManager>.instance.reqDailyGiftRequest();
                     _currentPanel = gift.gameObject;
                     break;
                 case HallSunWin.Set:

@@ -154,6 +154,10 @@ public class HallWindow : MonoBehaviour
         {
             CheckInWin();
         };
+        UIEventListener.Get(btnGift).onClick = (GameObject go) =>
+        {
+            GiftWin();
+        };
         UIEventListener.Get(btnVipPackage).onClick = (GameObject go) =>
         {
             VipPackageWin();

@@ -19,6 +19,7 @@ public class TaskManager : Singleton<TaskManager>
         // Called once only to fill lastDailyTaskID from DataManager's task table; the result is
         // ignored.
         _isLastTask(0);
+        MessageManager.register(110062, _recTaskInfoRespone);
     }
 
     public void refreshTask(List<TaskInfo> taskInfo)

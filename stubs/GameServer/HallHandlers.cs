@@ -74,7 +74,7 @@ namespace GameServer
             TaskInfoRespone msg = new TaskInfoRespone();
             User user = State.FindUser(req.uin);
             if (user != null)
-                msg.task_list.AddRange(user.Tasks);
+                msg.task_list.AddRange(State.TasksOf(user));
             s.Send(msg);
         }
 

@@ -298,6 +298,12 @@ namespace UnityEngine
                 w.WriteLine("inactive " + path);
                 return;
             }
+            // A touch reaches a widget through its collider; one turned off takes no tap.
+            if (go.components.Exists(c => c is Collider && !((Collider)c).enabled && !c.destroyed))
+            {
+                w.WriteLine("collider off " + path);
+                return;
+            }
             Component listener = FindByTypeName(go, "UIEventListener");
             if (listener != null && !HasOwnOnClick(listener))
             {
