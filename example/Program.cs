@@ -84,8 +84,22 @@ public static class Program
         GameObject hall = ui.Find("UI_Hall").gameObject;
         hall.AddComponent<HallController>();
         Panels(hall, HallPanels);
-        // The lists the prefabs fill: the five liveness milestones (ActiveReward keeps five states)
-        // and the seven days of the seven-day gift (one a tDictActivity daily-gift row).
+        TaskPrefabs(hall);
+    }
+
+    static void Panels(GameObject parent, Type[] types)
+    {
+        foreach (Type t in types)
+        {
+            parent.transform.Find(t.Name).gameObject.AddComponent(t);
+        }
+    }
+
+    // The lists the task prefabs fill, which the code indexes: the five liveness milestones
+    // (ActiveReward keeps five states) and the seven days of the seven-day gift (one a daily-gift
+    // row of tDictActivity).
+    static void TaskPrefabs(GameObject hall)
+    {
         ActiveReward liveness = hall.transform.Find("DailyTaskPanel/Window/Reward").GetComponent<ActiveReward>();
         for (int i = 0; i < 5; i++)
         {
@@ -96,14 +110,6 @@ public static class Program
         for (int i = 0; i < 7; i++)
         {
             gift.dayUiList.Add(gift.transform.Find("Window/Day" + i).GetComponent<DayUI>());
-        }
-    }
-
-    static void Panels(GameObject parent, Type[] types)
-    {
-        foreach (Type t in types)
-        {
-            parent.transform.Find(t.Name).gameObject.AddComponent(t);
         }
     }
 }

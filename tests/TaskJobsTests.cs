@@ -70,7 +70,7 @@ public class TaskJobsTests : ProgramTest
         card = WaitFor(Tasks + "/TaskInfo1", "BtnFinish", 3);
         Assert.DoesNotContain("BtnAccept", card);
         // Not caught yet: the finish button is off and takes no tap.
-        Assert.StartsWith("collider off", Run("click " + Tasks + "/TaskInfo1/TaskDetail/BtnFinish"));
+        Assert.StartsWith("disabled", Run("click " + Tasks + "/TaskInfo1/TaskDetail/BtnFinish"));
 
         OnServer(() => user.Tasks.Find(t => t.task_id == 1001).complete_value = "101:10|");
         Run("click " + Tasks + "/BtnClose");
@@ -108,7 +108,7 @@ public class TaskJobsTests : ProgramTest
         Assert.Equal(3101u, new FishStructs.GetLivenessGiftRequest(ServerSaw(10346)).task_id);
         Assert.Equal(GameServer.GameState.START_COINS + 500, user.Coin);
 
-        Assert.StartsWith("collider off", Run("click " + Daily + "/Window/Reward/Icon0/RewardSprite"));
+        Assert.StartsWith("disabled", Run("click " + Daily + "/Window/Reward/Icon0/RewardSprite"));
         Assert.Equal(1, Saw(10346));
     }
 
@@ -141,7 +141,7 @@ public class TaskJobsTests : ProgramTest
         Run("click " + Hall + "/btnCheckIn");
         panel = WaitFor(CheckIn, LanguageMgr.getValue(150055), 3);
         Assert.Contains("daysLabel  UILabel=\"2" + LanguageMgr.getValue(150056) + "\"", panel);
-        Assert.StartsWith("collider off", Run("click " + CheckIn + "/CheckIn/Button"));
+        Assert.StartsWith("disabled", Run("click " + CheckIn + "/CheckIn/Button"));
         Assert.Equal(1, Saw(10341));
     }
 

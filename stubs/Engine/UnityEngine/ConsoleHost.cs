@@ -298,10 +298,10 @@ namespace UnityEngine
                 w.WriteLine("inactive " + path);
                 return;
             }
-            // A touch reaches a widget through its collider; one turned off takes no tap.
-            if (go.components.Exists(c => c is Collider && !((Collider)c).enabled && !c.destroyed))
+            // The UI camera's ray passes by a disabled collider, so its object takes no tap.
+            if (go.components.Exists(c => c is Collider && !((Collider)c).enabled))
             {
-                w.WriteLine("collider off " + path);
+                w.WriteLine("disabled " + path);
                 return;
             }
             Component listener = FindByTypeName(go, "UIEventListener");
