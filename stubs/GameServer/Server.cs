@@ -35,6 +35,8 @@ namespace GameServer
             registerHall();
             registerWealth();
             registerTasks();
+            registerAccount();
+            registerSocial();
             // One line a feature group; each group's handlers sit in its own file.
         }
 
