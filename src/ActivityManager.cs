@@ -20,7 +20,7 @@ public class ActivityManager : Singleton<ActivityManager>
         MessageManager.register(110086, _recCompleteEventTaskRespone);
         MessageManager.register(110035, _recBillPieceCountRespone);
         MessageManager.register(110034, _recBillCompoundRespone);
-        MessageManager.register(110355, _recQueryGiftRespone);
+        MessageManager.register((int)PROTO_CMD.USE_GIFT_RES, _recUseGiftRespone);
     }
 
     #region 活动任务
@@ -109,14 +109,15 @@ public class ActivityManager : Singleton<ActivityManager>
 
     public void reqGiftRequest(string key)
     {
-        protoQueryGiftRequest req = new protoQueryGiftRequest();
+        protoUseGiftRequest req = new protoUseGiftRequest();
+        req.uin = Global.userInfo.uin;
         req.key = key;
         NetManager.Instance.sendMessage(req, SEVER_TYPE.GAME_SERVER);
     }
 
-    private void _recQueryGiftRespone(int id, byte[] buff)
+    private void _recUseGiftRespone(int id, byte[] buff)
     {
-        protoQueryGiftRespone res = new protoQueryGiftRespone(buff);
+        protoUseGiftRespone res = new protoUseGiftRespone(buff);
         List<CdKeyRewardData> rewardList = new List<CdKeyRewardData>();
         foreach (RewardInfo info in res.rewardList)
         {
@@ -125,7 +126,7 @@ public class ActivityManager : Singleton<ActivityManager>
             data.numDes = info.quantity.ToString();
             rewardList.Add(data);
         }
-        ExchangeCdKey.Instance.ResultNotice((uint)res.status, rewardList);
+        ExchangeCdKey.Instance.ResultNotice(res.result, rewardList);
     }
 
     #endregion

@@ -138,14 +138,14 @@ public class CSeverConfig : Singleton<CSeverConfig>
     public string getRechargeServer()
     {
         // Until readRechargeServer has stored a host, the configured value is returned unchanged.
-        // Otherwise the URL is rebuilt around the stored host.
+        // Otherwise the URL is rebuilt around the stored host, on the configured port.
         if (string.IsNullOrEmpty (_recharge_server))
         {
             return CConfigManage.getString(getServerKey("RECHARGE_SERVER"), string.Empty);
         }
         else
         {
-            return string.Format("http://{0}:18080", _recharge_server);
+            return string.Format("http://{0}:{1}", _recharge_server, new System.Uri(CConfigManage.getString(getServerKey("RECHARGE_SERVER"), string.Empty)).Port);
         }
     }
 
@@ -159,7 +159,7 @@ public class CSeverConfig : Singleton<CSeverConfig>
         }
 
         _recharge_server = _recharge_server.Replace("http://", string.Empty);
-        _recharge_server = _recharge_server.Replace(":18080", string.Empty);
+        _recharge_server = _recharge_server.Split(':')[0];
     }
 
     public void initRechargeServer()

@@ -35,6 +35,7 @@ public class PayGoogle : PayBase {
 		}
 		try
 		{
+			GooglePlayBilling.purchase(GameManager.instance.gameObject.name, itemID, orderId);
 		}
 		catch (System.Exception ex)
 		{

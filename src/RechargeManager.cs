@@ -82,7 +82,9 @@ public class RechargeManager : MonoBehaviour
 
     public void reqRechargeCheck(int money)
     {
-       
+        // With no pay item, the check's answer pays for the rechargeData the caller sets.
+        reqRechargeCheck(new RechargeItem(0, money, 1));
+        payItem = null;
     }
 
     void _recRechargeCheckRespone(int id, byte[] buff)

@@ -40,5 +40,6 @@ public class WebClientMgr : SingletonMonoBehavior<WebClientMgr>
         protoPauseHeartbeatRequest req = new protoPauseHeartbeatRequest();
         req.uin = Global.userInfo.uin;
         NetManager.Instance.sendMessage(req, SEVER_TYPE.GAME_SERVER);
+        AppCenter.show(strUrl, 0, closeWebView);
     }
 }

@@ -77,6 +77,7 @@ namespace GameServer
             }
             msg.friend_list.AddRange(user.Friends);
             msg.pkg_list.AddRange(user.Items);
+            msg.recharge_list.AddRange(firstCharge(user));
             s.Send(msg);
             user.NewbieFlag = 0;
             Log("login " + uin + ", coins " + user.Coin);

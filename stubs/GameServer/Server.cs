@@ -34,6 +34,7 @@ namespace GameServer
             registerLogin();
             registerHall();
             registerWealth();
+            registerMoney();
             // One line a feature group; each group's handlers sit in its own file.
         }
 
@@ -90,7 +91,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The only way an order gets paid: the recharge pages leave every order unpaid.
+        /// The only way an order gets paid: the recharge pages leave every order unpaid. A paid order
+        /// is credited to its user, who hears the recharge result.
         /// </summary>
         public bool MarkPaid(string orderId)
         {
@@ -100,6 +102,7 @@ namespace GameServer
                 if (order == null)
                     return false;
                 order.Paid = true;
+                onOrderPaid(order);
                 return true;
             }
         }

@@ -1,5 +1,5 @@
-// Stand-in for the UniWebView plugin: no browser here, so the view keeps its url and settings, and a
-// load completes at once with nothing shown.
+// Stand-in for the UniWebView plugin: no browser here, so the view keeps its url and settings, a
+// load completes at once with nothing shown, and a tap on the view is the page's close link.
 using System;
 using UnityEngine;
 
@@ -44,6 +44,20 @@ public class UniWebView : MonoBehaviour
     public void EvaluatingJavaScript(string javaScript)
     {
     }
+
+    // The console's tap on the view is the page's own close link: the page sends its close
+    // message, then asks the view to close.
+    void OnClick()
+    {
+        if (OnReceivedMessage != null)
+        {
+            OnReceivedMessage(this, new UniWebViewMessage("uniwebview://close"));
+        }
+        if (OnWebViewShouldClose == null || OnWebViewShouldClose(this))
+        {
+            Destroy(gameObject);
+        }
+    }
 }
 
 public class UniWebViewEdgeInsets
@@ -69,6 +83,11 @@ public enum UniWebViewTransitionEdge
 
 public struct UniWebViewMessage
 {
+    public UniWebViewMessage(string raw)
+    {
+        rawMessage = raw;
+    }
+
     public string rawMessage { get; private set; }
 }
 
