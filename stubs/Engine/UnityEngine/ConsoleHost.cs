@@ -225,7 +225,8 @@ namespace UnityEngine
             }
         }
 
-        // A widget's shown value: its public string text, else its public value.
+        // A widget's shown value: its public string text, else its public value, else the url a web
+        // view shows.
         static bool TryWidgetValue(Component c, out string value)
         {
             value = null;
@@ -234,7 +235,7 @@ namespace UnityEngine
                 return false;
             }
             object v;
-            if (TryRead(c, "text", typeof(string), out v) || TryRead(c, "value", null, out v))
+            if (TryRead(c, "text", typeof(string), out v) || TryRead(c, "value", null, out v) || TryRead(c, "url", typeof(string), out v))
             {
                 value = Convert.ToString(v, CultureInfo.InvariantCulture) ?? string.Empty;
                 return true;
@@ -298,6 +299,13 @@ namespace UnityEngine
             if (!go.activeInHierarchy)
             {
                 w.WriteLine("inactive " + path);
+                return;
+            }
+            // As in NGUI, a tap on an object whose collider is off reaches nothing.
+            Collider collider = go.components.Find(c => c is Collider) as Collider;
+            if (collider != null && !collider.enabled)
+            {
+                w.WriteLine("disabled " + path);
                 return;
             }
             Component listener = FindByTypeName(go, "UIEventListener");
