@@ -342,6 +342,8 @@ public class MoneyJobsTests : ProgramTest
         string bag = WaitFor(Items, "保温杯", 5);
         Assert.Contains("Name  UILabel=\"10元话费\"", bag);
         Assert.Contains("Count  UILabel=\"2\"", bag);
+        // The item names come from the gift shop list, which the bag asks for first.
+        Assert.Equal(5110u, new FishStructs.GiftShopListRequest(ServerSaw(10370)).uin);
 
         Run("click " + Items + "/Scroll View/Grid/prefabItem(Clone)00");
         Run("type " + Items + "/WindowPhone/Phone 13800138000");
