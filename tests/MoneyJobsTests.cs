@@ -168,7 +168,7 @@ public class MoneyJobsTests : ProgramTest
         Assert.Contains("Label  UILabel=\"" + LanguageMgr.getValue(150076) + "\"", list);
         Assert.Contains("CountLabel  UILabel=\"" + LanguageMgr.getValue(150074) + "3" + LanguageMgr.getValue(130189) + "\"", list);
         Assert.Contains("Label  UILabel=\"$6" + LanguageMgr.getValue(150077) + "\"", list);
-        Assert.StartsWith("disabled", Run("click " + Packages + "/ActivityDataCell0/Background/BtnBuy"));
+        Assert.StartsWith("locked", Run("click " + Packages + "/ActivityDataCell0/Background/BtnBuy"));
 
         Run("click " + Packages + "/ActivityDataCell1/Background/BtnBuy");
         Assert.Contains(LanguageMgr.getValue(130148), Run("show " + Notify));

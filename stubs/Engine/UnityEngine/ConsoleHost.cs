@@ -301,11 +301,11 @@ namespace UnityEngine
                 w.WriteLine("inactive " + path);
                 return;
             }
-            // As in NGUI, a tap on an object whose collider is off reaches nothing.
-            Collider collider = go.components.Find(c => c is Collider) as Collider;
+            // A switched-off collider takes no touch: the code turns it off to lock a button.
+            Collider collider = go.FindComponent(typeof(Collider)) as Collider;
             if (collider != null && !collider.enabled)
             {
-                w.WriteLine("disabled " + path);
+                w.WriteLine("locked " + path);
                 return;
             }
             Component listener = FindByTypeName(go, "UIEventListener");
