@@ -190,17 +190,6 @@ namespace GameServer
                 user.Ticket += amount;
         }
 
-        void sendCurrency(Session s, User user)
-        {
-            UserCurrencyRespone msg = new UserCurrencyRespone();
-            msg.uin = user.Uin;
-            msg.money = (uint)user.Money;
-            msg.coin = (uint)user.Coin;
-            msg.ticket = (uint)user.Ticket;
-            msg.trumpet = user.Trumpet;
-            s.Send(msg);
-        }
-
         void sendError(Session s, int code)
         {
             ErrorRespone msg = new ErrorRespone();
