@@ -8,8 +8,12 @@ namespace GameServer
 {
     public partial class Server
     {
+        // What a first entry holds: the client keeps its new-player guide only for these coins.
+        public const long NEWBIE_COINS = 30500;
+
         /// <summary>
-        /// The console's lines: "notice TEXT", "catch NICK ROOM FISH COIN", "order NICK ITEM".
+        /// The console's lines: "notice TEXT", "catch NICK ROOM FISH COIN", "order NICK ITEM",
+        /// "newbie UIN" (that user enters as a new player).
         /// </summary>
         public bool InfoCommand(string line)
         {
@@ -26,6 +30,11 @@ namespace GameServer
                 BroadcastCatch(args[0], room, fish, coin);
             else if (words.Length == 2 && words[0] == "order" && args.Length == 2 && uint.TryParse(args[1], out item))
                 BroadcastOrder(args[0], item, DateTime.Now);
+            else if (words.Length == 2 && words[0] == "newbie" && uint.TryParse(words[1], out item))
+                lock (State)
+                {
+                    State.GetOrAddUser(item).Coin = NEWBIE_COINS;
+                }
             else
                 return false;
             return true;
