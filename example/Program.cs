@@ -84,6 +84,7 @@ public static class Program
         GameObject hall = ui.Find("UI_Hall").gameObject;
         hall.AddComponent<HallController>();
         Panels(hall, HallPanels);
+        CompetePrefabs(hall);
     }
 
     static void Panels(GameObject parent, Type[] types)
@@ -92,5 +93,59 @@ public static class Program
         {
             parent.transform.Find(t.Name).gameObject.AddComponent(t);
         }
+    }
+
+    // What the hall's rank and activity prefabs hold below their panels, which the code reaches
+    // only through them: each board's list inside its scroll view with its row template (hidden,
+    // with the rows' four rank colours), the athletic room's two boards (1 today, 0 yesterday),
+    // the activity toggles (one group) with one toggled page each, and the panels hidden until shown, so that a board
+    // asks for its list once it opens.
+    static void CompetePrefabs(GameObject hall)
+    {
+        GameObject rankPanel = hall.transform.Find("SubWindow/RankPanel").gameObject;
+        rankPanel.SetActive(false);
+        GoldRank gold = rankPanel.transform.Find("GoldRank").gameObject.AddComponent<GoldRank>();
+        gold.grid.transform.parent = gold.transform.Find("Scroll View");
+        RankTemplate(gold.grid, gold.rankCellPrefab);
+        TicketRank ticket = rankPanel.transform.Find("TicketRank").gameObject.AddComponent<TicketRank>();
+        ticket.grid.transform.parent = ticket.transform.Find("Scroll View");
+        RankTemplate(ticket.grid, ticket.rankCellPrefab);
+
+        Transform roomInfo = hall.transform.Find("AthleticPanel/Window/RoomInfo");
+        AthleticBoard(roomInfo.Find("RankInfoToday").gameObject).rankType = 1;
+        AthleticBoard(roomInfo.Find("RankInfoYestoday").gameObject).rankType = 0;
+        GameObject springPanel = hall.transform.Find("SubWindow/SpringFestivalPanel").gameObject;
+        springPanel.SetActive(false);
+        AthleticBoard(springPanel.transform.Find("SpringFesRank").gameObject);
+
+        GameObject activityToggle = hall.transform.Find("ActivityPanel").GetComponent<ActivityPanel>().btnToggle;
+        activityToggle.AddComponent<UIToggle>().group = 1;
+        activityToggle.AddComponent<UIToggledObjects>().activate.Add(null);
+    }
+
+    // AthleticRank (and SpringFesRank) add their rows to the grid in their scroll view.
+    static AthleticRank AthleticBoard(GameObject board)
+    {
+        AthleticRank rank = board.name == "SpringFesRank" ? board.AddComponent<SpringFesRank>() : board.AddComponent<AthleticRank>();
+        UnityEngine.Object.Destroy(rank.grid);
+        rank.grid = rank.transform.Find("Scroll View/Grid").gameObject;
+        RankTemplate(rank.grid.GetComponent<UIQWGrid>(), rank.rankCellPrefab);
+        return rank;
+    }
+
+    // The grid builds its rows from the template; the field's own blank one is not the prefab's.
+    static void RankTemplate(UIQWGrid grid, GameObject row)
+    {
+        foreach (Transform child in grid.transform)
+        {
+            if (child.name == "cellObejct")
+            {
+                UnityEngine.Object.Destroy(child.gameObject);
+            }
+        }
+        row.SetActive(false);
+        RankCell cell = row.AddComponent<RankCell>();
+        cell.TextColorTop = new Color[] { Color.white, Color.white, Color.white, Color.white };
+        cell.TextColorBottom = new Color[] { Color.white, Color.white, Color.white, Color.white };
     }
 }

@@ -119,6 +119,19 @@ public class ActivityPanel : MonoBehaviour
 
         dataActivity = DataCenter.getModule<DataActivity>();
         toggleDic = new Dictionary<int, ActivityButtonToggle>();
+        EventSystem.register(EVENT_ENUM.GET_ACTIVITY_INFO, (id, info) => dataActivity.reqGetActivityRuleRequest(((ActivityInfo)info).activityId));
+        EventSystem.register(EVENT_ENUM.GET_ACTIVITY_REWARD, (id, data) =>
+        {
+            // A row's button claims only while it reads "claim" (status 1); its other labels
+            // name other things to go and do.
+            FishStructs.OperateActivityData row = (FishStructs.OperateActivityData)data;
+            if (row.status == 1)
+            {
+                dataActivity.reqGetActivityAwardRequest(row.acti_id, row.data_id);
+            }
+        });
+        EventSystem.register((int)EVENTID.ACTIVITYRULE, (id, text) => showRuleWindow((string)text));
+        EventSystem.register((int)EVENTID.RECIEVABLEREWARD, (id, res) => updateToggleButtonRedPoint((int)((FishStructs.GetOperateActivityRespone)res).acti_id, (int)((FishStructs.GetOperateActivityRespone)res).data_id));
 	    	    
 		//规则窗口
 		ruleWindow = transform.Find("RulePanel/RuleWindow").gameObject;

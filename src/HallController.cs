@@ -92,8 +92,8 @@ public class HallController : MonoBehaviour
 
             nowWin = value;
 
-            // Cases that do not assign _currentPanel (Hall, Exchange, Activity, and values with no
-            // case) leave the previous panel recorded, so the next switch closes that panel again.
+            // Cases that do not assign _currentPanel (Hall, Exchange, and values with no case) leave
+            // the previous panel recorded, so the next switch closes that panel again.
             switch (nowWin)
             {
                 case HallSunWin.Hall:
@@ -182,7 +182,8 @@ public class HallController : MonoBehaviour
                     _currentPanel = FirstChargePanel.instance.gameObject.transform.Find("Window").gameObject;
                     break;
                 case HallSunWin.Activity:
-                   
+                    ActivityPanel.instance.Show(true);
+                    _currentPanel = ActivityPanel.instance.gameObject;
                     break;
                 case HallSunWin.BulletinBoard:
                     bulletin.Show(true);

@@ -182,6 +182,8 @@ public class HallManager : Singleton<HallManager>
         Global.VipInfoVipLevel = 1;
         
 		PvpManager.instance.requestRoomStatusNew();
+		DataCenter.getModule<DataActivity>().reqActivityListRequest();
+		DataCenter.getModule<DataActivity>().reqQueryActivityInfoRequest();
         this.reqGolds();
     }
 

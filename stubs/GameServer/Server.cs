@@ -34,6 +34,7 @@ namespace GameServer
             registerLogin();
             registerHall();
             registerWealth();
+            registerCompete();
             // One line a feature group; each group's handlers sit in its own file.
         }
 

@@ -168,7 +168,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                Transform t = parts.Length == 1 ? root.transform : root.transform.FindExisting(parts[1]);
+                Transform t = parts.Length == 1 ? root.transform : FindShown(root.transform, parts[1]);
                 if (t != null)
                 {
                     if (t.gameObject.activeInHierarchy)
@@ -179,6 +179,29 @@ namespace UnityEngine
                 }
             }
             return fallback;
+        }
+
+        // Of children of one name, a person points at the one on the screen.
+        static Transform FindShown(Transform from, string path)
+        {
+            Transform t = from;
+            foreach (string name in path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                Transform next = null;
+                foreach (Transform child in t)
+                {
+                    if (child.name == name && (next == null || (!next.gameObject.activeInHierarchy && child.gameObject.activeInHierarchy)))
+                    {
+                        next = child;
+                    }
+                }
+                if (next == null)
+                {
+                    return null;
+                }
+                t = next;
+            }
+            return t;
         }
 
         static void Show(string path, TextWriter w)
@@ -296,6 +319,12 @@ namespace UnityEngine
             if (!go.activeInHierarchy)
             {
                 w.WriteLine("inactive " + path);
+                return;
+            }
+            // The UI camera's ray passes by a disabled collider, so its object takes no tap.
+            if (go.components.Exists(c => c is Collider && !((Collider)c).enabled))
+            {
+                w.WriteLine("disabled " + path);
                 return;
             }
             Component listener = FindByTypeName(go, "UIEventListener");

@@ -40,14 +40,7 @@ namespace UnityEngine
             RunPosted();
             Input.BeginFrame();
 
-            foreach (MonoBehaviour b in behaviours.ToArray())
-            {
-                if (!b.started && b.onEnableSent && !b.destroyed)
-                {
-                    b.started = true;
-                    Messages.Lifecycle(b, "Start");
-                }
-            }
+            RunStarts();
             while (Time.fixedTime + FixedDeltaTime <= Time.time)
             {
                 Time.fixedTime += FixedDeltaTime;
@@ -56,12 +49,26 @@ namespace UnityEngine
             SendToRunning("Update");
             Coroutines.Tick(false);
             Invokes.Tick();
+            // Behaviours made during Update start before LateUpdate, as the engine's delayed start does.
+            RunStarts();
             SendToRunning("LateUpdate");
             Coroutines.Tick(true);
             RunDestroys();
             if (QuitRequested)
             {
                 Shutdown();
+            }
+        }
+
+        static void RunStarts()
+        {
+            foreach (MonoBehaviour b in behaviours.ToArray())
+            {
+                if (!b.started && b.onEnableSent && !b.destroyed)
+                {
+                    b.started = true;
+                    Messages.Lifecycle(b, "Start");
+                }
             }
         }
 

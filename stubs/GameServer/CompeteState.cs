@@ -1,0 +1,187 @@
+// Part of the game-server stand-in: the scores the competition boards rank, and the sign-ups and
+// claims that go with them.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class User
+    {
+        // Board id (a room, or a culture activity) -> day -> the user's best score on that day.
+        public Dictionary<uint, Dictionary<DateTime, long>> Scores = new Dictionary<uint, Dictionary<DateTime, long>>();
+        // "board:yyyyMMdd" of each day's rank reward the user has taken.
+        public HashSet<string> RankRewards = new HashSet<string>();
+        // Match results the user has had (PvP and challenge rooms).
+        public int MatchesPlayed;
+        // "activity:row" of each operating activity row the user has claimed.
+        public HashSet<string> ActivityClaims = new HashSet<string>();
+
+        public long ScoreOn(uint board, DateTime day)
+        {
+            Dictionary<DateTime, long> days;
+            long score;
+            if (Scores.TryGetValue(board, out days) && days.TryGetValue(day.Date, out score))
+                return score;
+            return 0;
+        }
+
+        public long ScoreOnAnyDay(uint board)
+        {
+            Dictionary<DateTime, long> days;
+            long best = 0;
+            if (Scores.TryGetValue(board, out days))
+            {
+                foreach (long score in days.Values)
+                    best = Math.Max(best, score);
+            }
+            return best;
+        }
+
+        /// <summary>
+        /// Keeps the day's best: a lower score than one already made that day changes nothing.
+        /// </summary>
+        public void AddScore(uint board, DateTime day, long score)
+        {
+            Dictionary<DateTime, long> days;
+            if (!Scores.TryGetValue(board, out days))
+            {
+                days = new Dictionary<DateTime, long>();
+                Scores[board] = days;
+            }
+            long old;
+            if (!days.TryGetValue(day.Date, out old) || score > old)
+                days[day.Date] = score;
+        }
+    }
+
+    /// <summary>
+    /// One row of an operating activity: a target the user's progress is measured against, and
+    /// the tDictReward row it pays.
+    /// </summary>
+    public class ActivityTask
+    {
+        public uint DataId;
+        // 1 a plain task, 2 a fish to catch (Target "fishId:count").
+        public uint Type = 1;
+        public string Note = string.Empty;
+        public long Target;
+        public uint RewardId;
+        public Func<User, long> Progress;
+    }
+
+    public class OperateActivity
+    {
+        public uint Id;
+        // ActivityList.type: 21 a recharge activity, 22 a fishing one (the client's own sprites).
+        public uint Type;
+        public uint Priority;
+        public string Title = string.Empty;
+        public string Rule = string.Empty;
+        public DateTime Begin;
+        public DateTime End;
+        public List<ActivityTask> Tasks = new List<ActivityTask>();
+    }
+
+    public partial class GameState
+    {
+        // The culture activity the spring festival board ranks (EntityDef.CULTURE_ACTIVITY_ID).
+        public const uint SPRING_FESTIVAL = 3;
+
+        public List<OperateActivity> Activities = DefaultActivities();
+        List<Dictionary<string, string>> _rewards;
+
+        static List<OperateActivity> DefaultActivities()
+        {
+            DateTime monday = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
+            OperateActivity recharge = new OperateActivity
+            {
+                Id = 1, Type = 21, Priority = 2, Title = "Recharge Gift", Begin = monday, End = monday.AddDays(7),
+                Rule = "Recharge during the week; each total reached pays its gift once."
+            };
+            recharge.Tasks.Add(new ActivityTask { DataId = 1, Note = "Recharge 6 in total", Target = 6, RewardId = 13, Progress = u => u.TotalRecharge });
+            recharge.Tasks.Add(new ActivityTask { DataId = 2, Note = "Recharge 30 in total", Target = 30, RewardId = 14, Progress = u => u.TotalRecharge });
+            OperateActivity week = new OperateActivity
+            {
+                Id = 2, Type = 22, Priority = 1, Title = "Fishing Week", Begin = monday, End = monday.AddDays(7),
+                Rule = "Log in, check in and play the matches of the week; each task done pays its gift once."
+            };
+            // Every user the server holds has logged in.
+            week.Tasks.Add(new ActivityTask { DataId = 1, Note = "Log in during the week", Target = 1, RewardId = 11, Progress = u => 1 });
+            week.Tasks.Add(new ActivityTask { DataId = 2, Note = "Check in 3 days", Target = 3, RewardId = 15, Progress = u => u.SignInDays.Count });
+            week.Tasks.Add(new ActivityTask { DataId = 3, Note = "Finish 1 match", Target = 1, RewardId = 12, Progress = u => u.MatchesPlayed });
+            return new List<OperateActivity> { recharge, week };
+        }
+
+        /// <summary>
+        /// 1 done and not yet claimed, 2 not done, 3 claimed.
+        /// </summary>
+        public static uint TaskStatus(User user, OperateActivity activity, ActivityTask task)
+        {
+            if (user.ActivityClaims.Contains(activity.Id + ":" + task.DataId))
+                return 3;
+            return task.Progress(user) >= task.Target ? 1u : 2u;
+        }
+
+        public Dictionary<string, string> FindReward(uint rewardId)
+        {
+            return Rewards().Find(r => r["REWARD_ID"] == rewardId.ToString());
+        }
+
+        /// <summary>
+        /// The tDictReward row of the room whose RANKINGS "from;to" holds the rank (to -1: and
+        /// every rank below).
+        /// </summary>
+        public Dictionary<string, string> FindRankReward(uint roomId, int rank)
+        {
+            return Rewards().Find(r =>
+            {
+                string[] span = r["RANKINGS"].Split(';');
+                int from = int.Parse(span[0]);
+                int to = int.Parse(span[1]);
+                return r["ROOM_ID"] == roomId.ToString() && rank >= from && (to == -1 || rank <= to);
+            });
+        }
+
+        /// <summary>
+        /// Adds the row's coins and tickets to the user.
+        /// </summary>
+        public static void Pay(User user, Dictionary<string, string> reward)
+        {
+            user.Coin += long.Parse(reward["COIN_NUM"]);
+            user.Ticket += long.Parse(reward["TICKET_NUM"]);
+        }
+
+        List<Dictionary<string, string>> Rewards()
+        {
+            if (_rewards == null)
+                _rewards = readTable("tDictReward");
+            return _rewards;
+        }
+
+        /// <summary>
+        /// The users with a score above 0, best first, ties by the lower uin; a user's rank is the
+        /// place in this list plus one.
+        /// </summary>
+        public List<KeyValuePair<User, long>> Ranking(Func<User, long> score)
+        {
+            List<KeyValuePair<User, long>> list = new List<KeyValuePair<User, long>>();
+            foreach (User user in Users.Values)
+            {
+                long value = score(user);
+                if (value > 0)
+                    list.Add(new KeyValuePair<User, long>(user, value));
+            }
+            list.Sort((a, b) => a.Value != b.Value ? b.Value.CompareTo(a.Value) : a.Key.Uin.CompareTo(b.Key.Uin));
+            return list;
+        }
+
+        /// <summary>
+        /// The user's place in the ranking, 1 for the best; 0 when unranked or below the first max.
+        /// </summary>
+        public static int RankOf(List<KeyValuePair<User, long>> ranking, uint uin, int max)
+        {
+            int index = ranking.FindIndex(p => p.Key.Uin == uin);
+            return index < 0 || index >= max ? 0 : index + 1;
+        }
+    }
+}
