@@ -96,27 +96,33 @@ public static class Program
     }
 
     // What the hall's rank and activity prefabs hold below their panels, which the code reaches
-    // only through them: each board's list inside its scroll view with its row template (hidden,
-    // with the rows' four rank colours), the athletic room's two boards (1 today, 0 yesterday),
-    // the activity toggles (one group) with one toggled page each, and the panels hidden until shown, so that a board
-    // asks for its list once it opens.
+    // only through them: each board's list inside its scroll view with the rank row prefab (the
+    // rows' four rank colours), the athletic room's two boards (1 today, 0 yesterday), the
+    // activity toggles (one group) with one toggled page each, and the panels hidden until shown,
+    // so that a board asks for its list once it opens.
     static void CompetePrefabs(GameObject hall)
     {
+        GameObject row = Resources.Load("RankCell", typeof(GameObject)) as GameObject;
+        RankCell cell = row.AddComponent<RankCell>();
+        cell.TextColorTop = new Color[] { Color.white, Color.white, Color.white, Color.white };
+        cell.TextColorBottom = new Color[] { Color.white, Color.white, Color.white, Color.white };
+
         GameObject rankPanel = hall.transform.Find("SubWindow/RankPanel").gameObject;
         rankPanel.SetActive(false);
         GoldRank gold = rankPanel.transform.Find("GoldRank").gameObject.AddComponent<GoldRank>();
         gold.grid.transform.parent = gold.transform.Find("Scroll View");
-        RankTemplate(gold.grid, gold.rankCellPrefab);
+        gold.rankCellPrefab = RankRow(gold.transform, gold.grid, row);
         TicketRank ticket = rankPanel.transform.Find("TicketRank").gameObject.AddComponent<TicketRank>();
         ticket.grid.transform.parent = ticket.transform.Find("Scroll View");
-        RankTemplate(ticket.grid, ticket.rankCellPrefab);
+        ticket.rankCellPrefab = RankRow(ticket.transform, ticket.grid, row);
 
         Transform roomInfo = hall.transform.Find("AthleticPanel/Window/RoomInfo");
-        AthleticBoard(roomInfo.Find("RankInfoToday").gameObject).rankType = 1;
-        AthleticBoard(roomInfo.Find("RankInfoYestoday").gameObject).rankType = 0;
+        roomInfo.gameObject.SetActive(false);
+        AthleticBoard(roomInfo.Find("RankInfoToday").gameObject, row).rankType = 1;
+        AthleticBoard(roomInfo.Find("RankInfoYestoday").gameObject, row).rankType = 0;
         GameObject springPanel = hall.transform.Find("SubWindow/SpringFestivalPanel").gameObject;
         springPanel.SetActive(false);
-        AthleticBoard(springPanel.transform.Find("SpringFesRank").gameObject);
+        AthleticBoard(springPanel.transform.Find("SpringFesRank").gameObject, row);
 
         GameObject activityToggle = hall.transform.Find("ActivityPanel").GetComponent<ActivityPanel>().btnToggle;
         activityToggle.AddComponent<UIToggle>().group = 1;
@@ -124,28 +130,34 @@ public static class Program
     }
 
     // AthleticRank (and SpringFesRank) add their rows to the grid in their scroll view.
-    static AthleticRank AthleticBoard(GameObject board)
+    static AthleticRank AthleticBoard(GameObject board, GameObject row)
     {
         AthleticRank rank = board.name == "SpringFesRank" ? board.AddComponent<SpringFesRank>() : board.AddComponent<AthleticRank>();
-        UnityEngine.Object.Destroy(rank.grid);
+        DropBlanks(board.transform, "grid", "_grid", "scrollView");
         rank.grid = rank.transform.Find("Scroll View/Grid").gameObject;
-        RankTemplate(rank.grid.GetComponent<UIQWGrid>(), rank.rankCellPrefab);
+        rank._grid = rank.grid.GetComponent<UIQWGrid>();
+        rank.scrollView = rank.transform.Find("Scroll View").GetComponent<UIQWScrollView>();
+        rank.rankCellPrefab = RankRow(board.transform, rank._grid, row);
         return rank;
     }
 
-    // The grid builds its rows from the template; the field's own blank one is not the prefab's.
-    static void RankTemplate(UIQWGrid grid, GameObject row)
+    // The board's row prefab, in place of the blank children made for the fields that point at it.
+    static GameObject RankRow(Transform board, UIQWGrid grid, GameObject row)
     {
-        foreach (Transform child in grid.transform)
+        DropBlanks(board, "rankCellPrefab");
+        DropBlanks(grid.transform, "cellObejct");
+        return row;
+    }
+
+    // The blank children made for fields that the prefab points elsewhere.
+    static void DropBlanks(Transform parent, params string[] names)
+    {
+        foreach (Transform child in parent)
         {
-            if (child.name == "cellObejct")
+            if (Array.IndexOf(names, child.name) >= 0)
             {
                 UnityEngine.Object.Destroy(child.gameObject);
             }
         }
-        row.SetActive(false);
-        RankCell cell = row.AddComponent<RankCell>();
-        cell.TextColorTop = new Color[] { Color.white, Color.white, Color.white, Color.white };
-        cell.TextColorBottom = new Color[] { Color.white, Color.white, Color.white, Color.white };
     }
 }

@@ -266,7 +266,8 @@ namespace UnityEngine
         public T GetComponentInParent<T>()
         {
             Component found = FindInParent(typeof(T));
-            if (found == null && isPlaceholder)
+            // A copy not yet placed under anything has nothing above it that could hold T.
+            if (found == null && isPlaceholder && m_Transform.m_Parent != null)
             {
                 found = AddForPlaceholder(typeof(T));
             }
