@@ -97,9 +97,9 @@ public static class Program
 
     // What the hall's rank and activity prefabs hold below their panels, which the code reaches
     // only through them: each board's list inside its scroll view with the rank row prefab (the
-    // rows' four rank colours), the athletic room's two boards (1 today, 0 yesterday), the
-    // activity toggles (one group) with one toggled page each, and the panels hidden until shown,
-    // so that a board asks for its list once it opens.
+    // rows' four rank colours), the athletic room's two boards (1 today, 0 yesterday), the match
+    // info pane's place and rank window, the activity toggles (one group) with one toggled page
+    // each, and the panels hidden until shown, so that a board asks for its list once it opens.
     static void CompetePrefabs(GameObject hall)
     {
         GameObject row = Resources.Load("RankCell", typeof(GameObject)) as GameObject;
@@ -123,6 +123,16 @@ public static class Program
         GameObject springPanel = hall.transform.Find("SubWindow/SpringFestivalPanel").gameObject;
         springPanel.SetActive(false);
         AthleticBoard(springPanel.transform.Find("SpringFesRank").gameObject, row);
+
+        // The match info pane and its rank window sit in the PvP and score match panel, beside the
+        // windows that fill them.
+        Transform info = GameInfoWin.instance.transform;
+        info.parent = hall.transform.Find("FishJoy");
+        GameObject rankWindow = info.Find("RankWindow").gameObject;
+        rankWindow.SetActive(false);
+        PvpRankWindow pvpRank = rankWindow.AddComponent<PvpRankWindow>();
+        DropBlanks(rankWindow.transform, "rankCell");
+        pvpRank.rankCell = row;
 
         GameObject activityToggle = hall.transform.Find("ActivityPanel").GetComponent<ActivityPanel>().btnToggle;
         activityToggle.AddComponent<UIToggle>().group = 1;

@@ -88,7 +88,10 @@ public partial class JoyManager : MonoBehaviour
 
     protected void init()
     {
-
+        MessageManager.register(110320, _recJoyInfo);
+        MessageManager.register(110321, _recJoySignup);
+        MessageManager.register(110322, _recJoyRank);
+        MessageManager.register(110323, _recJoyRankStatus);
     }
 
     #endregion

@@ -2,6 +2,7 @@
 // the score match, the activity ranks and the operating activities.
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using FishStructs;
 
 namespace GameServer
@@ -12,6 +13,11 @@ namespace GameServer
         const int LEADERBOARD_SIZE = 50;
         // The athletic and activity boards list this many (the client's AthleticRank.maxRank).
         const int ARENA_BOARD_SIZE = 20;
+        // protoRoomStatusRequest.roomFlag is the client's InfoType: 0 the score match, 1 PvP.
+        static readonly byte[] INFO_TYPE_ROOM_FLAG = { 6, 1 };
+
+        // Sends the start and end notices of the score matches (and ends the match rooms' games).
+        Timer _competeTimer;
 
         void registerCompete()
         {
@@ -23,6 +29,10 @@ namespace GameServer
             _handlers[10360] = onQueryOperateActivity;
             _handlers[10361] = onGetOperateActivity;
             _handlers[10362] = onRuleOperateActivity;
+            _handlers[10347] = onRoomStatus;
+            _handlers[10320] = onTalentLook;
+            _handlers[10321] = onTalentSignup;
+            _handlers[10322] = onTalentRank;
         }
 
         void onCoinRank(Session s, byte[] frame)
@@ -226,6 +236,171 @@ namespace GameServer
             msg.ticket = (uint)user.Ticket;
             msg.trumpet = user.Trumpet;
             s.Send(msg);
+        }
+
+        /// <summary>
+        /// Status 1 lets the user on to the score match (roomFlag 0) or PvP (1) window: the user
+        /// carries at least the least any room of that kind asks (PUT_SCORE_MIN); 0 when not.
+        /// </summary>
+        void onRoomStatus(Session s, byte[] frame)
+        {
+            protoRoomStatusRequest req = new protoRoomStatusRequest(frame);
+            protoRoomStatusRespone msg = new protoRoomStatusRespone();
+            User user = State.FindUser(req.uin);
+            byte flag = req.roomFlag >= 0 && req.roomFlag < INFO_TYPE_ROOM_FLAG.Length ? INFO_TYPE_ROOM_FLAG[req.roomFlag] : (byte)255;
+            long least = long.MaxValue;
+            foreach (Area area in State.Areas)
+            {
+                foreach (Room room in area.Rooms)
+                {
+                    if (room.Flag == flag)
+                        least = Math.Min(least, room.MinCoin);
+                }
+            }
+            msg.status = user != null && user.Coin >= least ? 1 : 0;
+            s.Send(msg);
+        }
+
+        /// <summary>
+        /// The room's current run: flag 2 open for sign-up with the seconds until it starts, flag 3
+        /// running with the seconds until it ends (the window lets a signed-up user in only then).
+        /// </summary>
+        void onTalentLook(Session s, byte[] frame)
+        {
+            TalentLookRequest req = new TalentLookRequest(frame);
+            TalentLookRespone msg = new TalentLookRespone();
+            DateTime now = DateTime.Now;
+            int before = State.JoySchedules.Count;
+            JoySchedule schedule = State.CurrentSchedule(req.roomId, now);
+            if (State.JoySchedules.Count != before)
+                onScheduleOpened(schedule);
+            MatchFee fee = State.FeeOf(req.roomId);
+            msg.scheduleId = schedule.Id;
+            msg.roomId = req.roomId;
+            msg.uin = req.uin;
+            msg.flag = now < schedule.Start ? 2 : 3;
+            msg.time = (uint)Math.Ceiling(((now < schedule.Start ? schedule.Start : schedule.End) - now).TotalSeconds);
+            msg.curNum = schedule.Signed.Count;
+            msg.maxNum = schedule.MaxNum;
+            // The match info shows 1 as diamonds, 2 gold, 3 tickets (GameInfoWin._setCostTypeSprite).
+            msg.costType = fee.Currency == Currency.Diamond ? 1 : fee.Currency == Currency.Gold ? 2 : 3;
+            msg.costNum = fee.Num;
+            s.Send(msg);
+        }
+
+        /// <summary>
+        /// Signs the user up for the run and takes the fee; the results are the ones
+        /// JoyManager._recJoySignup words: -3 sign-up closed, -4 already signed up (for this or
+        /// another run), -5 full, -1 / -2 / 2 too few diamonds / gold / tickets, 1 done.
+        /// </summary>
+        void onTalentSignup(Session s, byte[] frame)
+        {
+            TalentSignupRequest req = new TalentSignupRequest(frame);
+            TalentSignupRespone msg = new TalentSignupRespone();
+            DateTime now = DateTime.Now;
+            msg.scheduleId = req.scheduleId;
+            msg.roomId = req.roomId;
+            msg.uin = req.uin;
+            User user = State.FindUser(req.uin);
+            JoySchedule schedule = State.JoySchedules.Find(j => j.Id == req.scheduleId && j.RoomId == req.roomId);
+            MatchFee fee = State.FeeOf(req.roomId);
+            if (user == null || schedule == null || now >= schedule.Start)
+                msg.result = -3;
+            else if (State.SignedSchedule(user.Uin, now) != null)
+                msg.result = -4;
+            else if (schedule.Signed.Count >= schedule.MaxNum)
+                msg.result = -5;
+            else if (GameState.Balance(user, fee.Currency) < fee.Num)
+                msg.result = fee.Currency == Currency.Diamond ? -1 : fee.Currency == Currency.Gold ? -2 : 2;
+            else
+            {
+                GameState.Take(user, fee);
+                schedule.Signed.Add(user.Uin);
+                schedule.Scores[user.Uin] = 0;
+                msg.result = 1;
+                sendCurrency(s, user);
+                ensureCompeteTimer();
+            }
+            s.Send(msg);
+        }
+
+        /// <summary>
+        /// The run's signed-up users by what they scored in it.
+        /// </summary>
+        void onTalentRank(Session s, byte[] frame)
+        {
+            TalentRankRequest req = new TalentRankRequest(frame);
+            TalentRankRespone msg = new TalentRankRespone();
+            msg.uin = req.uin;
+            JoySchedule schedule = State.JoySchedules.Find(j => j.Id == req.scheduleId);
+            if (schedule != null)
+            {
+                List<User> users = schedule.Signed.ConvertAll(uin => State.FindUser(uin));
+                fillRankInfoVip(GameState.Ranking(users, u => schedule.Scores[u.Uin], false), msg.rankList, int.MaxValue);
+            }
+            s.Send(msg);
+        }
+
+        // Users in a game hear that a run is open for sign-up (uin 0: not their own record).
+        void onScheduleOpened(JoySchedule schedule)
+        {
+            Session[] list;
+            lock (_sessions)
+            {
+                list = _sessions.ToArray();
+            }
+            foreach (Session session in list)
+            {
+                if (session.Uin != 0)
+                    session.Send(rankStatus(schedule, 0, 2, 0));
+            }
+        }
+
+        static TalentRankStatus rankStatus(JoySchedule schedule, uint uin, int result, double seconds)
+        {
+            TalentRankStatus msg = new TalentRankStatus();
+            msg.scheduleId = schedule.Id;
+            msg.roomId = schedule.RoomId;
+            msg.uin = uin;
+            msg.result = result;
+            msg.time = (uint)Math.Max(0, Math.Ceiling(seconds));
+            return msg;
+        }
+
+        void ensureCompeteTimer()
+        {
+            if (_competeTimer == null)
+                _competeTimer = new Timer(t => { lock (State) { tickCompete(DateTime.Now); } }, null, 250, 250);
+        }
+
+        /// <summary>
+        /// A run that reaches its start tells its users (3, with the seconds it lasts), and its
+        /// end (4: the client then asks for the run's ranks).
+        /// </summary>
+        void tickCompete(DateTime now)
+        {
+            foreach (JoySchedule schedule in State.JoySchedules)
+            {
+                if (!schedule.Started && now >= schedule.Start)
+                {
+                    schedule.Started = true;
+                    foreach (uint uin in schedule.Signed)
+                        sendTo(uin, rankStatus(schedule, uin, 3, (schedule.End - now).TotalSeconds));
+                }
+                if (!schedule.Ended && now >= schedule.End)
+                {
+                    schedule.Ended = true;
+                    foreach (uint uin in schedule.Signed)
+                        sendTo(uin, rankStatus(schedule, uin, 4, 0));
+                }
+            }
+        }
+
+        void sendTo(uint uin, MsgHead msg)
+        {
+            Session session = findSession(uin);
+            if (session != null)
+                session.Send(msg);
         }
     }
 }

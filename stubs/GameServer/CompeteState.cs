@@ -82,10 +82,115 @@ namespace GameServer
         public List<ActivityTask> Tasks = new List<ActivityTask>();
     }
 
+    public enum Currency
+    {
+        Gold,
+        Diamond,
+        Ticket,
+    }
+
+    /// <summary>
+    /// What entering a match room (PvP, challenge) or signing up for a score match costs.
+    /// </summary>
+    public class MatchFee
+    {
+        public Currency Currency;
+        public uint Num;
+    }
+
+    /// <summary>
+    /// One run of a score match room: open for sign-up until Start, played in the room's normal
+    /// room (its NOTE) until End.
+    /// </summary>
+    public class JoySchedule
+    {
+        public int Id;
+        public uint RoomId;
+        public DateTime Start;
+        public DateTime End;
+        public int MaxNum = 50;
+        public List<uint> Signed = new List<uint>();
+        // uin -> what the user has scored in this run.
+        public Dictionary<uint, long> Scores = new Dictionary<uint, long>();
+        // Whether the start and the end notices have gone out.
+        public bool Started;
+        public bool Ended;
+    }
+
     public partial class GameState
     {
         // The culture activity the spring festival board ranks (EntityDef.CULTURE_ACTIVITY_ID).
         public const uint SPRING_FESTIVAL = 3;
+
+        // A score match opens for sign-up this long before it starts, and runs this long.
+        public double JoySignupSeconds = 60;
+        public double JoyMatchSeconds = 180;
+        public List<JoySchedule> JoySchedules = new List<JoySchedule>();
+        int _lastScheduleId;
+
+        public Dictionary<uint, MatchFee> Fees = new Dictionary<uint, MatchFee>
+        {
+            { 201, new MatchFee { Currency = Currency.Gold, Num = 1000 } },
+            { 202, new MatchFee { Currency = Currency.Ticket, Num = 5 } },
+            { 203, new MatchFee { Currency = Currency.Gold, Num = 2000 } },
+            { 601, new MatchFee { Currency = Currency.Diamond, Num = 0 } },
+            { 602, new MatchFee { Currency = Currency.Diamond, Num = 10 } },
+        };
+
+        public MatchFee FeeOf(uint roomId)
+        {
+            MatchFee fee;
+            return Fees.TryGetValue(roomId, out fee) ? fee : new MatchFee();
+        }
+
+        public static long Balance(User user, Currency currency)
+        {
+            return currency == Currency.Gold ? user.Coin : currency == Currency.Diamond ? user.Money : user.Ticket;
+        }
+
+        public static void Take(User user, MatchFee fee)
+        {
+            if (fee.Currency == Currency.Gold)
+                user.Coin -= fee.Num;
+            else if (fee.Currency == Currency.Diamond)
+                user.Money -= fee.Num;
+            else
+                user.Ticket -= fee.Num;
+        }
+
+        public Room FindRoom(uint roomId)
+        {
+            foreach (Area area in Areas)
+            {
+                Room room = area.Rooms.Find(r => r.Id == roomId);
+                if (room != null)
+                    return room;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The room's run that has not ended; when there is none a new one opens for sign-up now.
+        /// </summary>
+        public JoySchedule CurrentSchedule(uint roomId, DateTime now)
+        {
+            JoySchedule schedule = JoySchedules.Find(j => j.RoomId == roomId && now < j.End);
+            if (schedule == null)
+            {
+                schedule = new JoySchedule { Id = ++_lastScheduleId, RoomId = roomId, Start = now.AddSeconds(JoySignupSeconds) };
+                schedule.End = schedule.Start.AddSeconds(JoyMatchSeconds);
+                JoySchedules.Add(schedule);
+            }
+            return schedule;
+        }
+
+        /// <summary>
+        /// The run of a score match the user is signed up for and that has not ended.
+        /// </summary>
+        public JoySchedule SignedSchedule(uint uin, DateTime now)
+        {
+            return JoySchedules.Find(j => now < j.End && j.Signed.Contains(uin));
+        }
 
         public List<OperateActivity> Activities = DefaultActivities();
         List<Dictionary<string, string>> _rewards;
@@ -164,11 +269,19 @@ namespace GameServer
         /// </summary>
         public List<KeyValuePair<User, long>> Ranking(Func<User, long> score)
         {
+            return Ranking(Users.Values, score, true);
+        }
+
+        /// <summary>
+        /// The given users best first, ties by the lower uin; with scoredOnly those at 0 are left out.
+        /// </summary>
+        public static List<KeyValuePair<User, long>> Ranking(IEnumerable<User> users, Func<User, long> score, bool scoredOnly)
+        {
             List<KeyValuePair<User, long>> list = new List<KeyValuePair<User, long>>();
-            foreach (User user in Users.Values)
+            foreach (User user in users)
             {
                 long value = score(user);
-                if (value > 0)
+                if (value > 0 || !scoredOnly)
                     list.Add(new KeyValuePair<User, long>(user, value));
             }
             list.Sort((a, b) => a.Value != b.Value ? b.Value.CompareTo(a.Value) : a.Key.Uin.CompareTo(b.Key.Uin));
