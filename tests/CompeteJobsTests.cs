@@ -97,7 +97,7 @@ public class CompeteJobsTests : ProgramTest
         Assert.DoesNotContain(s_server.State.Requests, r => r.Id == 10361 && new FishStructs.GetOperateActivityRequest(r.Frame).data_id == 2);
 
         string again = Run("click " + Activity + "/ActivitySprite/ScrollView/ActivityDataCell2/Button");
-        Assert.StartsWith("disabled", again);
+        Assert.StartsWith("locked", again);
         Assert.Equal(1500, s_server.State.FindUser(5000).Coin);
     }
 
@@ -134,7 +134,7 @@ public class CompeteJobsTests : ProgramTest
         Assert.Contains(LanguageMgr.getValue(130090) + 30, WaitFor(Notify, LanguageMgr.getValue(130090), 5));
         Assert.Equal(30, s_server.State.FindUser(4800).Ticket);
         Run("click " + Notify + "/BtnConfirm");
-        Assert.StartsWith("disabled", Run("click " + Athletic + "/RoomInfo/RankInfoYestoday/getRewardButton"));
+        Assert.StartsWith("locked", Run("click " + Athletic + "/RoomInfo/RankInfoYestoday/getRewardButton"));
 
         // Opened again, the board says the reward is taken.
         Run("click " + Athletic + "/RoomInfo/Toggle/BtnRankToday");

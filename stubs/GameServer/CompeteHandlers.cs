@@ -226,18 +226,6 @@ namespace GameServer
             }
         }
 
-        // The client takes its coins and tickets from this push (HallManager._recUserInfo).
-        static void sendCurrency(Session s, User user)
-        {
-            UserCurrencyRespone msg = new UserCurrencyRespone();
-            msg.uin = user.Uin;
-            msg.money = (uint)user.Money;
-            msg.coin = (uint)user.Coin;
-            msg.ticket = (uint)user.Ticket;
-            msg.trumpet = user.Trumpet;
-            s.Send(msg);
-        }
-
         /// <summary>
         /// Status 1 lets the user on to the score match (roomFlag 0) or PvP (1) window: the user
         /// carries at least the least any room of that kind asks (PUT_SCORE_MIN); 0 when not.

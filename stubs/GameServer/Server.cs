@@ -34,6 +34,8 @@ namespace GameServer
             registerLogin();
             registerHall();
             registerWealth();
+            registerAccount();
+            registerSocial();
             registerCompete();
             // One line a feature group; each group's handlers sit in its own file.
         }

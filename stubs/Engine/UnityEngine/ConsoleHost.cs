@@ -321,10 +321,11 @@ namespace UnityEngine
                 w.WriteLine("inactive " + path);
                 return;
             }
-            // The UI camera's ray passes by a disabled collider, so its object takes no tap.
-            if (go.components.Exists(c => c is Collider && !((Collider)c).enabled))
+            // A switched-off collider takes no touch: the code turns it off to lock a button.
+            Collider collider = go.FindComponent(typeof(Collider)) as Collider;
+            if (collider != null && !collider.enabled)
             {
-                w.WriteLine("disabled " + path);
+                w.WriteLine("locked " + path);
                 return;
             }
             Component listener = FindByTypeName(go, "UIEventListener");
