@@ -165,6 +165,7 @@ public static class Program
         // windows that fill them.
         Transform info = GameInfoWin.instance.transform;
         info.parent = hall.transform.Find("FishJoy");
+        hall.transform.Find("FishJoy/PVPWindow").gameObject.SetActive(false);
         GameObject rankWindow = info.Find("RankWindow").gameObject;
         rankWindow.SetActive(false);
         PvpRankWindow pvpRank = rankWindow.AddComponent<PvpRankWindow>();

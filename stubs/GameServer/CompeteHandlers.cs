@@ -33,6 +33,25 @@ namespace GameServer
             _handlers[10320] = onTalentLook;
             _handlers[10321] = onTalentSignup;
             _handlers[10322] = onTalentRank;
+            _handlers[10316] = onUserCompetInfo;
+            _handlers[10317] = onCompetRank;
+            _handlers[10318] = onCompetTopThree;
+            _handlers[10073] = onUserRank;
+            _handlers[10072] = onAllRank;
+            // Entering and leaving a match room (flags 1 and 2); other rooms go to the handler the
+            // room group set, if any.
+            Action<Session, byte[]> intoRoom = _handlers.GetValueOrDefault(10002u);
+            Action<Session, byte[]> outOfRoom = _handlers.GetValueOrDefault(10003u);
+            _handlers[10002] = (s, f) => { if (!onIntoMatchRoom(s, f)) passOn(intoRoom, 10002, s, f); };
+            _handlers[10003] = (s, f) => { if (!onOutOfMatchRoom(s, f)) passOn(outOfRoom, 10003, s, f); };
+        }
+
+        static void passOn(Action<Session, byte[]> handler, uint id, Session s, byte[] frame)
+        {
+            if (handler != null)
+                handler(s, frame);
+            else
+                Log("no answer for " + id + " " + NameOf(id) + " outside a match room");
         }
 
         void onCoinRank(Session s, byte[] frame)
@@ -362,11 +381,17 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A run that reaches its start tells its users (3, with the seconds it lasts), and its
-        /// end (4: the client then asks for the run's ranks).
+        /// A match room's game that reaches its end sends its result. A score match run that
+        /// reaches its start tells its users (3, with the seconds it lasts), and its end (4: the
+        /// client then asks for the run's ranks).
         /// </summary>
         void tickCompete(DateTime now)
         {
+            foreach (User user in State.Users.Values)
+            {
+                if (user.Match != null && now >= user.Match.End)
+                    finishMatch(user, true);
+            }
             foreach (JoySchedule schedule in State.JoySchedules)
             {
                 if (!schedule.Started && now >= schedule.Start)
@@ -389,6 +414,222 @@ namespace GameServer
             Session session = findSession(uin);
             if (session != null)
                 session.Send(msg);
+        }
+
+        static bool isMatchRoom(Room room)
+        {
+            return room != null && (room.Flag == 1 || room.Flag == 2);
+        }
+
+        // The PvP window words costType 1 as gold, 2 as diamonds, 3 as tickets (PvPWindow._showChallengeNotify).
+        static int pvpCostType(MatchFee fee)
+        {
+            return fee.Currency == Currency.Gold ? 1 : fee.Currency == Currency.Diamond ? 2 : 3;
+        }
+
+        List<KeyValuePair<User, long>> todaysBoard(uint roomId)
+        {
+            DateTime today = DateTime.Today;
+            return State.Ranking(u => u.ScoreOn(roomId, today));
+        }
+
+        /// <summary>
+        /// The room's fee, and the user's rank and best score on its board of the day.
+        /// </summary>
+        void onUserCompetInfo(Session s, byte[] frame)
+        {
+            UserCompetInfoRequest req = new UserCompetInfoRequest(frame);
+            UserCompetInfoRespone msg = new UserCompetInfoRespone();
+            MatchFee fee = State.FeeOf(req.roomId);
+            msg.costType = pvpCostType(fee);
+            msg.costNum = fee.Num;
+            List<KeyValuePair<User, long>> board = todaysBoard(req.roomId);
+            msg.rank = (uint)GameState.RankOf(board, req.uin, int.MaxValue);
+            msg.maxScore = msg.rank > 0 ? (uint)board[(int)msg.rank - 1].Value : 0;
+            s.Send(msg);
+        }
+
+        void onCompetRank(Session s, byte[] frame)
+        {
+            CompetRankRequest req = new CompetRankRequest(frame);
+            CompetRankRespone msg = new CompetRankRespone();
+            fillRankInfoVip(todaysBoard(req.roomId), msg.rankList, ARENA_BOARD_SIZE);
+            s.Send(msg);
+        }
+
+        void onCompetTopThree(Session s, byte[] frame)
+        {
+            CompetTopThreeRequest req = new CompetTopThreeRequest(frame);
+            CompetTopThreeRespone msg = new CompetTopThreeRespone();
+            fillRankInfoVip(todaysBoard(req.roomId), msg.rankList, 3);
+            s.Send(msg);
+        }
+
+        void onUserRank(Session s, byte[] frame)
+        {
+            UserRankRequest req = new UserRankRequest(frame);
+            UserRankRespone msg = new UserRankRespone();
+            List<KeyValuePair<User, long>> board = todaysBoard(req.room_id);
+            msg.rank = (uint)GameState.RankOf(board, req.uin, int.MaxValue);
+            msg.score = msg.rank > 0 ? (uint)board[(int)msg.rank - 1].Value : 0;
+            s.Send(msg);
+        }
+
+        /// <summary>
+        /// The room's board of the day; begin_time is when that board began (yyyyMMddHHmmss).
+        /// </summary>
+        void onAllRank(Session s, byte[] frame)
+        {
+            AllRankRequest req = new AllRankRequest(frame);
+            AllRankRespone msg = new AllRankRespone();
+            fillRankInfo(todaysBoard(req.room_id), msg.rank_list);
+            foreach (RankInfo info in msg.rank_list)
+                info.begin_time = DateTime.Today.ToString("yyyyMMddHHmmss");
+            s.Send(msg);
+        }
+
+        /// <summary>
+        /// A challenge cell's fee, the user's entries of the day and rank (the room list's own
+        /// handler calls this for each room).
+        /// </summary>
+        void fillMatchRoom(RoomListData data, uint uin)
+        {
+            User user = State.FindUser(uin);
+            if (data.room_flag != 1 && data.room_flag != 2)
+                return;
+            data.cur_cost = State.FeeOf(data.room_id).Num;
+            data.maxchage_count = (uint)State.ChallengeEntriesPerDay;
+            data.chage_count = user == null ? 0 : (uint)user.ChallengeEntries.GetValueOrDefault(entryKey(data.room_id));
+            List<KeyValuePair<User, long>> board = todaysBoard(data.room_id);
+            data.user_ranking = (uint)GameState.RankOf(board, uin, int.MaxValue);
+            data.user_score = data.user_ranking > 0 ? (uint)board[(int)data.user_ranking - 1].Value : 0;
+        }
+
+        static string entryKey(uint roomId)
+        {
+            return rewardKey(roomId, DateTime.Today);
+        }
+
+        /// <summary>
+        /// A match room lets the user in while it is open, the fee is there (and, in a challenge
+        /// room, an entry of the day is left) and a seat is free; the game lasts MatchSeconds.
+        /// The refusals are IntoGameRespone's: -5 too little gold (maxscore the fee), -3 full,
+        /// -8 any other.
+        /// </summary>
+        bool onIntoMatchRoom(Session s, byte[] frame)
+        {
+            IntoGameRequest req = new IntoGameRequest(frame);
+            Room room = State.FindRoom(req.room_id);
+            User user = State.FindUser(req.uin);
+            if (!isMatchRoom(room) || user == null)
+                return false;
+            IntoGameRespone msg = new IntoGameRespone();
+            msg.room_id = room.Id;
+            MatchFee fee = State.FeeOf(room.Id);
+            int seat = Array.IndexOf(room.Seats, 0u);
+            string time;
+            uint left;
+            if (!room.IsOpen(DateTime.Now, out time, out left) || user.Match != null
+                || (room.Flag == 2 && user.ChallengeEntries.GetValueOrDefault(entryKey(room.Id)) >= State.ChallengeEntriesPerDay))
+                msg.intoroom_flag = -8;
+            else if (GameState.Balance(user, fee.Currency) < fee.Num)
+            {
+                msg.intoroom_flag = (short)(fee.Currency == Currency.Gold ? -5 : -8);
+                msg.maxscore = fee.Num;
+            }
+            else if (seat < 0)
+                msg.intoroom_flag = -3;
+            if (msg.intoroom_flag != 0)
+            {
+                s.Send(msg);
+                return true;
+            }
+
+            GameState.Take(user, fee);
+            if (room.Flag == 2)
+                user.ChallengeEntries[entryKey(room.Id)] = user.ChallengeEntries.GetValueOrDefault(entryKey(room.Id)) + 1;
+            room.Seats[seat] = user.Uin;
+            user.Match = new MatchGame { RoomId = room.Id, Flag = room.Flag, End = DateTime.Now.AddSeconds(State.MatchSeconds) };
+            msg.intoroom_flag = 1;
+            msg.lefttime = (uint)State.MatchSeconds;
+            msg.maxscore = (uint)user.ScoreOn(room.Id, DateTime.Today);
+            for (int i = 0; i < room.Seats.Length; i++)
+            {
+                User seated = State.FindUser(room.Seats[i]);
+                if (seated == null)
+                    continue;
+                GameUserData data = new GameUserData();
+                data.uin = seated.Uin;
+                // Seats go out counted from 1.
+                data.seatid = (uint)(i + 1);
+                data.gunid = byte.Parse(room.GunList.Split(';')[0]);
+                data.score = seated.Match == null ? 0 : (uint)seated.Match.Score;
+                data.name = seated.Nick;
+                msg.userdata.Add(data);
+            }
+            sendCurrency(s, user);
+            s.Send(msg);
+            SceneRespone scene = new SceneRespone();
+            scene.sceneid = 1;
+            s.Send(scene);
+            ensureCompeteTimer();
+            Log(user.Uin + " into match room " + room.Id + " until " + user.Match.End.ToString("HH:mm:ss"));
+            return true;
+        }
+
+        /// <summary>
+        /// Leaving a match room ends the user's game there: a PvP room (flag 1) then sends its
+        /// result, which the client waits for before it leaves; a challenge room's client has gone.
+        /// </summary>
+        bool onOutOfMatchRoom(Session s, byte[] frame)
+        {
+            OutGameRequest req = new OutGameRequest(frame);
+            User user = State.FindUser(req.uin);
+            if (user == null || user.Match == null)
+                return false;
+            OutGameRespone msg = new OutGameRespone();
+            msg.uin = user.Uin;
+            s.Send(msg);
+            finishMatch(user, user.Match.Flag == 1);
+            return true;
+        }
+
+        /// <summary>
+        /// Puts the game's score on the room's board of the day, frees the seat and, when asked,
+        /// sends the result: 110374 for a PvP room, 110026 for a challenge room.
+        /// </summary>
+        void finishMatch(User user, bool sendResult)
+        {
+            MatchGame game = user.Match;
+            user.Match = null;
+            user.AddScore(game.RoomId, DateTime.Today, game.Score);
+            user.MatchesPlayed++;
+            Room room = State.FindRoom(game.RoomId);
+            int seat = Array.IndexOf(room.Seats, user.Uin);
+            if (seat >= 0)
+                room.Seats[seat] = 0;
+            Log("match in room " + game.RoomId + " of " + user.Uin + " ends with " + game.Score);
+            if (!sendResult)
+                return;
+            uint rank = (uint)GameState.RankOf(todaysBoard(game.RoomId), user.Uin, int.MaxValue);
+            MatchFee fee = State.FeeOf(game.RoomId);
+            if (game.Flag == 1)
+            {
+                LeaveCompetRespone result = new LeaveCompetRespone();
+                result.baseScore = (uint)game.Score;
+                result.rank = rank;
+                result.costType = pvpCostType(fee);
+                result.costNum = fee.Num;
+                sendTo(user.Uin, result);
+            }
+            else
+            {
+                OutCompetRespone result = new OutCompetRespone();
+                result.score = (uint)game.Score;
+                result.ranking = rank;
+                result.cost = fee.Num;
+                sendTo(user.Uin, result);
+            }
         }
     }
 }

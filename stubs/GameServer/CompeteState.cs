@@ -15,6 +15,10 @@ namespace GameServer
         public int MatchesPlayed;
         // "activity:row" of each operating activity row the user has claimed.
         public HashSet<string> ActivityClaims = new HashSet<string>();
+        // "room:yyyyMMdd" -> the games the user has entered in that challenge room that day.
+        public Dictionary<string, int> ChallengeEntries = new Dictionary<string, int>();
+        // The game the user plays in a match room, null outside one.
+        public MatchGame Match;
 
         public long ScoreOn(uint board, DateTime day)
         {
@@ -99,6 +103,18 @@ namespace GameServer
     }
 
     /// <summary>
+    /// A user's game in a match room (PvP, flag 1; challenge, flag 2): it lasts until End, and what
+    /// the user catches meanwhile is its score.
+    /// </summary>
+    public class MatchGame
+    {
+        public uint RoomId;
+        public byte Flag;
+        public DateTime End;
+        public long Score;
+    }
+
+    /// <summary>
     /// One run of a score match room: open for sign-up until Start, played in the room's normal
     /// room (its NOTE) until End.
     /// </summary>
@@ -127,6 +143,9 @@ namespace GameServer
         public double JoyMatchSeconds = 180;
         public List<JoySchedule> JoySchedules = new List<JoySchedule>();
         int _lastScheduleId;
+        // A game in a match room lasts this long; a challenge room lets a user in this often a day.
+        public double MatchSeconds = 180;
+        public int ChallengeEntriesPerDay = 3;
 
         public Dictionary<uint, MatchFee> Fees = new Dictionary<uint, MatchFee>
         {
@@ -185,6 +204,23 @@ namespace GameServer
         }
 
         /// <summary>
+        /// What a catch scores for the competitions: the game the user plays in a match room, and
+        /// the running score match the user is signed up for when caught in its normal room.
+        /// </summary>
+        public void AddCatch(uint uin, uint roomId, long score)
+        {
+            User user = FindUser(uin);
+            if (user == null)
+                return;
+            if (user.Match != null && user.Match.RoomId == roomId)
+                user.Match.Score += score;
+            DateTime now = DateTime.Now;
+            JoySchedule schedule = SignedSchedule(uin, now);
+            if (schedule != null && now >= schedule.Start && NoteOf(schedule.RoomId) == roomId)
+                schedule.Scores[uin] += score;
+        }
+
+        /// <summary>
         /// The run of a score match the user is signed up for and that has not ended.
         /// </summary>
         public JoySchedule SignedSchedule(uint uin, DateTime now)
@@ -194,6 +230,7 @@ namespace GameServer
 
         public List<OperateActivity> Activities = DefaultActivities();
         List<Dictionary<string, string>> _rewards;
+        Dictionary<uint, uint> _notes;
 
         static List<OperateActivity> DefaultActivities()
         {
@@ -254,6 +291,21 @@ namespace GameServer
         {
             user.Coin += long.Parse(reward["COIN_NUM"]);
             user.Ticket += long.Parse(reward["TICKET_NUM"]);
+        }
+
+        /// <summary>
+        /// tDictRoom's NOTE of the room: the normal room a score match is played in.
+        /// </summary>
+        public uint NoteOf(uint roomId)
+        {
+            if (_notes == null)
+            {
+                _notes = new Dictionary<uint, uint>();
+                foreach (Dictionary<string, string> row in readTable("tDictRoom"))
+                    _notes[uint.Parse(row["ROOM_ID"])] = uint.Parse(row["NOTE"]);
+            }
+            uint note;
+            return _notes.TryGetValue(roomId, out note) ? note : 0;
         }
 
         List<Dictionary<string, string>> Rewards()

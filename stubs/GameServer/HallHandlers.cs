@@ -156,14 +156,16 @@ namespace GameServer
                     data.online_numbers = (uint)Array.FindAll(room.Seats, uin => uin != 0).Length;
                     data.mincoin = room.MinCoin;
                     data.gunlist = room.GunList;
-                    // openflag 0 is a running match with its end time, 1 a closed one with its next start.
+                    // openflag 0 is a running match with the minutes until it ends (the list prints
+                    // them so), 1 a closed one with its next start.
                     string time;
                     bool open = room.IsOpen(now, out time, out data.lefttime);
                     data.openflag = open ? 0u : 1u;
                     if (open)
-                        data.endtime = time;
+                        data.endtime = (data.lefttime / 60).ToString();
                     else
                         data.nexttime = time;
+                    fillMatchRoom(data, req.uin);
                     msg.room_data.Add(data);
                 }
             }

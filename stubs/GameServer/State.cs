@@ -131,7 +131,8 @@ namespace GameServer
             foreach (uint id in FLAG_IDS)
                 Flags[id] = 1;
             Area hall = new Area { Id = 1, Flags = 0, Name = "Hall" };
-            Area challenge = new Area { Id = 2, Flags = 2, Name = "Challenge" };
+            // The client asks for the challenge rooms as area 4 (HallWindow.ChallengeWin).
+            Area challenge = new Area { Id = 4, Flags = 2, Name = "Challenge" };
             Areas.Add(hall);
             Areas.Add(challenge);
             // Ordinary rooms (flag 0) are listed in the hall area, the match rooms in the challenge area.
