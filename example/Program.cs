@@ -166,6 +166,11 @@ public static class Program
         Transform info = GameInfoWin.instance.transform;
         info.parent = hall.transform.Find("FishJoy");
         hall.transform.Find("FishJoy/PVPWindow").gameObject.SetActive(false);
+        // The match notices and the PvP result show their windows only when told.
+        hall.transform.Find("JoyGameStartNorify/Window").gameObject.SetActive(false);
+        hall.transform.Find("JoySignNotify/Comeon").gameObject.SetActive(false);
+        GameResultWin.instance.transform.Find("Window").gameObject.SetActive(false);
+        GameResultWin.instance.transform.Find("TextLabel").gameObject.SetActive(false);
         GameObject rankWindow = info.Find("RankWindow").gameObject;
         rankWindow.SetActive(false);
         PvpRankWindow pvpRank = rankWindow.AddComponent<PvpRankWindow>();

@@ -12,6 +12,8 @@ public class CompeteJobsTests : ProgramTest
     const string Activity = HallUI + "/ActivityPanel";
     const string Athletic = HallUI + "/AthleticPanel/Window";
     const string Spring = HallUI + "/SubWindow/SpringFestivalPanel";
+    const string FishJoy = HallUI + "/FishJoy";
+    const string GameUI = "GameManager/UIRoot/UI_Game";
 
     // A user the server holds before the test logs in.
     static GameServer.User AddUser(uint uin, long coin, long ticket)
@@ -163,5 +165,125 @@ public class CompeteJobsTests : ProgramTest
         Assert.Equal("1 Player4901 900;2 Player4900 400;", Rows(board));
         Assert.Contains("playerRankLabel  UILabel=\"2\"", board);
         Assert.Contains("playerScoreLabel  UILabel=\"400\"", board);
+    }
+
+    // Job 45: the PvP window shows the room's fee, the user's rank and the room's board; too little
+    // gold for the fee is refused, enough lets the user in; leaving puts the game's score on the
+    // board and shows the result.
+    [Fact]
+    public void PvpRoomTakesItsFeeAndShowsTheResultOnLeaving()
+    {
+        if (RunElsewhere())
+            return;
+        StartServer();
+        AddUser(4501, 0, 0).AddScore(201, DateTime.Today, 900);
+        AddUser(4500, 500, 0);
+        LogIn("4500", string.Empty, "0");
+        ServerSaw(10373);
+        Run("wait 0.5");
+
+        Run("click " + HallUI + "/BottmPanel/pkBtn");
+        string info = WaitFor(FishJoy + "/GameInfoWin", "ConditionLabel  UILabel=\"1000\"", 5);
+        Assert.Contains("RankLabel  UILabel=\"" + LanguageMgr.getValue(130451) + "\"", info);
+        Run("click " + FishJoy + "/GameInfoWin/Scroll View/RankButton");
+        Assert.Equal("1 Player4501 900;", Rows(WaitFor(FishJoy + "/GameInfoWin/RankWindow", "Player4501", 5)));
+
+        Run("click " + FishJoy + "/PVPWindow/SignUpButton");
+        Assert.Contains(string.Format(LanguageMgr.getValue(161020), 1000), WaitFor(Notify, "1000", 2));
+        Run("click " + Notify + "/BtnConfirm");
+        Assert.Contains(LanguageMgr.getValue(150116) + 1000, WaitFor(Notify, LanguageMgr.getValue(150116), 5));
+        Assert.Null(s_server.State.FindUser(4500).Match);
+        Run("click " + Notify + "/BtnCancel");
+
+        s_server.State.FindUser(4500).Coin = 5000;
+        Run("click " + FishJoy + "/PVPWindow/SignUpButton");
+        Run("click " + Notify + "/BtnConfirm");
+        WaitFor(GameUI + "/PvpGameInfoPanel", "LeftTimeLabel", 5);
+        Assert.Equal(4000, s_server.State.FindUser(4500).Coin);
+        // What the user catches in the room is the game's score.
+        s_server.State.AddCatch(4500, 201, 1200);
+        Run("click " + GameUI + "/widgetButtonLeave");
+        Run("click " + Notify + "/BtnConfirm");
+        string result = WaitFor(GameUI + "/GameResultWin", "LabelMessage1  UILabel=\"1200\"", 5);
+        Assert.Contains("RankLabel  UILabel=\"" + LanguageMgr.getValue(150005) + "1\"", result);
+        Assert.Equal(1200, s_server.State.FindUser(4500).ScoreOn(201, DateTime.Today));
+    }
+
+    // Job 46: the score match window shows the run, the user signs up (a second sign-up, for the
+    // other room, is refused), the start notice comes when the run starts, and at its end the
+    // user's result from the run's ranks.
+    [Fact]
+    public void ScoreMatchSignsUpOnceAndNoticesTheStartAndTheResult()
+    {
+        if (RunElsewhere())
+            return;
+        StartServer();
+        s_server.State.JoySignupSeconds = 3;
+        s_server.State.JoyMatchSeconds = 3;
+        AddUser(4600, 1000, 0);
+        LogIn("4600", string.Empty, "0");
+
+        Run("click " + FishJoy + "/RoomEnter/JoyEnter");
+        string window = WaitFor(FishJoy + "/JoyWindow", "PlayerNumLabel", 5);
+        Assert.Contains("PlayerNumLabel  UILabel=\"0/50\"", window);
+        Assert.Contains("TimeLabel2  UILabel=\"" + LanguageMgr.getValue(130454) + "\"", Run("show " + FishJoy + "/GameInfoWin"));
+        Run("click " + FishJoy + "/JoyWindow/SignUpButton");
+        Assert.Contains(string.Format(LanguageMgr.getValue(161003), 0), WaitFor(Notify, string.Format(LanguageMgr.getValue(161003), 0), 2));
+        Run("click " + Notify + "/BtnConfirm");
+        Assert.Contains(LanguageMgr.getValue(161031), WaitFor(Notify, LanguageMgr.getValue(161031), 5));
+        Run("click " + Notify + "/BtnConfirm");
+        Assert.Contains("PlayerNumLabel  UILabel=\"1/50\"", Run("show " + FishJoy + "/JoyWindow"));
+
+        Run("click " + FishJoy + "/JoyWindow/Toggle/toggle1");
+        WaitFor(FishJoy + "/JoyWindow", "SignUpButton", 5);
+        Run("click " + FishJoy + "/JoyWindow/SignUpButton");
+        Run("click " + Notify + "/BtnConfirm");
+        Assert.Contains(LanguageMgr.getValue(161012), WaitFor(Notify, LanguageMgr.getValue(161012), 5));
+        Run("click " + Notify + "/BtnConfirm");
+
+        Assert.Contains("BtnConfirm", WaitFor(HallUI + "/JoyGameStartNorify", "BtnConfirm", 5));
+        // Caught in the run's normal room (tDictRoom NOTE 101) while it runs.
+        s_server.State.AddCatch(4600, 101, 500);
+        Assert.Contains(string.Format(LanguageMgr.getValue(161001), 500, 0, 500, 1), WaitFor(GameUI + "/GameResultWin", "500", 6));
+        Assert.Equal(s_server.State.JoySchedules[0].Id, new FishStructs.TalentRankRequest(ServerSaw(10322)).scheduleId);
+    }
+
+    // Job 47: a challenge room's fee and entries, a game that ends by itself with its score and
+    // rank, and the room locked once the day's entries are used.
+    [Fact]
+    public void ChallengeRoomGameEndsWithItsResultAndLocksWhenEntriesAreUsed()
+    {
+        if (RunElsewhere())
+            return;
+        StartServer();
+        s_server.State.MatchSeconds = 2;
+        s_server.State.ChallengeEntriesPerDay = 1;
+        AddUser(4701, 0, 0).AddScore(203, DateTime.Today, 300);
+        AddUser(4700, 5000, 0);
+        LogIn("4700", string.Empty, "0");
+        string cell = HallUI + "/Challenge/grid/Room" + s_server.State.FindArea(4).Rooms.FindIndex(r => r.Id == 203);
+
+        Run("click " + Hall + "/btnChallenge");
+        WaitFor(HallUI + "/Challenge", "Gold Challenge", 5);
+        Run("click " + cell);
+        string info = WaitFor(HallUI + "/RoomInfoWin", "Gold Challenge", 5);
+        Assert.Contains("goldLabel  UILabel=\"2000\"", info);
+        Assert.Contains(LanguageMgr.getValue(130118), info);
+        Assert.Equal(203u, new FishStructs.UserRankRequest(ServerSaw(10073)).room_id);
+
+        Run("click " + HallUI + "/RoomInfoWin/roomInfoScript/btnStartGame");
+        WaitFor(GameUI + "/PvpGameInfoPanel", "LeftTimeLabel", 5);
+        Assert.Equal(3000, s_server.State.FindUser(4700).Coin);
+        s_server.State.AddCatch(4700, 203, 800);
+        string result = WaitFor(GameUI + "/resultWin", "ScoreLabel  UILabel=\"800\"", 5);
+        Assert.Contains("RankLabel  UILabel=\"1\"", result);
+        Assert.Equal(800, s_server.State.FindUser(4700).ScoreOn(203, DateTime.Today));
+
+        Run("click " + GameUI + "/resultConfirm");
+        Run("wait 1");
+        Run("click " + cell);
+        string locked = WaitFor(HallUI + "/RoomInfoWin", LanguageMgr.getValue(130117), 5);
+        Assert.Contains(LanguageMgr.getValue(130117), locked);
+        Assert.StartsWith("locked", Run("click " + HallUI + "/RoomInfoWin/roomInfoScript/btnStartGame"));
     }
 }

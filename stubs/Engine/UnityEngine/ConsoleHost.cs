@@ -81,15 +81,17 @@ namespace UnityEngine
             {
                 return;
             }
+            // A path runs to the end of the line, as object names may hold spaces ("Scroll View").
+            string path = line.Trim().Substring(words[0].Length).Trim();
             switch (words[0])
             {
                 case "show":
-                    Show(words.Length > 1 ? words[1] : null, w);
+                    Show(words.Length > 1 ? path : null, w);
                     return;
                 case "click":
-                    if (words.Length == 2)
+                    if (words.Length >= 2)
                     {
-                        Click(words[1], w);
+                        Click(path, w);
                         return;
                     }
                     break;
