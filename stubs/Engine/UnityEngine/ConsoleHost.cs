@@ -183,11 +183,12 @@ namespace UnityEngine
 
         static void Show(string path, TextWriter w)
         {
+            Camera view = Camera.main;
             if (path == null)
             {
                 foreach (GameObject root in EngineLoop.Roots())
                 {
-                    ShowTree(root, 0, w);
+                    ShowTree(root, 0, view, w);
                 }
                 return;
             }
@@ -197,10 +198,11 @@ namespace UnityEngine
                 w.WriteLine("no object " + path);
                 return;
             }
-            ShowTree(go, 0, w);
+            ShowTree(go, 0, view, w);
         }
 
-        static void ShowTree(GameObject go, int depth, TextWriter w)
+        // What stands on the play field (a 2D collider) shows where on the screen, for touch.
+        static void ShowTree(GameObject go, int depth, Camera view, TextWriter w)
         {
             if (!go.activeSelf)
             {
@@ -216,10 +218,16 @@ namespace UnityEngine
                     sb.Append("  ").Append(c.GetType().Name).Append("=\"").Append(value).Append('"');
                 }
             }
+            Collider2D box = (Collider2D)go.FindComponent(typeof(Collider2D));
+            if (view != null && box != null && box.enabled)
+            {
+                Vector3 p = view.WorldToScreenPoint(go.transform.position);
+                sb.Append("  at ").Append(((int)p.x).ToString(CultureInfo.InvariantCulture)).Append(' ').Append(((int)p.y).ToString(CultureInfo.InvariantCulture));
+            }
             w.WriteLine(sb.ToString());
             foreach (Transform child in go.transform.m_Children.ToArray())
             {
-                ShowTree(child.m_GameObject, depth + 1, w);
+                ShowTree(child.m_GameObject, depth + 1, view, w);
             }
         }
 

@@ -52,11 +52,13 @@ namespace UnityEngine
             {
                 Time.fixedTime += FixedDeltaTime;
                 SendToRunning("FixedUpdate");
+                Physics2D.Step(FixedDeltaTime);
             }
             SendToRunning("Update");
             Coroutines.Tick(false);
             Invokes.Tick();
             SendToRunning("LateUpdate");
+            Renderer.UpdateVisibility();
             Coroutines.Tick(true);
             RunDestroys();
             if (QuitRequested)

@@ -1,6 +1,8 @@
 // Stand-in for Unity's rendering, animation and particle parts: nothing is drawn; they keep the
-// state the code sets and reads back.
+// state the code sets and reads back. A renderer counts as seen while its object stands in a
+// camera's view, and hears OnBecameVisible/OnBecameInvisible when that changes.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -139,10 +141,33 @@ namespace UnityEngine
             set { m_SharedMaterial = value; }
         }
 
-        // Nothing is drawn, so nothing is on screen.
+        static readonly List<Renderer> all = new List<Renderer>();
+        bool m_Seen;
+
+        public Renderer()
+        {
+            all.Add(this);
+        }
+
         public bool isVisible
         {
-            get { return false; }
+            get { return m_Seen; }
+        }
+
+        // After the frame's scripts, as the player draws: each renderer that came into a camera's
+        // view or left it hears so.
+        internal static void UpdateVisibility()
+        {
+            all.RemoveAll(r => r.destroyed);
+            foreach (Renderer r in all.ToArray())
+            {
+                bool seen = r.enabled && !r.m_GameObject.isAsset && r.m_GameObject.activeInHierarchy && Camera.AnySees(r.transform.position);
+                if (seen != r.m_Seen)
+                {
+                    r.m_Seen = seen;
+                    Messages.Send(r.m_GameObject, seen ? "OnBecameVisible" : "OnBecameInvisible", null);
+                }
+            }
         }
     }
 
@@ -233,6 +258,32 @@ namespace UnityEngine
         }
 
         public float orthographicSize { get; set; } = 1f;
+
+        static readonly List<Camera> all = new List<Camera>();
+
+        public Camera()
+        {
+            all.Add(this);
+        }
+
+        // Whether a point stands in the view of an enabled camera.
+        internal static bool AnySees(Vector3 position)
+        {
+            all.RemoveAll(c => c.destroyed);
+            foreach (Camera c in all)
+            {
+                if (!c.enabled || c.m_GameObject.isAsset || !c.m_GameObject.activeInHierarchy)
+                {
+                    continue;
+                }
+                Vector3 p = c.WorldToScreenPoint(position);
+                if (p.x >= 0f && p.x <= Screen.width && p.y >= 0f && p.y <= Screen.height)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
 
         // An orthographic camera over the fixed screen: one world unit is orthographicSize*2 / height pixels.
         public Vector3 ScreenToWorldPoint(Vector3 position)

@@ -49,6 +49,14 @@ namespace UnityEngine
     {
         static readonly string[] textExtensions = { ".json", ".txt", ".bytes" };
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+        static readonly List<KeyValuePair<string, Action<GameObject>>> described = new List<KeyValuePair<string, Action<GameObject>>>();
+
+        // There are no prefab files: the host says what the prefabs under a folder hold that the
+        // code relies on, and each one is made so as it is first loaded.
+        public static void DescribePrefabs(string folder, Action<GameObject> fill)
+        {
+            described.Add(new KeyValuePair<string, Action<GameObject>>(folder, fill));
+        }
 
         static string Root
         {
@@ -97,6 +105,13 @@ namespace UnityEngine
             else if (file == null)
             {
                 asset = Blank(systemTypeInstance == typeof(Object) ? typeof(GameObject) : systemTypeInstance, Path.GetFileName(path));
+                foreach (KeyValuePair<string, Action<GameObject>> prefab in described)
+                {
+                    if (asset is GameObject && path.StartsWith(prefab.Key, StringComparison.Ordinal))
+                    {
+                        prefab.Value((GameObject)asset);
+                    }
+                }
             }
             if (asset != null)
             {
