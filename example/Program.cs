@@ -66,6 +66,39 @@ public static class Program
             guns[i].AddComponent<Gun>();
         }
         scene.GetComponent<FireMgr>().guns = guns;
+        // The game camera sees the fish's paths from x -8.9 to 8.9 and y -5 to 5; walls round
+        // that view bounce the bullets, the top and bottom ones tagged to turn a bullet as a
+        // ceiling does, the sides as a side wall does.
+        Camera view = background.GetComponent<GameBackground>().gameCamera;
+        view.tag = "MainCamera";
+        view.orthographicSize = 5f;
+        Wall(scene, "Top", "Border_Top", new Vector3(0f, 5.25f, 0f), new Vector2(20f, 0.5f));
+        Wall(scene, "Bottom", "Border_Top", new Vector3(0f, -5.25f, 0f), new Vector2(20f, 0.5f));
+        Wall(scene, "Left", "Border_Left", new Vector3(-9.14f, 0f, 0f), new Vector2(0.5f, 11f));
+        Wall(scene, "Right", "Border_Left", new Vector3(9.14f, 0f, 0f), new Vector2(0.5f, 11f));
+        // The digit pictures the number sprites hand out; the art is not here, so they are blank.
+        Sprite[] digits = new Sprite[10];
+        for (int i = 0; i < digits.Length; i++)
+        {
+            digits[i] = new Sprite();
+        }
+        scene.GetComponent<NumberSprites>().spritelist = digits;
+        scene.GetComponent<ScoreNumSprites>().spritelist = digits;
+        // What the fish and bullet prefabs hold that the game relies on: a fish is drawn, and its
+        // body, tagged Fish, is drawn and is its box; a bullet is a body with a box.
+        Resources.DescribePrefabs("GameScene/Fish/", fish =>
+        {
+            fish.AddComponent<SpriteRenderer>();
+            GameObject body = fish.transform.Find("body").gameObject;
+            body.tag = "Fish";
+            body.AddComponent<SpriteRenderer>();
+            body.AddComponent<BoxCollider2D>().size = new Vector2(1f, 0.5f);
+        });
+        Resources.DescribePrefabs("GameScene/Bullet@/", bullet =>
+        {
+            bullet.AddComponent<Rigidbody2D>();
+            bullet.AddComponent<BoxCollider2D>().size = new Vector2(0.2f, 0.4f);
+        });
 
         // UpdateManager enables the GameManager once it has handed over the identity.
         GameObject gm = GameObject.CreatePlaceholder("GameManager");
@@ -76,14 +109,42 @@ public static class Program
         gm.AddComponent<AppsFlyerMgr>();
 
         Transform ui = gm.transform.Find("UIRoot");
+        ui.Find("Camera").gameObject.AddComponent<UICamera>();
         Panels(ui.Find("UI_Common").gameObject, CommonPanels);
         GameObject game = ui.Find("UI_Game").gameObject;
         game.AddComponent<GameWindow>();
         game.AddComponent<GameController>();
+        // The panels that hold one object a seat wake with their lists filled, as in the scene
+        // (SeatController binds its buttons in Awake).
+        GameObject[] seatPanels = {
+            game.transform.Find("SeatGuidePanel").gameObject, game.transform.Find("SeatController").gameObject,
+            game.transform.Find("PowerGuide").gameObject };
+        foreach (GameObject panel in seatPanels)
+        {
+            panel.SetActive(false);
+        }
         Panels(game, GamePanels);
+        for (int i = 0; i < guns.Length; i++)
+        {
+            seatPanels[0].GetComponent<SeatGuidePanel>().maskList.Add(seatPanels[0].transform.Find("Mask" + i).gameObject);
+            seatPanels[1].GetComponent<SeatController>().joinButtonList.Add(seatPanels[1].transform.Find("BtnJoin" + i).gameObject);
+            seatPanels[2].GetComponent<PowerGuide>().noticeList.Add(seatPanels[2].transform.Find("Notice" + i).gameObject);
+        }
+        foreach (GameObject panel in seatPanels)
+        {
+            panel.SetActive(true);
+        }
         GameObject hall = ui.Find("UI_Hall").gameObject;
         hall.AddComponent<HallController>();
         Panels(hall, HallPanels);
+    }
+
+    static void Wall(GameObject scene, string name, string tag, Vector3 position, Vector2 size)
+    {
+        GameObject wall = scene.transform.Find("Borders/" + name).gameObject;
+        wall.tag = tag;
+        wall.transform.position = position;
+        wall.AddComponent<BoxCollider2D>().size = size;
     }
 
     static void Panels(GameObject parent, Type[] types)
