@@ -6,6 +6,11 @@ using UnityEngine;
 /// </summary>
 public class Gun : MonoBehaviour
 {
+    /// <summary>
+    /// World units a bullet flies in a second.
+    /// </summary>
+    const float BULLET_SPEED = 10f;
+
     public int gunID;
     /// <summary>
     /// The gun to show once the double-power gun ends; every level change lands here.
@@ -130,6 +135,8 @@ public class Gun : MonoBehaviour
         rocket.bulletID = bulletID;
         rocket.playerUIN = uin;
 
+        // The bullet's body flies it along the barrel; the walls bounce it until it meets a fish.
+        bullet.GetComponent<Rigidbody2D>().velocity = transform.rotation * new Vector3(0f, BULLET_SPEED, 0f);
         bullet.SetActive(true);
     }
 }
