@@ -34,6 +34,7 @@ namespace GameServer
             registerLogin();
             registerHall();
             registerWealth();
+            registerRoom();
             // One line a feature group; each group's handlers sit in its own file.
         }
 
