@@ -191,7 +191,7 @@ public class CompeteJobsTests : ProgramTest
         Run("click " + FishJoy + "/PVPWindow/SignUpButton");
         Assert.Contains(string.Format(LanguageMgr.getValue(161020), 1000), WaitFor(Notify, "1000", 2));
         Run("click " + Notify + "/BtnConfirm");
-        Assert.Contains(LanguageMgr.getValue(150116) + 1000, WaitFor(Notify, LanguageMgr.getValue(150116), 5));
+        Assert.Contains(LanguageMgr.getValue(150116) + 1100, WaitFor(Notify, LanguageMgr.getValue(150116), 5));
         Assert.Null(s_server.State.FindUser(4500).Match);
         Run("click " + Notify + "/BtnCancel");
 
@@ -224,8 +224,7 @@ public class CompeteJobsTests : ProgramTest
         LogIn("4600", string.Empty, "0");
 
         Run("click " + FishJoy + "/RoomEnter/JoyEnter");
-        string window = WaitFor(FishJoy + "/JoyWindow", "PlayerNumLabel", 5);
-        Assert.Contains("PlayerNumLabel  UILabel=\"0/50\"", window);
+        Assert.Contains("PlayerNumLabel  UILabel=\"0/50\"", WaitFor(FishJoy + "/JoyWindow", "PlayerNumLabel  UILabel=\"0/50\"", 5));
         Assert.Contains("TimeLabel2  UILabel=\"" + LanguageMgr.getValue(130454) + "\"", Run("show " + FishJoy + "/GameInfoWin"));
         Run("click " + FishJoy + "/JoyWindow/SignUpButton");
         Assert.Contains(string.Format(LanguageMgr.getValue(161003), 0), WaitFor(Notify, string.Format(LanguageMgr.getValue(161003), 0), 2));

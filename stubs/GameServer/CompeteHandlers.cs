@@ -38,12 +38,12 @@ namespace GameServer
             _handlers[10318] = onCompetTopThree;
             _handlers[10073] = onUserRank;
             _handlers[10072] = onAllRank;
-            // Entering and leaving a match room (flags 1 and 2); other rooms go to the handler the
-            // room group set, if any.
+            // Entering and leaving a match room (flags 1 and 2) wraps the fishing rooms' handlers,
+            // so registerRoom comes first; other rooms go to those handlers alone.
             Action<Session, byte[]> intoRoom = _handlers.GetValueOrDefault(10002u);
             Action<Session, byte[]> outOfRoom = _handlers.GetValueOrDefault(10003u);
             _handlers[10002] = (s, f) => { if (!onIntoMatchRoom(s, f)) passOn(intoRoom, 10002, s, f); };
-            _handlers[10003] = (s, f) => { if (!onOutOfMatchRoom(s, f)) passOn(outOfRoom, 10003, s, f); };
+            _handlers[10003] = (s, f) => { if (!onOutOfMatchRoom(s, f, outOfRoom)) passOn(outOfRoom, 10003, s, f); };
         }
 
         static void passOn(Action<Session, byte[]> handler, uint id, Session s, byte[] frame)
@@ -511,10 +511,11 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A match room lets the user in while it is open, the fee is there (and, in a challenge
-        /// room, an entry of the day is left) and a seat is free; the game lasts MatchSeconds.
-        /// The refusals are IntoGameRespone's: -5 too little gold (maxscore the fee), -3 full,
-        /// -8 any other.
+        /// A match room lets the user in while it is open, the fee is there (gold on top of the
+        /// room's own minimum) and, in a challenge room, an entry of the day is left; the fishing
+        /// rooms then seat the user, and the game lasts MatchSeconds. The refusals are
+        /// IntoGameRespone's: -5 too little gold (maxscore what it takes), -8 closed or no entry
+        /// left, and the fishing rooms' own (full, VIP).
         /// </summary>
         bool onIntoMatchRoom(Session s, byte[] frame)
         {
@@ -523,80 +524,59 @@ namespace GameServer
             User user = State.FindUser(req.uin);
             if (!isMatchRoom(room) || user == null)
                 return false;
-            IntoGameRespone msg = new IntoGameRespone();
-            msg.room_id = room.Id;
+            IntoGameRespone refused = new IntoGameRespone();
+            refused.room_id = room.Id;
             MatchFee fee = State.FeeOf(room.Id);
-            int seat = Array.IndexOf(room.Seats, 0u);
+            long need = fee.Num + (fee.Currency == Currency.Gold ? room.MinCoin : 0);
             string time;
             uint left;
             if (!room.IsOpen(DateTime.Now, out time, out left) || user.Match != null
                 || (room.Flag == 2 && user.ChallengeEntries.GetValueOrDefault(entryKey(room.Id)) >= State.ChallengeEntriesPerDay))
-                msg.intoroom_flag = -8;
-            else if (GameState.Balance(user, fee.Currency) < fee.Num)
+                refused.intoroom_flag = -8;
+            else if (GameState.Balance(user, fee.Currency) < need)
             {
-                msg.intoroom_flag = (short)(fee.Currency == Currency.Gold ? -5 : -8);
-                msg.maxscore = fee.Num;
+                refused.intoroom_flag = (short)(fee.Currency == Currency.Gold ? -5 : -8);
+                refused.maxscore = (uint)need;
             }
-            else if (seat < 0)
-                msg.intoroom_flag = -3;
-            if (msg.intoroom_flag != 0)
+            else
+                refused.intoroom_flag = refusal(user, room, -1, out refused.maxscore);
+            if (refused.intoroom_flag != 1)
             {
-                s.Send(msg);
+                s.Send(refused);
+                Log("refused " + user.Uin + " entry to match room " + room.Id + " with " + refused.intoroom_flag);
                 return true;
             }
 
             GameState.Take(user, fee);
+            user.Match = new MatchGame { RoomId = room.Id, Flag = room.Flag, End = DateTime.Now.AddSeconds(State.MatchSeconds) };
+            enterRoom(s, user, room, -1);
             if (room.Flag == 2)
                 user.ChallengeEntries[entryKey(room.Id)] = user.ChallengeEntries.GetValueOrDefault(entryKey(room.Id)) + 1;
-            room.Seats[seat] = user.Uin;
-            user.Match = new MatchGame { RoomId = room.Id, Flag = room.Flag, End = DateTime.Now.AddSeconds(State.MatchSeconds) };
-            msg.intoroom_flag = 1;
-            msg.lefttime = (uint)State.MatchSeconds;
-            msg.maxscore = (uint)user.ScoreOn(room.Id, DateTime.Today);
-            for (int i = 0; i < room.Seats.Length; i++)
-            {
-                User seated = State.FindUser(room.Seats[i]);
-                if (seated == null)
-                    continue;
-                GameUserData data = new GameUserData();
-                data.uin = seated.Uin;
-                // Seats go out counted from 1.
-                data.seatid = (uint)(i + 1);
-                data.gunid = byte.Parse(room.GunList.Split(';')[0]);
-                data.score = seated.Match == null ? 0 : (uint)seated.Match.Score;
-                data.name = seated.Nick;
-                msg.userdata.Add(data);
-            }
             sendCurrency(s, user);
-            s.Send(msg);
-            SceneRespone scene = new SceneRespone();
-            scene.sceneid = 1;
-            s.Send(scene);
             ensureCompeteTimer();
-            Log(user.Uin + " into match room " + room.Id + " until " + user.Match.End.ToString("HH:mm:ss"));
+            Log(user.Uin + " plays in match room " + room.Id + " until " + user.Match.End.ToString("HH:mm:ss"));
             return true;
         }
 
         /// <summary>
-        /// Leaving a match room ends the user's game there: a PvP room (flag 1) then sends its
-        /// result, which the client waits for before it leaves; a challenge room's client has gone.
+        /// Leaving a match room ends the user's game there: after the fishing rooms have seen the
+        /// user out, a PvP room (flag 1) sends its result, which the client waits for before it
+        /// leaves; a challenge room's client has gone.
         /// </summary>
-        bool onOutOfMatchRoom(Session s, byte[] frame)
+        bool onOutOfMatchRoom(Session s, byte[] frame, Action<Session, byte[]> outOfRoom)
         {
             OutGameRequest req = new OutGameRequest(frame);
             User user = State.FindUser(req.uin);
             if (user == null || user.Match == null)
                 return false;
-            OutGameRespone msg = new OutGameRespone();
-            msg.uin = user.Uin;
-            s.Send(msg);
+            passOn(outOfRoom, 10003, s, frame);
             finishMatch(user, user.Match.Flag == 1);
             return true;
         }
 
         /// <summary>
-        /// Puts the game's score on the room's board of the day, frees the seat and, when asked,
-        /// sends the result: 110374 for a PvP room, 110026 for a challenge room.
+        /// Puts the game's score on the room's board of the day, sees the user out of the room
+        /// and, when asked, sends the result: 110374 for a PvP room, 110026 for a challenge room.
         /// </summary>
         void finishMatch(User user, bool sendResult)
         {
@@ -604,10 +584,8 @@ namespace GameServer
             user.Match = null;
             user.AddScore(game.RoomId, DateTime.Today, game.Score);
             user.MatchesPlayed++;
-            Room room = State.FindRoom(game.RoomId);
-            int seat = Array.IndexOf(room.Seats, user.Uin);
-            if (seat >= 0)
-                room.Seats[seat] = 0;
+            if (user.RoomId == game.RoomId)
+                leaveRoom(user);
             Log("match in room " + game.RoomId + " of " + user.Uin + " ends with " + game.Score);
             if (!sendResult)
                 return;

@@ -177,17 +177,6 @@ namespace GameServer
                 user.Ticket -= fee.Num;
         }
 
-        public Room FindRoom(uint roomId)
-        {
-            foreach (Area area in Areas)
-            {
-                Room room = area.Rooms.Find(r => r.Id == roomId);
-                if (room != null)
-                    return room;
-            }
-            return null;
-        }
-
         /// <summary>
         /// The room's run that has not ended; when there is none a new one opens for sign-up now.
         /// </summary>

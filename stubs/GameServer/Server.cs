@@ -36,6 +36,7 @@ namespace GameServer
             registerWealth();
             registerAccount();
             registerSocial();
+            registerRoom();
             registerCompete();
             // One line a feature group; each group's handlers sit in its own file.
         }

@@ -45,6 +45,7 @@ namespace UnityEngine
             {
                 Time.fixedTime += FixedDeltaTime;
                 SendToRunning("FixedUpdate");
+                Physics2D.Step(FixedDeltaTime);
             }
             SendToRunning("Update");
             Coroutines.Tick(false);
@@ -52,6 +53,7 @@ namespace UnityEngine
             // Behaviours made during Update start before LateUpdate, as the engine's delayed start does.
             RunStarts();
             SendToRunning("LateUpdate");
+            Renderer.UpdateVisibility();
             Coroutines.Tick(true);
             RunDestroys();
             if (QuitRequested)
