@@ -15,6 +15,23 @@ public class CompeteJobsTests : ProgramTest
     const string FishJoy = HallUI + "/FishJoy";
     const string GameUI = "GameManager/UIRoot/UI_Game";
 
+    // Logs in and lets the login's own hop to the room list (10001) and its queries settle.
+    static void Enter(string uid)
+    {
+        LogIn(uid, string.Empty, "0");
+        for (float t = 0; t < 5 && !Saw(10001); t += 0.25f)
+            Run("wait 0.25");
+        Run("wait 0.5");
+    }
+
+    static bool Saw(uint id)
+    {
+        lock (s_server.State)
+        {
+            return s_server.State.Requests.Exists(r => r.Id == id);
+        }
+    }
+
     // A user the server holds before the test logs in.
     static GameServer.User AddUser(uint uin, long coin, long ticket)
     {
@@ -54,7 +71,7 @@ public class CompeteJobsTests : ProgramTest
         AddUser(4401, 300000, 0);
         AddUser(4402, 50000, 9);
         AddUser(4403, 100000, 2);
-        LogIn("4400", string.Empty, "0");
+        Enter("4400");
 
         Run("click " + Hall + "/btnRank");
         string gold = WaitFor(Ranks + "/GoldRank", "Player4402", 5);
@@ -76,10 +93,7 @@ public class CompeteJobsTests : ProgramTest
             return;
         StartServer();
         AddUser(5000, 1000, 0).MatchesPlayed = 1;
-        LogIn("5000", string.Empty, "0");
-        // The panel is built from the list and rows the login asked for.
-        ServerSaw(10360);
-        Run("wait 0.5");
+        Enter("5000");
 
         Run("click " + Hall + "/btnActivity");
         WaitFor(Activity, "Fishing Week", 5);
@@ -115,7 +129,7 @@ public class CompeteJobsTests : ProgramTest
         AddUser(4801, 0, 0).AddScore(301, today, 700);
         AddUser(4802, 0, 0).AddScore(301, today.AddDays(-1), 300);
         AddUser(4800, 1000, 0).AddScore(301, today.AddDays(-1), 800);
-        LogIn("4800", string.Empty, "0");
+        Enter("4800");
 
         Run("click " + Hall + "/btnAthletic");
         Run("click " + Athletic + "/AthleticRooms/RoomList/Grid/Room0");
@@ -158,7 +172,7 @@ public class CompeteJobsTests : ProgramTest
         GameServer.User me = AddUser(4900, 1000, 0);
         me.AddScore(3, today.AddDays(-1), 400);
         me.AddScore(3, today, 250);
-        LogIn("4900", string.Empty, "0");
+        Enter("4900");
 
         Run("click " + Hall + "/btnSpringFes");
         string board = WaitFor(Spring + "/SpringFesRank", "Player4901", 5);
@@ -178,9 +192,7 @@ public class CompeteJobsTests : ProgramTest
         StartServer();
         AddUser(4501, 0, 0).AddScore(201, DateTime.Today, 900);
         AddUser(4500, 500, 0);
-        LogIn("4500", string.Empty, "0");
-        ServerSaw(10373);
-        Run("wait 0.5");
+        Enter("4500");
 
         Run("click " + HallUI + "/BottmPanel/pkBtn");
         string info = WaitFor(FishJoy + "/GameInfoWin", "ConditionLabel  UILabel=\"1000\"", 5);
@@ -221,7 +233,7 @@ public class CompeteJobsTests : ProgramTest
         s_server.State.JoySignupSeconds = 3;
         s_server.State.JoyMatchSeconds = 3;
         AddUser(4600, 1000, 0);
-        LogIn("4600", string.Empty, "0");
+        Enter("4600");
 
         Run("click " + FishJoy + "/RoomEnter/JoyEnter");
         Assert.Contains("PlayerNumLabel  UILabel=\"0/50\"", WaitFor(FishJoy + "/JoyWindow", "PlayerNumLabel  UILabel=\"0/50\"", 5));
@@ -234,7 +246,7 @@ public class CompeteJobsTests : ProgramTest
         Assert.Contains("PlayerNumLabel  UILabel=\"1/50\"", Run("show " + FishJoy + "/JoyWindow"));
 
         Run("click " + FishJoy + "/JoyWindow/Toggle/toggle1");
-        WaitFor(FishJoy + "/JoyWindow", "SignUpButton", 5);
+        WaitFor(FishJoy + "/JoyWindow/Toggle/toggle1", "PlayerNumLabel", 5);
         Run("click " + FishJoy + "/JoyWindow/SignUpButton");
         Run("click " + Notify + "/BtnConfirm");
         Assert.Contains(LanguageMgr.getValue(161012), WaitFor(Notify, LanguageMgr.getValue(161012), 5));
@@ -259,7 +271,7 @@ public class CompeteJobsTests : ProgramTest
         s_server.State.ChallengeEntriesPerDay = 1;
         AddUser(4701, 0, 0).AddScore(203, DateTime.Today, 300);
         AddUser(4700, 5000, 0);
-        LogIn("4700", string.Empty, "0");
+        Enter("4700");
         string cell = HallUI + "/Challenge/grid/Room" + s_server.State.FindArea(4).Rooms.FindIndex(r => r.Id == 203);
 
         Run("click " + Hall + "/btnChallenge");
@@ -284,5 +296,95 @@ public class CompeteJobsTests : ProgramTest
         string locked = WaitFor(HallUI + "/RoomInfoWin", LanguageMgr.getValue(130117), 5);
         Assert.Contains(LanguageMgr.getValue(130117), locked);
         Assert.StartsWith("locked", Run("click " + HallUI + "/RoomInfoWin/roomInfoScript/btnStartGame"));
+    }
+
+    // The rule the score match sign-up rests on: each refusal the server gives comes up in the
+    // words its code names (too few diamonds offers the shop; a full run; a run already started).
+    [Fact]
+    public void ScoreMatchSignUpRefusalsComeUpInTheirOwnWords()
+    {
+        if (RunElsewhere())
+            return;
+        StartServer();
+        s_server.State.JoySignupSeconds = 4;
+        AddUser(4610, 1000, 0);
+        Enter("4610");
+
+        Run("click " + FishJoy + "/RoomEnter/JoyEnter");
+        WaitFor(FishJoy + "/JoyWindow", "PlayerNumLabel  UILabel=\"0/50\"", 5);
+        Run("click " + FishJoy + "/JoyWindow/Toggle/toggle1");
+        WaitFor(FishJoy + "/JoyWindow/Toggle/toggle1", "PlayerNumLabel  UILabel=\"0/50\"", 5);
+        Run("click " + FishJoy + "/JoyWindow/SignUpButton");
+        Run("click " + Notify + "/BtnConfirm");
+        string diamonds = WaitFor(Notify, LanguageMgr.getValue(161030), 5);
+        Assert.Contains(LanguageMgr.getValue(161030), diamonds);
+        Assert.Contains("BtnCancel", diamonds);
+        Run("click " + Notify + "/BtnCancel");
+
+        s_server.State.JoySchedules.Find(j => j.RoomId == 601).MaxNum = 0;
+        Run("click " + FishJoy + "/JoyWindow/Toggle/toggle0");
+        WaitFor(FishJoy + "/JoyWindow/Toggle/toggle0", "PlayerNumLabel  UILabel=\"0/0\"", 5);
+        Run("click " + FishJoy + "/JoyWindow/SignUpButton");
+        Run("click " + Notify + "/BtnConfirm");
+        Assert.Contains(LanguageMgr.getValue(161013), WaitFor(Notify, LanguageMgr.getValue(161013), 5));
+        Run("click " + Notify + "/BtnConfirm");
+
+        s_server.State.JoySchedules.Find(j => j.RoomId == 601).MaxNum = 50;
+        Run("wait 4");
+        Run("click " + FishJoy + "/JoyWindow/SignUpButton");
+        Run("click " + Notify + "/BtnConfirm");
+        Assert.Contains(LanguageMgr.getValue(161011), WaitFor(Notify, LanguageMgr.getValue(161011), 5));
+        Assert.Empty(s_server.State.JoySchedules.FindAll(j => j.Signed.Count > 0));
+        Assert.Equal(0, s_server.State.FindUser(4610).Money);
+    }
+
+    // The rule the athletic reward rests on: the reward of a rank is the room's tDictReward row
+    // whose RANKINGS hold it, to -1 meaning every rank below.
+    [Fact]
+    public void AthleticRewardOfARankBelowTheNamedOnesIsTheOpenEndedRow()
+    {
+        if (RunElsewhere())
+            return;
+        StartServer();
+        DateTime yesterday = DateTime.Today.AddDays(-1);
+        for (uint i = 0; i < 11; i++)
+            AddUser(4820 + i, 0, 0).AddScore(301, yesterday, 1000 - i);
+        AddUser(4819, 0, 0).AddScore(301, yesterday, 100);
+        Enter("4819");
+
+        Run("click " + Hall + "/btnAthletic");
+        Run("click " + Athletic + "/AthleticRooms/RoomList/Grid/Room0");
+        Run("click " + Athletic + "/RoomInfo/Toggle/BtnRankYestoday");
+        string board = WaitFor(Athletic + "/RoomInfo/RankInfoYestoday", "playerRankLabel  UILabel=\"12\"", 5);
+        Assert.Contains("12 Player4819 100;", Rows(board));
+        Run("click " + Athletic + "/RoomInfo/RankInfoYestoday/getRewardButton");
+        // tDictReward 93: ranks 11 and below in room 301 pay 1 ticket.
+        Assert.Contains(LanguageMgr.getValue(130090) + 1 + LanguageMgr.getValue(130045), WaitFor(Notify, LanguageMgr.getValue(130090), 5));
+        Assert.Equal(1, s_server.State.FindUser(4819).Ticket);
+    }
+
+    // The rule the PvP sign-up rests on: while no PvP room is open (110373 status 0) the window
+    // says so and asks for no room.
+    [Fact]
+    public void PvpSignUpWhileNoRoomIsOpenIsRefusedOnTheSpot()
+    {
+        if (RunElsewhere())
+            return;
+        StartServer();
+        string closed = DateTime.Now.AddHours(2).ToString("HHmm") + "-" + DateTime.Now.AddHours(3).ToString("HHmm");
+        foreach (GameServer.Room room in s_server.State.FindArea(4).Rooms)
+            room.OpenTimes = closed;
+        AddUser(4510, 5000, 0);
+        Enter("4510");
+
+        Run("click " + HallUI + "/BottmPanel/pkBtn");
+        Assert.Contains(LanguageMgr.getValue(LanguageKey.JOY_MATCH_MIDDLE), WaitFor(FishJoy + "/PVPWindow", "GameStatusLabel", 5));
+        WaitFor(FishJoy + "/GameInfoWin", "ConditionLabel  UILabel=\"1000\"", 5);
+        Run("click " + FishJoy + "/PVPWindow/SignUpButton");
+        Run("click " + Notify + "/BtnConfirm");
+        Assert.Contains(LanguageMgr.getValue(161021), WaitFor(Notify, LanguageMgr.getValue(161021), 2));
+        Run("wait 0.5");
+        Assert.DoesNotContain(s_server.State.Requests, r => r.Id == 10002);
+        Assert.Equal(5000, s_server.State.FindUser(4510).Coin);
     }
 }
