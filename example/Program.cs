@@ -161,6 +161,7 @@ public static class Program
         GameObject hall = ui.Find("UI_Hall").gameObject;
         hall.AddComponent<HallController>();
         Panels(hall, HallPanels);
+        TaskPrefabs(hall);
         // Parts of the hall's panels that the panels only find by name. The mail reader hides itself
         // on waking, and the share page waits, hidden, for its activity tab. The chat window holds
         // its world and private pages and is closed until the hall opens it; each opening asks for
@@ -272,6 +273,24 @@ public static class Program
             {
                 UnityEngine.Object.Destroy(child.gameObject);
             }
+        }
+    }
+
+    // The lists the task prefabs fill, which the code indexes: the five liveness milestones
+    // (ActiveReward keeps five states) and the seven days of the seven-day gift (one a daily-gift
+    // row of tDictActivity).
+    static void TaskPrefabs(GameObject hall)
+    {
+        ActiveReward liveness = hall.transform.Find("DailyTaskPanel/Window/Reward").GetComponent<ActiveReward>();
+        for (int i = 0; i < 5; i++)
+        {
+            liveness.rewardIconList.Add(liveness.transform.Find("Icon" + i).gameObject);
+            liveness.activeLableList.Add(liveness.transform.Find("Active" + i).GetComponent<UILabel>());
+        }
+        GiftPanel gift = hall.transform.Find("SubWindow/GiftPanel").GetComponent<GiftPanel>();
+        for (int i = 0; i < 7; i++)
+        {
+            gift.dayUiList.Add(gift.transform.Find("Window/Day" + i).GetComponent<DayUI>());
         }
     }
 }

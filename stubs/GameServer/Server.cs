@@ -34,8 +34,10 @@ namespace GameServer
             registerLogin();
             registerHall();
             registerWealth();
+            registerTasks();
             registerAccount();
             registerSocial();
+            registerMoney();
             registerRoom();
             registerCompete();
             // One line a feature group; each group's handlers sit in its own file.
@@ -94,7 +96,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The only way an order gets paid: the recharge pages leave every order unpaid.
+        /// The only way an order gets paid: the recharge pages leave every order unpaid. A paid order
+        /// is credited to its user, who hears the recharge result.
         /// </summary>
         public bool MarkPaid(string orderId)
         {
@@ -104,6 +107,7 @@ namespace GameServer
                 if (order == null)
                     return false;
                 order.Paid = true;
+                onOrderPaid(order);
                 return true;
             }
         }

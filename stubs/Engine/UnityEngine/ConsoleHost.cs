@@ -81,7 +81,7 @@ namespace UnityEngine
             {
                 return;
             }
-            // A path runs to the end of the line, as object names may hold spaces ("Scroll View").
+            // A path runs to the end of the line: object names may hold spaces ("Scroll View").
             string path = line.Trim().Substring(words[0].Length).Trim();
             switch (words[0])
             {
@@ -256,7 +256,8 @@ namespace UnityEngine
             }
         }
 
-        // A widget's shown value: its public string text, else its public value.
+        // A widget's shown value: its public string text, else its public value, else the url a web
+        // view shows.
         static bool TryWidgetValue(Component c, out string value)
         {
             value = null;
@@ -265,7 +266,7 @@ namespace UnityEngine
                 return false;
             }
             object v;
-            if (TryRead(c, "text", typeof(string), out v) || TryRead(c, "value", null, out v))
+            if (TryRead(c, "text", typeof(string), out v) || TryRead(c, "value", null, out v) || TryRead(c, "url", typeof(string), out v))
             {
                 value = Convert.ToString(v, CultureInfo.InvariantCulture) ?? string.Empty;
                 return true;
