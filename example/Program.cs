@@ -2,6 +2,7 @@
 // placeholders holding the components the scene holds, hands the hall's identity to `sc`, and runs
 // the console. Usage: example [uid] [token] [stones]
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class Program
@@ -27,8 +28,7 @@ public static class Program
         typeof(SeatController), typeof(AutofireController), typeof(PowerGuide), typeof(ButtonShow) };
     static readonly Type[] GameScene = {
         typeof(ShootManager), typeof(AnnoucementManager), typeof(Spawner), typeof(FireMgr), typeof(LockMarkController),
-        typeof(CoinOverlay), typeof(BombCoinEffect), typeof(PowerEffect), typeof(ParticleManager), typeof(NumberSprites),
-        typeof(ScoreNumSprites) };
+        typeof(CoinOverlay), typeof(PowerEffect), typeof(ParticleManager), typeof(NumberSprites), typeof(ScoreNumSprites) };
 
     public static int Main(string[] args)
     {
@@ -58,12 +58,16 @@ public static class Program
         {
             scene.AddComponent(t);
         }
+        // The coin burst hides every child of its object when a player leaves, so it has one of its own.
+        scene.transform.Find("BombCoinEffect").gameObject.AddComponent<BombCoinEffect>();
         // FireMgr's four seats in seat order, each a gun base holding its GunControl.
         GameObject[] guns = new GameObject[4];
         for (int i = 0; i < guns.Length; i++)
         {
             guns[i] = scene.transform.Find("Guns/Gun" + i + "/GunControl").gameObject;
             guns[i].AddComponent<Gun>();
+            // The gun's picture, where the end of the double-power gun plays its effect.
+            guns[i].transform.Find("Gun/Picture");
         }
         scene.GetComponent<FireMgr>().guns = guns;
         // The game camera sees the fish's paths from x -8.9 to 8.9 and y -5 to 5; walls round
@@ -114,29 +118,27 @@ public static class Program
         GameObject game = ui.Find("UI_Game").gameObject;
         game.AddComponent<GameWindow>();
         game.AddComponent<GameController>();
-        // The panels that hold one object a seat wake with their lists filled, as in the scene
-        // (SeatController binds its buttons in Awake).
-        GameObject[] seatPanels = {
-            game.transform.Find("SeatGuidePanel").gameObject, game.transform.Find("SeatController").gameObject,
-            game.transform.Find("PowerGuide").gameObject };
-        foreach (GameObject panel in seatPanels)
-        {
-            panel.SetActive(false);
-        }
+        // The panels that index a list by seat hold one object a seat, as in the scene;
+        // SeatController binds its buttons in Awake, so it wakes with its list filled.
+        GameObject seats = game.transform.Find("SeatController").gameObject;
+        seats.SetActive(false);
         Panels(game, GamePanels);
-        for (int i = 0; i < guns.Length; i++)
-        {
-            seatPanels[0].GetComponent<SeatGuidePanel>().maskList.Add(seatPanels[0].transform.Find("Mask" + i).gameObject);
-            seatPanels[1].GetComponent<SeatController>().joinButtonList.Add(seatPanels[1].transform.Find("BtnJoin" + i).gameObject);
-            seatPanels[2].GetComponent<PowerGuide>().noticeList.Add(seatPanels[2].transform.Find("Notice" + i).gameObject);
-        }
-        foreach (GameObject panel in seatPanels)
-        {
-            panel.SetActive(true);
-        }
+        SeatList(seats.GetComponent<SeatController>().joinButtonList, seats, "BtnJoin");
+        seats.SetActive(true);
+        SeatList(SeatGuidePanel.instance.maskList, SeatGuidePanel.instance.gameObject, "Mask");
+        SeatList(PowerGuide.instance.noticeList, PowerGuide.instance.gameObject, "Notice");
+        SeatList(VipNotice.Instance.vipPointList, VipNotice.Instance.gameObject, "VipPoint");
         GameObject hall = ui.Find("UI_Hall").gameObject;
         hall.AddComponent<HallController>();
         Panels(hall, HallPanels);
+    }
+
+    static void SeatList(List<GameObject> list, GameObject panel, string name)
+    {
+        for (int i = 0; i < 4; i++)
+        {
+            list.Add(panel.transform.Find(name + i).gameObject);
+        }
     }
 
     static void Wall(GameObject scene, string name, string tag, Vector3 position, Vector2 size)

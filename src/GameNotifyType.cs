@@ -5,5 +5,6 @@ public enum GameNotifyType
 {
     Game,
     Mail,
-    Room,
+    // The cell opens a room invite under this name; GameNotify makes those rows as Game.
+    Room = Game,
 }

@@ -17,6 +17,8 @@ public class GiftManager : Singleton<GiftManager>
 	{
         MessageManager.register((int)MsgType.SHARP_TIME_RESPONE, _recSharpTimeRespone);
         MessageManager.register((int)MsgType.RECEIVE_SHARP_TIME_GITF_RESPONE, _recReceiveSharpTimeGiftRespone);
+        MessageManager.register(110014, _recOnlineGiftRespone);
+        MessageManager.register(110019, recGetOnlineGiftRespone);
 	}
 
     #region 7日签到
@@ -53,6 +55,9 @@ public class GiftManager : Singleton<GiftManager>
 
 	public void reqOnlineGiftRequest()
 	{
+		OnLineTimeRequest req = new OnLineTimeRequest();
+		req.uin = Global.userInfo.uin;
+		NetManager.Instance.sendMessage(req, SEVER_TYPE.GAME_SERVER);
 	}
 
 	private void _recOnlineGiftRespone(int id, byte[] buff)
@@ -79,7 +84,7 @@ public class GiftManager : Singleton<GiftManager>
 
 	private void recGetOnlineGiftRespone(int id, byte[] buff)
 	{
-		
+		reqOnlineGiftRequest();
 	}
 
     #endregion

@@ -20,6 +20,7 @@ namespace GameServer
         void registerRoom()
         {
             State.LoadFishTables();
+            // Every room's clock runs from the server's start, through the scenes in turn.
             foreach (Area area in State.Areas)
             {
                 foreach (Room room in area.Rooms)
@@ -27,6 +28,7 @@ namespace GameServer
                     uint vip;
                     if (VIP_ROOMS.TryGetValue(room.Id, out vip))
                         room.MinVip = vip;
+                    startScene(room, State.Scenes[0], DateTime.Now);
                 }
             }
             _handlers[10002] = onIntoGame;
@@ -161,19 +163,15 @@ namespace GameServer
             if (user.RoomId != 0 && (user.RoomId != room.Id || (seat >= 0 && seat != user.Seat)))
                 leaveRoom(user);
             DateTime now = DateTime.Now;
-            if (Array.TrueForAll(room.Seats, uin => uin == 0 || uin == user.Uin))
-                startScene(room, State.Scenes[0], now);
-            else
-                advance(room, now);
+            advance(room, now);
             if (user.RoomId != room.Id)
             {
+                countRoomTime(user, now);
                 user.Seat = seat >= 0 ? seat : Array.IndexOf(room.Seats, 0u);
                 room.Seats[user.Seat] = user.Uin;
                 user.RoomId = room.Id;
                 user.GunId = uint.Parse(room.GunList.Split(';')[0]);
                 user.Bullet = user.Coin;
-                countRoomTime(user, now);
-                user.SeatedAt = now;
             }
 
             msg.room_id = room.Id;
@@ -231,11 +229,11 @@ namespace GameServer
             Room room = State.FindRoom(user.RoomId);
             if (room == null)
                 return;
+            countRoomTime(user, DateTime.Now);
             room.Seats[user.Seat] = 0;
             user.RoomId = 0;
             user.Bullet = 0;
             user.DoubleUntil = DateTime.MinValue;
-            countRoomTime(user, DateTime.Now);
             OutGameRespone msg = new OutGameRespone();
             msg.uin = user.Uin;
             sendToRoom(room, msg, user.Uin);
@@ -454,6 +452,7 @@ namespace GameServer
             room.Seats[seat] = user.Uin;
             user.Seat = seat;
             s.Send(msg);
+            Log("room " + room.Id + ": " + user.Uin + " moves to " + req.seatId);
             OutGameRespone left = new OutGameRespone();
             left.uin = user.Uin;
             sendToRoom(room, left, user.Uin);
@@ -567,7 +566,8 @@ namespace GameServer
             sendCoin(s, user);
         }
 
-        // Rolls the day over and adds the time since SeatedAt to RoomSeconds.
+        // Adds the time in the room since SeatedAt to RoomSeconds; a new day starts the time and
+        // the gifts afresh.
         void countRoomTime(User user, DateTime now)
         {
             if (user.RoomDay != now.Date)
@@ -575,7 +575,8 @@ namespace GameServer
                 user.RoomDay = now.Date;
                 user.RoomSeconds = 0;
                 user.OnlineGifts = 0;
-                user.SeatedAt = now.Date;
+                if (user.SeatedAt < now.Date)
+                    user.SeatedAt = now.Date;
             }
             if (user.RoomId != 0)
                 user.RoomSeconds += (now - user.SeatedAt).TotalSeconds;
