@@ -159,9 +159,10 @@ namespace UnityEngine
         internal static void UpdateVisibility()
         {
             all.RemoveAll(r => r.destroyed);
+            List<Camera> cameras = Camera.Looking();
             foreach (Renderer r in all.ToArray())
             {
-                bool seen = r.enabled && !r.m_GameObject.isAsset && r.m_GameObject.activeInHierarchy && Camera.AnySees(r.transform.position);
+                bool seen = r.enabled && !r.m_GameObject.isAsset && r.m_GameObject.activeInHierarchy && cameras.Exists(c => c.Sees(r.transform.position));
                 if (seen != r.m_Seen)
                 {
                     r.m_Seen = seen;
@@ -266,23 +267,17 @@ namespace UnityEngine
             all.Add(this);
         }
 
-        // Whether a point stands in the view of an enabled camera.
-        internal static bool AnySees(Vector3 position)
+        // The cameras that draw: enabled, on an active object of the scene.
+        internal static List<Camera> Looking()
         {
             all.RemoveAll(c => c.destroyed);
-            foreach (Camera c in all)
-            {
-                if (!c.enabled || c.m_GameObject.isAsset || !c.m_GameObject.activeInHierarchy)
-                {
-                    continue;
-                }
-                Vector3 p = c.WorldToScreenPoint(position);
-                if (p.x >= 0f && p.x <= Screen.width && p.y >= 0f && p.y <= Screen.height)
-                {
-                    return true;
-                }
-            }
-            return false;
+            return all.FindAll(c => c.enabled && !c.m_GameObject.isAsset && c.m_GameObject.activeInHierarchy);
+        }
+
+        internal bool Sees(Vector3 position)
+        {
+            Vector3 p = WorldToScreenPoint(position);
+            return p.x >= 0f && p.x <= Screen.width && p.y >= 0f && p.y <= Screen.height;
         }
 
         // An orthographic camera over the fixed screen: one world unit is orthographicSize*2 / height pixels.
