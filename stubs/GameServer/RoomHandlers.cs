@@ -218,7 +218,7 @@ namespace GameServer
             msg.uin = user.Uin;
             s.Send(msg);
             leaveRoom(user);
-            sendCoin(s, user);
+            sendCurrency(s, user);
         }
 
         /// <summary>
@@ -504,7 +504,7 @@ namespace GameServer
             }
             msg.alms = (uint)user.AlmsTaken;
             s.Send(msg);
-            sendCoin(s, user);
+            sendCurrency(s, user);
         }
 
         int almsTaken(User user)
@@ -563,7 +563,7 @@ namespace GameServer
                 }
             }
             s.Send(msg);
-            sendCoin(s, user);
+            sendCurrency(s, user);
         }
 
         // Adds the time in the room since SeatedAt to RoomSeconds; a new day starts the time and
@@ -581,16 +581,6 @@ namespace GameServer
             if (user.RoomId != 0)
                 user.RoomSeconds += (now - user.SeatedAt).TotalSeconds;
             user.SeatedAt = now;
-        }
-
-        // The user's coins for the hall's labels (110011, type 1).
-        void sendCoin(Session s, User user)
-        {
-            AccountRespone msg = new AccountRespone();
-            msg.uin = user.Uin;
-            msg.type = 1;
-            msg.number = (uint)user.Coin;
-            s.Send(msg);
         }
 
         void onDesignRoomInfo(Session s, byte[] frame)

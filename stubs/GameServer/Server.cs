@@ -34,6 +34,9 @@ namespace GameServer
             registerLogin();
             registerHall();
             registerWealth();
+            registerAccount();
+            registerSocial();
+            registerMoney();
             registerRoom();
             // One line a feature group; each group's handlers sit in its own file.
         }
@@ -91,7 +94,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The only way an order gets paid: the recharge pages leave every order unpaid.
+        /// The only way an order gets paid: the recharge pages leave every order unpaid. A paid order
+        /// is credited to its user, who hears the recharge result.
         /// </summary>
         public bool MarkPaid(string orderId)
         {
@@ -101,6 +105,7 @@ namespace GameServer
                 if (order == null)
                     return false;
                 order.Paid = true;
+                onOrderPaid(order);
                 return true;
             }
         }

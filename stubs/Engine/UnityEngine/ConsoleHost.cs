@@ -81,15 +81,17 @@ namespace UnityEngine
             {
                 return;
             }
+            // A path runs to the end of the line: object names may hold spaces ("Scroll View").
+            string path = line.Trim().Substring(words[0].Length).Trim();
             switch (words[0])
             {
                 case "show":
-                    Show(words.Length > 1 ? words[1] : null, w);
+                    Show(words.Length > 1 ? path : null, w);
                     return;
                 case "click":
-                    if (words.Length == 2)
+                    if (words.Length >= 2)
                     {
-                        Click(words[1], w);
+                        Click(path, w);
                         return;
                     }
                     break;
@@ -231,7 +233,8 @@ namespace UnityEngine
             }
         }
 
-        // A widget's shown value: its public string text, else its public value.
+        // A widget's shown value: its public string text, else its public value, else the url a web
+        // view shows.
         static bool TryWidgetValue(Component c, out string value)
         {
             value = null;
@@ -240,7 +243,7 @@ namespace UnityEngine
                 return false;
             }
             object v;
-            if (TryRead(c, "text", typeof(string), out v) || TryRead(c, "value", null, out v))
+            if (TryRead(c, "text", typeof(string), out v) || TryRead(c, "value", null, out v) || TryRead(c, "url", typeof(string), out v))
             {
                 value = Convert.ToString(v, CultureInfo.InvariantCulture) ?? string.Empty;
                 return true;
@@ -304,6 +307,13 @@ namespace UnityEngine
             if (!go.activeInHierarchy)
             {
                 w.WriteLine("inactive " + path);
+                return;
+            }
+            // A switched-off collider takes no touch: the code turns it off to lock a button.
+            Collider collider = go.FindComponent(typeof(Collider)) as Collider;
+            if (collider != null && !collider.enabled)
+            {
+                w.WriteLine("locked " + path);
                 return;
             }
             Component listener = FindByTypeName(go, "UIEventListener");
