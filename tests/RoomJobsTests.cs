@@ -446,6 +446,27 @@ public class RoomJobsTests : ProgramTest
         Assert.Equal(50, Singleton<SceneManager>.instance.bulletCount);
     }
 
+    // The room's clock: when the scene has run its time the players see the next one from its
+    // start, its first shoal coming in after its delay.
+    [Fact]
+    public void RunsTheNextSceneFromItsStartWhenTheSceneEnds()
+    {
+        if (RunElsewhere())
+            return;
+        StartServer();
+        lock (s_server.State)
+        {
+            s_server.State.FindRoom(101).SceneStart = DateTime.Now.AddSeconds(-118);
+        }
+        EnterRoom("5127", 0, 0);
+        Assert.DoesNotContain("fish_", Run("show " + Fish));
+        Assert.Contains("fish_101(Clone)", WaitFor(Fish, "fish_101", 6));
+        lock (s_server.State)
+        {
+            Assert.InRange((DateTime.Now - s_server.State.FindRoom(101).SceneStart).TotalSeconds, 1, 5);
+        }
+    }
+
     // The catch rules, on the wire: a fish is caught with the chance 1 / BaseScore and pays
     // BaseScore times the gun level, the net's catches summed; a dead fish or one not in the scene
     // pays nothing.

@@ -655,7 +655,8 @@ namespace GameServer
         /// <summary>
         /// Moves the room's clock on: a scene that has run its TotalTime gives way to the next of
         /// tDictScene, and the players see the old one freeze (110010 state 1), the new one from
-        /// its start (110004) and run (110010 state 2).
+        /// its start (110004, time 0: a later time is taken for a join part way in) and run
+        /// (110010 state 2).
         /// </summary>
         void advance(Room room, DateTime now)
         {
@@ -669,6 +670,9 @@ namespace GameServer
                 scene = State.Scenes[(State.Scenes.IndexOf(scene) + 1) % State.Scenes.Count];
                 startScene(room, scene, start);
             }
+            if (Array.TrueForAll(room.Seats, uin => uin == 0))
+                return;
+            room.SceneStart = now;
             sendToRoom(room, freeze, 0);
             sendToRoom(room, sceneMessage(room, now), 0);
             sendToRoom(room, sceneState(room, now, 2), 0);
