@@ -111,9 +111,16 @@ public class RoomJobsTests : ProgramTest
         Assert.Equal(0u, sync.tableId);
         Assert.Contains("fish_104(Clone)", WaitFor(Fish, "fish_104", 3));
 
-        int beat = new ClientHeartbeatRequest(ServerSaw(10098)).field1;
-        Run("wait 1.2");
-        Assert.True(new ClientHeartbeatRequest(ServerSaw(10098)).field1 > beat);
+        List<long> echoes = new List<long>();
+        MessageManager.register(110098, (id, frame) => echoes.Add(new ClientHeartbeatRespone(frame).time));
+        int beats = ServerCount(10098);
+        Run("wait 1.5");
+        long sent;
+        lock (s_server.State)
+        {
+            sent = new ClientHeartbeatRequest(s_server.State.Requests.FindAll(r => r.Id == 10098)[beats].Frame).time;
+        }
+        Assert.Contains(sent, echoes);
         Assert.DoesNotContain(LanguageMgr.getValue(130384), Run("show " + Notify));
     }
 
@@ -454,12 +461,17 @@ public class RoomJobsTests : ProgramTest
         if (RunElsewhere())
             return;
         StartServer();
+        // Late in the scene: every shoal has swum through.
         lock (s_server.State)
         {
-            s_server.State.FindRoom(101).SceneStart = DateTime.Now.AddSeconds(-118);
+            s_server.State.FindRoom(101).SceneStart = DateTime.Now.AddSeconds(-106);
         }
         EnterRoom("5127", 0, 0);
         Assert.DoesNotContain("fish_", Run("show " + Fish));
+        lock (s_server.State)
+        {
+            s_server.State.FindRoom(101).SceneStart = DateTime.Now.AddSeconds(-119.5);
+        }
         Assert.Contains("fish_101(Clone)", WaitFor(Fish, "fish_101", 6));
         lock (s_server.State)
         {
