@@ -34,6 +34,7 @@ namespace GameServer
             registerLogin();
             registerHall();
             registerWealth();
+            registerTasks();
             registerAccount();
             registerSocial();
             registerMoney();
