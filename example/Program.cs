@@ -4,6 +4,7 @@
 // slot room
 using System;
 using System.IO;
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class Program
@@ -31,8 +32,7 @@ public static class Program
         typeof(SeatController), typeof(AutofireController), typeof(PowerGuide), typeof(ButtonShow) };
     static readonly Type[] GameScene = {
         typeof(ShootManager), typeof(Spawner), typeof(FireMgr), typeof(LockMarkController),
-        typeof(CoinOverlay), typeof(BombCoinEffect), typeof(PowerEffect), typeof(ParticleManager), typeof(NumberSprites),
-        typeof(ScoreNumSprites) };
+        typeof(CoinOverlay), typeof(PowerEffect), typeof(ParticleManager), typeof(NumberSprites), typeof(ScoreNumSprites) };
 
     public static int Main(string[] args)
     {
@@ -95,14 +95,51 @@ public static class Program
         {
             scene.AddComponent(t);
         }
+        // The coin burst hides every child of its object when a player leaves, so it has one of its own.
+        scene.transform.Find("BombCoinEffect").gameObject.AddComponent<BombCoinEffect>();
         // FireMgr's four seats in seat order, each a gun base holding its GunControl.
         GameObject[] guns = new GameObject[4];
         for (int i = 0; i < guns.Length; i++)
         {
             guns[i] = scene.transform.Find("Guns/Gun" + i + "/GunControl").gameObject;
             guns[i].AddComponent<Gun>();
+            // The gun's picture, where the end of the double-power gun plays its effect.
+            guns[i].transform.Find("Gun/Picture");
         }
         scene.GetComponent<FireMgr>().guns = guns;
+        // The game camera sees the fish's paths from x -8.9 to 8.9 and y -5 to 5; walls round
+        // that view bounce the bullets, the top and bottom ones tagged to turn a bullet as a
+        // ceiling does, the sides as a side wall does.
+        Camera view = background.GetComponent<GameBackground>().gameCamera;
+        view.tag = "MainCamera";
+        view.orthographicSize = 5f;
+        Wall(scene, "Top", "Border_Top", new Vector3(0f, 5.25f, 0f), new Vector2(20f, 0.5f));
+        Wall(scene, "Bottom", "Border_Top", new Vector3(0f, -5.25f, 0f), new Vector2(20f, 0.5f));
+        Wall(scene, "Left", "Border_Left", new Vector3(-9.14f, 0f, 0f), new Vector2(0.5f, 11f));
+        Wall(scene, "Right", "Border_Left", new Vector3(9.14f, 0f, 0f), new Vector2(0.5f, 11f));
+        // The digit pictures the number sprites hand out; the art is not here, so they are blank.
+        Sprite[] digits = new Sprite[10];
+        for (int i = 0; i < digits.Length; i++)
+        {
+            digits[i] = new Sprite();
+        }
+        scene.GetComponent<NumberSprites>().spritelist = digits;
+        scene.GetComponent<ScoreNumSprites>().spritelist = digits;
+        // What the fish and bullet prefabs hold that the game relies on: a fish is drawn, and its
+        // body, tagged Fish, is drawn and is its box; a bullet is a body with a box.
+        Resources.DescribePrefabs("GameScene/Fish/", fish =>
+        {
+            fish.AddComponent<SpriteRenderer>();
+            GameObject body = fish.transform.Find("body").gameObject;
+            body.tag = "Fish";
+            body.AddComponent<SpriteRenderer>();
+            body.AddComponent<BoxCollider2D>().size = new Vector2(1f, 0.5f);
+        });
+        Resources.DescribePrefabs("GameScene/Bullet@/", bullet =>
+        {
+            bullet.AddComponent<Rigidbody2D>();
+            bullet.AddComponent<BoxCollider2D>().size = new Vector2(0.2f, 0.4f);
+        });
 
         // UpdateManager enables the GameManager once it has handed over the identity.
         GameObject gm = GameObject.CreatePlaceholder("GameManager");
@@ -113,7 +150,10 @@ public static class Program
         gm.AddComponent<AppsFlyerMgr>();
 
         Transform ui = gm.transform.Find("UIRoot");
+        ui.Find("Camera").gameObject.AddComponent<UICamera>();
         Panels(ui.Find("UI_Common").gameObject, CommonPanels);
+        // The new-player guide's window opens hidden; a guide shows it.
+        NewerGuide.instance.goWindow.SetActive(false);
         // The account window's pages sit where AccountInfoPanel finds them, each shown by its tab (one
         // toggle group); the window opens hidden.
         Transform account = ui.Find("UI_Common/AccountInfoPanel/Window");
@@ -139,8 +179,18 @@ public static class Program
         GameObject game = ui.Find("UI_Game").gameObject;
         game.AddComponent<GameWindow>();
         game.AddComponent<GameController>();
+        // The panels that index a list by seat hold one object a seat, as in the scene;
+        // SeatController binds its buttons in Awake, so it wakes with its list filled.
+        GameObject seats = game.transform.Find("SeatController").gameObject;
+        seats.SetActive(false);
         Panels(game, GamePanels);
-        // The windows below have started (the marquee hides itself then) when the hall opens on them.
+        SeatList(seats.GetComponent<SeatController>().joinButtonList, seats, "BtnJoin");
+        seats.SetActive(true);
+        SeatList(SeatGuidePanel.instance.maskList, SeatGuidePanel.instance.gameObject, "Mask");
+        SeatList(PowerGuide.instance.noticeList, PowerGuide.instance.gameObject, "Notice");
+        SeatList(VipNotice.Instance.vipPointList, VipNotice.Instance.gameObject, "VipPoint");
+        // The windows built so far have started (the marquee hides itself then) when the hall opens on
+        // them.
         EngineLoop.Step(0f);
         GameObject hall = ui.Find("UI_Hall").gameObject;
         // The service window stays hidden until its button opens it.
@@ -161,6 +211,23 @@ public static class Program
         GameObject share = hall.transform.Find("ActivityPanel/ShareSprite").gameObject;
         share.SetActive(false);
         share.AddComponent<Share>();
+        CompetePrefabs(hall);
+    }
+
+    static void SeatList(List<GameObject> list, GameObject panel, string name)
+    {
+        for (int i = 0; i < 4; i++)
+        {
+            list.Add(panel.transform.Find(name + i).gameObject);
+        }
+    }
+
+    static void Wall(GameObject scene, string name, string tag, Vector3 position, Vector2 size)
+    {
+        GameObject wall = scene.transform.Find("Borders/" + name).gameObject;
+        wall.tag = tag;
+        wall.transform.position = position;
+        wall.AddComponent<BoxCollider2D>().size = size;
     }
 
     static void Panels(GameObject parent, Type[] types)
@@ -168,6 +235,88 @@ public static class Program
         foreach (Type t in types)
         {
             parent.transform.Find(t.Name).gameObject.AddComponent(t);
+        }
+    }
+
+    // What the hall's rank and activity prefabs hold below their panels, which the code reaches
+    // only through them: each board's list inside its scroll view with the rank row prefab (the
+    // rows' four rank colours), the athletic room's two boards (1 today, 0 yesterday), the match
+    // info pane's place and rank window, the activity toggles (one group) with one toggled page
+    // each, and the panels hidden until shown, so that a board asks for its list once it opens.
+    static void CompetePrefabs(GameObject hall)
+    {
+        GameObject row = Resources.Load("RankCell", typeof(GameObject)) as GameObject;
+        RankCell cell = row.AddComponent<RankCell>();
+        cell.TextColorTop = new Color[] { Color.white, Color.white, Color.white, Color.white };
+        cell.TextColorBottom = new Color[] { Color.white, Color.white, Color.white, Color.white };
+
+        GameObject rankPanel = hall.transform.Find("SubWindow/RankPanel").gameObject;
+        rankPanel.SetActive(false);
+        GoldRank gold = rankPanel.transform.Find("GoldRank").gameObject.AddComponent<GoldRank>();
+        gold.grid.transform.parent = gold.transform.Find("Scroll View");
+        gold.rankCellPrefab = RankRow(gold.transform, gold.grid, row);
+        TicketRank ticket = rankPanel.transform.Find("TicketRank").gameObject.AddComponent<TicketRank>();
+        ticket.grid.transform.parent = ticket.transform.Find("Scroll View");
+        ticket.rankCellPrefab = RankRow(ticket.transform, ticket.grid, row);
+
+        Transform roomInfo = hall.transform.Find("AthleticPanel/Window/RoomInfo");
+        roomInfo.gameObject.SetActive(false);
+        AthleticBoard(roomInfo.Find("RankInfoToday").gameObject, row).rankType = 1;
+        AthleticBoard(roomInfo.Find("RankInfoYestoday").gameObject, row).rankType = 0;
+        GameObject springPanel = hall.transform.Find("SubWindow/SpringFestivalPanel").gameObject;
+        springPanel.SetActive(false);
+        AthleticBoard(springPanel.transform.Find("SpringFesRank").gameObject, row);
+
+        // The match info pane and its rank window sit in the PvP and score match panel, beside the
+        // windows that fill them.
+        Transform info = GameInfoWin.instance.transform;
+        info.parent = hall.transform.Find("FishJoy");
+        hall.transform.Find("FishJoy/PVPWindow").gameObject.SetActive(false);
+        // The match notices and the PvP result show their windows only when told.
+        hall.transform.Find("JoyGameStartNorify/Window").gameObject.SetActive(false);
+        hall.transform.Find("JoySignNotify/Comeon").gameObject.SetActive(false);
+        GameResultWin.instance.transform.Find("Window").gameObject.SetActive(false);
+        GameResultWin.instance.transform.Find("TextLabel").gameObject.SetActive(false);
+        GameObject rankWindow = info.Find("RankWindow").gameObject;
+        rankWindow.SetActive(false);
+        PvpRankWindow pvpRank = rankWindow.AddComponent<PvpRankWindow>();
+        DropBlanks(rankWindow.transform, "rankCell");
+        pvpRank.rankCell = row;
+
+        GameObject activityToggle = hall.transform.Find("ActivityPanel").GetComponent<ActivityPanel>().btnToggle;
+        activityToggle.AddComponent<UIToggle>().group = 1;
+        activityToggle.AddComponent<UIToggledObjects>().activate.Add(null);
+    }
+
+    // AthleticRank (and SpringFesRank) add their rows to the grid in their scroll view.
+    static AthleticRank AthleticBoard(GameObject board, GameObject row)
+    {
+        AthleticRank rank = board.name == "SpringFesRank" ? board.AddComponent<SpringFesRank>() : board.AddComponent<AthleticRank>();
+        DropBlanks(board.transform, "grid", "_grid", "scrollView");
+        rank.grid = rank.transform.Find("Scroll View/Grid").gameObject;
+        rank._grid = rank.grid.GetComponent<UIQWGrid>();
+        rank.scrollView = rank.transform.Find("Scroll View").GetComponent<UIQWScrollView>();
+        rank.rankCellPrefab = RankRow(board.transform, rank._grid, row);
+        return rank;
+    }
+
+    // The board's row prefab, in place of the blank children made for the fields that point at it.
+    static GameObject RankRow(Transform board, UIQWGrid grid, GameObject row)
+    {
+        DropBlanks(board, "rankCellPrefab");
+        DropBlanks(grid.transform, "cellObejct");
+        return row;
+    }
+
+    // The blank children made for fields that the prefab points elsewhere.
+    static void DropBlanks(Transform parent, params string[] names)
+    {
+        foreach (Transform child in parent)
+        {
+            if (Array.IndexOf(names, child.name) >= 0)
+            {
+                UnityEngine.Object.Destroy(child.gameObject);
+            }
         }
     }
 

@@ -1,3 +1,4 @@
+extern alias server;
 using System;
 using System.IO;
 using System.Reflection;
@@ -6,12 +7,16 @@ using System.Runtime.Loader;
 using System.Text;
 using UnityEngine;
 using Xunit;
+using GameServer = server::GameServer;
 
 // Jobs 51 to 56 of the survey (settings, language, bulletins and marquee, customer service, the
 // new-player guide, the slot mini-game), run from the start as a person runs them.
 public class InfoJobsTests : ProgramTest
 {
     const string Set = "GameManager/UIRoot/UI_Common/SetWindow";
+    const string Guide = "GameManager/UIRoot/UI_Common/NewerGuide";
+    const string Rooms = "GameManager/UIRoot/UI_Hall/SubWindow/NormalRoomPanel/Grid";
+    const string Game = "GameManager/UIRoot/UI_Game";
     const string Marquee = "GameManager/UIRoot/UI_Common/AnnoucementManager/Window/Container";
     const string Service = "GameManager/UIRoot/UI_Hall/HallWindow/TopBtnPanel/ServiceSprite";
     const string Reels = "SlotRoom/Machine/Reels";
@@ -202,6 +207,73 @@ public class InfoJobsTests : ProgramTest
         Assert.Equal(string.Empty, Run("show " + Service));
     }
 
+    // Job 55: a new player's guide in the room: the first guide fires the gun for them, and once
+    // ten shots are out the second points at the gun-change button and changes the gun; each step
+    // is kept.
+    [Fact]
+    public void NewPlayerGuideFiresThenChangesTheGunAndKeepsTheSteps()
+    {
+        if (RunElsewhere())
+            return;
+        EnterAsNewPlayer("4708");
+        Assert.Contains("contentLabel  UILabel=\"" + LanguageMgr.getValue(130021) + "\"", WaitFor(Guide, "goWindow", 5));
+
+        Run("click " + Guide + "/circle");
+        Assert.Equal(4708u, new FishStructs.ShootRequest(ServerSaw(10009)).uin);
+        Assert.Equal((int)Global.GUIDE_STEP.FIRE, PlayerPrefs.GetInt("step"));
+        Assert.DoesNotContain("goWindow", Run("show " + Guide));
+
+        string guide = Run("show " + Guide);
+        for (int i = 0; i < 40 && !guide.Contains("goWindow"); i++)
+        {
+            Run("touch 400 300");
+            Run("wait 0.25");
+            guide = Run("show " + Guide);
+        }
+        Assert.Equal(10, PlayerPrefs.GetInt("bullet_count"));
+        Assert.Contains("Add(Clone)", guide);
+        Assert.Contains("contentLabel  UILabel=\"" + LanguageMgr.getValue(130372) + "\"", guide);
+        Run("click " + Guide + "/circle");
+        Assert.Equal(4708u, new FishStructs.ChangeGunRequest(ServerSaw(10008)).uin);
+        Assert.Equal(3, PlayerPrefs.GetInt("step"));
+    }
+
+    // Job 55's skip: the step label closes a guide and keeps its step, without the shot.
+    [Fact]
+    public void GuideLabelSkipsTheGuideAndKeepsItsStep()
+    {
+        if (RunElsewhere())
+            return;
+        EnterAsNewPlayer("4709");
+        WaitFor(Guide, "goWindow", 5);
+        Run("click " + Guide + "/content/stepLabel");
+        Assert.Equal((int)Global.GUIDE_STEP.FIRE, PlayerPrefs.GetInt("step"));
+        Assert.DoesNotContain("goWindow", Run("show " + Guide));
+        Run("wait 0.5");
+        lock (s_server.State)
+        {
+            Assert.DoesNotContain(s_server.State.Requests, r => r.Id == 10009);
+        }
+    }
+
+    // Job 55's gate: a player whose coins are not a first entry's has the guide marked done in the
+    // hall, and the room shows none.
+    [Fact]
+    public void GuideIsOnlyForAFirstEntry()
+    {
+        if (RunElsewhere())
+            return;
+        StartServer();
+        PlayerPrefs.SetInt("step", (int)Global.GUIDE_STEP.GIFT);
+        LogIn("4710", string.Empty, "0");
+        Assert.Equal(6, PlayerPrefs.GetInt("step"));
+        WaitFor(Rooms, "Room0", 5);
+        Run("click " + Rooms + "/Room0");
+        WaitFor(Game, "Player4710", 5);
+        Run("wait 0.5");
+        Assert.DoesNotContain("goWindow", Run("show " + Guide));
+    }
+
     // Job 56: the hall's script spins and stops the reels; they show the server's cells, the
     // winning line and the win counted up.
     [Fact]
@@ -290,6 +362,18 @@ public class InfoJobsTests : ProgramTest
         Run("click SlotRoom/bonus_book/Dragon");
         Frames(8);
         AssertCells(new[] { 6, 11, 6, 11, 6, 6, 2, 6, 1, 6, 6, 7, 6, 0, 6 });
+    }
+
+    // A player on their first entry, with the gift taken (the guide's GIFT step), in the first room.
+    static void EnterAsNewPlayer(string uid)
+    {
+        StartServer();
+        s_server.State.GetOrAddUser(uint.Parse(uid)).Coin = GameServer.Server.NEWBIE_COINS;
+        PlayerPrefs.SetInt("step", (int)Global.GUIDE_STEP.GIFT);
+        LogIn(uid, string.Empty, "0");
+        Assert.Equal((int)Global.GUIDE_STEP.GIFT, PlayerPrefs.GetInt("step"));
+        WaitFor(Rooms, "Room0", 5);
+        Run("click " + Rooms + "/Room0");
     }
 
     const string Cells = "{ 0, 1, 2, 3, 4,  5, 6, 7, 8, 0,  1, 2, 3, 4, 5 }";

@@ -38,6 +38,8 @@ namespace GameServer
             registerAccount();
             registerSocial();
             registerMoney();
+            registerRoom();
+            registerCompete();
             // One line a feature group; each group's handlers sit in its own file.
         }
 

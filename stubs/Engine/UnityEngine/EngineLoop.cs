@@ -40,6 +40,30 @@ namespace UnityEngine
             RunPosted();
             Input.BeginFrame();
 
+            RunStarts();
+            while (Time.fixedTime + FixedDeltaTime <= Time.time)
+            {
+                Time.fixedTime += FixedDeltaTime;
+                SendToRunning("FixedUpdate");
+                Physics2D.Step(FixedDeltaTime);
+            }
+            SendToRunning("Update");
+            Coroutines.Tick(false);
+            Invokes.Tick();
+            // Behaviours made during Update start before LateUpdate, as the engine's delayed start does.
+            RunStarts();
+            SendToRunning("LateUpdate");
+            Renderer.UpdateVisibility();
+            Coroutines.Tick(true);
+            RunDestroys();
+            if (QuitRequested)
+            {
+                Shutdown();
+            }
+        }
+
+        static void RunStarts()
+        {
             foreach (MonoBehaviour b in behaviours.ToArray())
             {
                 if (!b.started && b.onEnableSent && !b.destroyed)
@@ -47,21 +71,6 @@ namespace UnityEngine
                     b.started = true;
                     Messages.Lifecycle(b, "Start");
                 }
-            }
-            while (Time.fixedTime + FixedDeltaTime <= Time.time)
-            {
-                Time.fixedTime += FixedDeltaTime;
-                SendToRunning("FixedUpdate");
-            }
-            SendToRunning("Update");
-            Coroutines.Tick(false);
-            Invokes.Tick();
-            SendToRunning("LateUpdate");
-            Coroutines.Tick(true);
-            RunDestroys();
-            if (QuitRequested)
-            {
-                Shutdown();
             }
         }
 
