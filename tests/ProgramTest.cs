@@ -1,12 +1,15 @@
 extern alias server;
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.Loader;
 using System.Text.RegularExpressions;
 using System.Threading;
+using FishStructs;
 using UnityEngine;
 using Xunit;
 using GameServer = server::GameServer;
@@ -132,6 +135,141 @@ public abstract class ProgramTest
                 type.GetMethod(nameof(End), BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.FlattenHierarchy).Invoke(null, null);
             }
             return true;
+        }
+    }
+
+    // Another player on a connection of its own, speaking the game's messages: logged in, and
+    // seated in a room as its client would be when given one.
+    protected sealed class Peer : IDisposable
+    {
+        readonly TcpClient _client;
+        readonly NetworkStream _stream;
+        readonly List<byte[]> _frames = new List<byte[]>();
+        readonly Dictionary<uint, int> _taken = new Dictionary<uint, int>();
+
+        public Peer(uint uin, uint roomId = 0, GameServer.Server server = null)
+        {
+            server = server ?? s_server;
+            if (server == null)
+            {
+                StartServer();
+                server = s_server;
+            }
+            _client = new TcpClient("127.0.0.1", server.Port);
+            _stream = _client.GetStream();
+            new Thread(read) { IsBackground = true }.Start();
+            protoRalranorAuthorizeReq login = new protoRalranorAuthorizeReq();
+            login.userId = uin;
+            login.account = uin.ToString();
+            login.device_id = uin.ToString();
+            Send(login);
+            WaitFor(110000);
+            if (roomId == 0)
+                return;
+            IntoGameRequest into = new IntoGameRequest();
+            into.uin = uin;
+            into.room_id = roomId;
+            Send(into);
+            Assert.Equal(1, new IntoGameRespone(WaitFor(110002)).intoroom_flag);
+        }
+
+        public void Send(MsgHead msg)
+        {
+            ByteArray ba = new ByteArray();
+            msg.packData(ba);
+            byte[] frame = ba.getBytes();
+            _stream.Write(frame, 0, frame.Length);
+        }
+
+        // The first frame with that id, waiting up to three seconds for it; with count, the
+        // count-th one.
+        public byte[] WaitFor(uint id, int count = 1)
+        {
+            for (int i = 0; i < 30; i++)
+            {
+                lock (_frames)
+                {
+                    List<byte[]> found = _frames.FindAll(f => idOf(f) == id);
+                    if (found.Count >= count)
+                        return found[count - 1];
+                }
+                Thread.Sleep(100);
+            }
+            throw new Xunit.Sdk.XunitException("the peer got no " + id);
+        }
+
+        // The frame with that id after the one Next last gave.
+        public byte[] Next(uint id)
+        {
+            _taken[id] = _taken.GetValueOrDefault(id) + 1;
+            return WaitFor(id, _taken[id]);
+        }
+
+        public byte[] Last(uint id)
+        {
+            lock (_frames)
+            {
+                return _frames.FindLast(f => idOf(f) == id);
+            }
+        }
+
+        public int Count(uint id)
+        {
+            lock (_frames)
+            {
+                return _frames.FindAll(f => idOf(f) == id).Count;
+            }
+        }
+
+        static uint idOf(byte[] frame)
+        {
+            return (uint)(frame[4] << 24 | frame[5] << 16 | frame[6] << 8 | frame[7]);
+        }
+
+        void read()
+        {
+            byte[] header = new byte[16];
+            try
+            {
+                while (readFull(header, 16))
+                {
+                    int len = header[0] << 24 | header[1] << 16 | header[2] << 8 | header[3];
+                    byte[] frame = new byte[len];
+                    Buffer.BlockCopy(header, 0, frame, 0, 16);
+                    if (!readFull(frame, 16, len - 16))
+                        return;
+                    lock (_frames)
+                    {
+                        _frames.Add(frame);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        bool readFull(byte[] buf, int count)
+        {
+            return readFull(buf, 0, count);
+        }
+
+        bool readFull(byte[] buf, int pos, int count)
+        {
+            while (count > 0)
+            {
+                int n = _stream.Read(buf, pos, count);
+                if (n <= 0)
+                    return false;
+                pos += n;
+                count -= n;
+            }
+            return true;
+        }
+
+        public void Dispose()
+        {
+            _client.Close();
         }
     }
 }

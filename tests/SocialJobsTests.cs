@@ -1,6 +1,5 @@
 extern alias server;
 using System;
-using System.Net.Sockets;
 using FishStructs;
 using UnityEngine;
 using Xunit;
@@ -47,12 +46,12 @@ public class SocialJobsTests : ProgramTest
         Assert.DoesNotContain("mailPromt", Run("show " + Prompts));
         Assert.Equal(1u, new ReceiveMailRewardRequest(ServerSaw(10096)).mail_id);
 
-        using (RawClient friend = new RawClient(s_server.Port, 4602))
+        using (Peer friend = new Peer(4602))
         {
             friend.Send(new AddFriendRequest { uin = 4602, f_type = 1, f_name = "Player4601" });
-            friend.ReadUntil(110052);
+            friend.Next(110052);
             friend.Send(new GiveCoinRequest { uin = 4602, f_uin = 4601 });
-            friend.ReadUntil(110054);
+            friend.Next(110054);
         }
         list = WaitFor(Mail + "/Window/MailListWin/Grid", "Player4602", 3);
         Assert.Contains("mail100002", list);
@@ -178,7 +177,7 @@ public class SocialJobsTests : ProgramTest
         if (RunElsewhere())
             return;
         logIn("4801");
-        using (RawClient other = new RawClient(s_server.Port, 4802))
+        using (Peer other = new Peer(4802))
         {
             Run("click " + Hall + "/btnChat");
             Assert.Contains(LanguageMgr.getValue(130147) + "5)", WaitFor(World + "/FreeNum", "5)", 3));
@@ -189,7 +188,7 @@ public class SocialJobsTests : ProgramTest
 
             Run("type " + World + "/Input hello all");
             Run("click " + World + "/BtnSend");
-            SendMsgToClientRespone heard = new SendMsgToClientRespone(other.ReadUntil(110022));
+            SendMsgToClientRespone heard = new SendMsgToClientRespone(other.Next(110022));
             Assert.Equal("Player4801", heard.name);
             Assert.Equal("hello all", heard.data);
             Assert.Contains(LanguageMgr.getValue(130147) + "4)", WaitFor(World + "/FreeNum", "4)", 3));
@@ -201,14 +200,14 @@ public class SocialJobsTests : ProgramTest
             Assert.Contains("1  UILabel=\"Player4801" + said + "hello all[-]\"", grid);
 
             other.Send(new SendMsgRequest { send_name = "Player4802", recv_name = "Player4801", data = "psst" });
-            Assert.Equal(1u, new SendMsgRespone(other.ReadUntil(110017)).flag);
+            Assert.Equal(1u, new SendMsgRespone(other.Next(110017)).flag);
             Assert.Contains("Player4802" + LanguageMgr.getValue(130261), WaitFor(Private + "/grid", "psst", 3));
 
             Run("click " + Private + "/BtnChooseUser");
             Run("click " + Private + "/friendListGrid/Player4802");
             Run("type " + Private + "/Input psst back");
             Run("click " + Private + "/BtnSend");
-            RecvMsgRespone answer = new RecvMsgRespone(other.ReadUntil(110018));
+            RecvMsgRespone answer = new RecvMsgRespone(other.Next(110018));
             Assert.Equal("Player4801", answer.name);
             Assert.Equal("psst back", answer.data);
             Assert.Contains(LanguageMgr.getValue(130134) + "Player4802", WaitFor(Private + "/grid", "psst back", 3));
@@ -262,7 +261,7 @@ public class SocialJobsTests : ProgramTest
         if (RunElsewhere())
             return;
         logIn("4821");
-        using (RawClient other = new RawClient(s_server.Port, 4822))
+        using (Peer other = new Peer(4822))
         {
             Run("click " + Hall + "/btnChat");
             other.Send(new SendPublicMsgRequest { uin = 4822, data = "spam" });
@@ -274,7 +273,7 @@ public class SocialJobsTests : ProgramTest
             Assert.Equal("Player4822", add.f_name);
 
             other.Send(new SendMsgRequest { send_name = "Player4822", recv_name = "Player4821", data = "more spam" });
-            Assert.Equal(0u, new SendMsgRespone(other.ReadUntil(110017)).flag);
+            Assert.Equal(0u, new SendMsgRespone(other.Next(110017)).flag);
             Run("wait 0.5");
             Assert.DoesNotContain("more spam", Run("show " + Private + "/grid"));
         }
@@ -340,62 +339,5 @@ public class SocialJobsTests : ProgramTest
         Run("click " + Friends + "/BtnAddFriend");
         Run("type " + Friends + "/AddFriendPanel/RequestId " + name);
         Run("click " + Friends + "/AddFriendPanel/BtnAdd");
-    }
-
-    // Another user on the same server, logged in over its own connection.
-    sealed class RawClient : IDisposable
-    {
-        readonly TcpClient _client;
-        readonly NetworkStream _stream;
-
-        public RawClient(int port, uint uin)
-        {
-            _client = new TcpClient("127.0.0.1", port);
-            _stream = _client.GetStream();
-            _stream.ReadTimeout = 5000;
-            protoRalranorAuthorizeReq login = new protoRalranorAuthorizeReq();
-            login.userId = uin;
-            login.account = uin.ToString();
-            Send(login);
-            ReadUntil(110000);
-        }
-
-        public void Send(MsgHead msg)
-        {
-            ByteArray ba = new ByteArray();
-            msg.packData(ba);
-            byte[] frame = ba.getBytes();
-            _stream.Write(frame, 0, frame.Length);
-        }
-
-        // The next frame with that id, skipping the others.
-        public byte[] ReadUntil(uint id)
-        {
-            while (true)
-            {
-                byte[] header = read(new byte[16], 0);
-                byte[] frame = new byte[header[0] << 24 | header[1] << 16 | header[2] << 8 | header[3]];
-                Buffer.BlockCopy(header, 0, frame, 0, 16);
-                read(frame, 16);
-                if ((uint)(header[4] << 24 | header[5] << 16 | header[6] << 8 | header[7]) == id)
-                    return frame;
-            }
-        }
-
-        byte[] read(byte[] buf, int pos)
-        {
-            while (pos < buf.Length)
-            {
-                int n = _stream.Read(buf, pos, buf.Length - pos);
-                Assert.True(n > 0);
-                pos += n;
-            }
-            return buf;
-        }
-
-        public void Dispose()
-        {
-            _client.Close();
-        }
     }
 }

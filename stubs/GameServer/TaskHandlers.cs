@@ -47,7 +47,7 @@ namespace GameServer
             if (user == null)
                 return;
             if (State.CompleteTask(user, req.task_id))
-                tellCurrency(s, user);
+                sendCurrency(s, user);
             else
                 Log("task " + req.task_id + " of " + user.Uin + " is not finished");
             TaskInfoRespone msg = new TaskInfoRespone();
@@ -82,7 +82,7 @@ namespace GameServer
                 State.Pay(user, row.Reward, 1);
                 msg.result = 1;
                 msg.reward_id = (uint)row.Reward;
-                tellCurrency(s, user);
+                sendCurrency(s, user);
             }
             s.Send(msg);
         }
@@ -118,7 +118,7 @@ namespace GameServer
             State.Pay(user, (int)msg.signInReward, times);
             State.Pay(user, (int)msg.contiReward, times);
             State.Pay(user, (int)msg.totalReward, times);
-            tellCurrency(s, user);
+            sendCurrency(s, user);
             s.Send(msg);
         }
 
@@ -162,7 +162,7 @@ namespace GameServer
                 user.Coin += long.Parse(vip["VIP_Seven_reward"]);
             user.SevenGiftDays = day;
             user.SevenGiftTaken = today;
-            tellCurrency(s, user);
+            sendCurrency(s, user);
         }
 
         /// <summary>
@@ -204,7 +204,7 @@ namespace GameServer
                 user.SharpTimeTaken[gift.Key] = now.Date;
                 State.Pay(user, gift.Reward, 1);
                 msg.result = 0;
-                tellCurrency(s, user);
+                sendCurrency(s, user);
             }
             s.Send(msg);
         }
@@ -222,7 +222,7 @@ namespace GameServer
                 msg.ticket = user.VipFishTickets;
                 user.Ticket += user.VipFishTickets;
                 user.VipFishTickets = 0;
-                tellCurrency(s, user);
+                sendCurrency(s, user);
             }
             s.Send(msg);
         }
@@ -251,20 +251,8 @@ namespace GameServer
                 user.EventTaken.Add(req.task_id);
                 State.Pay(user, State.FindTask(req.task_id).Reward, 1);
                 msg.task_id = req.task_id;
-                tellCurrency(s, user);
+                sendCurrency(s, user);
             }
-            s.Send(msg);
-        }
-
-        // The new balance, which the hall's labels show.
-        void tellCurrency(Session s, User user)
-        {
-            UserCurrencyRespone msg = new UserCurrencyRespone();
-            msg.uin = user.Uin;
-            msg.money = (uint)user.Money;
-            msg.coin = (uint)user.Coin;
-            msg.ticket = (uint)user.Ticket;
-            msg.trumpet = user.Trumpet;
             s.Send(msg);
         }
 
