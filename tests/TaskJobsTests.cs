@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 using GameServer = server::GameServer;
 
-// Jobs 37 to 42 of the survey (tasks, liveness, check-in, the seven-day, sharp-time and VIP
-// ticket-fish gifts), run from the start as a person runs them.
+// Jobs 37 to 43 of the survey (tasks, liveness, check-in, the seven-day, sharp-time and VIP
+// ticket-fish gifts, event tasks), run from the start as a person runs them.
 public class TaskJobsTests : ProgramTest
 {
     const string Tasks = "GameManager/UIRoot/UI_Hall/SubWindow/TaskPanel";
@@ -16,6 +16,7 @@ public class TaskJobsTests : ProgramTest
     const string Gift = "GameManager/UIRoot/UI_Hall/SubWindow/GiftPanel";
     const string SharpTime = "GameManager/UIRoot/UI_Common/SharpTimeGiftPanel/grid";
     const string VipNotice = "GameManager/UIRoot/UI_Common/VipNoticeWindow";
+    const string Events = "GameManager/UIRoot/UI_Hall/ActivityPanel/eventTaskGrid";
 
     // The user the test sets up on the server before logging in.
     static GameServer.User NewUser(uint uin)
@@ -308,5 +309,32 @@ public class TaskJobsTests : ProgramTest
         cells = Run("show " + SharpTime);
         Assert.Equal(3, cells.Split("AcceptedButton").Length - 1);
         Assert.DoesNotContain("AcceptButton", cells);
+    }
+
+    // Job 43: the activity window lists the event tasks with their progress; a finished one's
+    // reward is paid once, however often it is tapped, and an unfinished one takes no tap.
+    [Fact]
+    public void PaysAFinishedEventTaskOnce()
+    {
+        if (RunElsewhere())
+            return;
+        GameServer.User user = NewUser(4301);
+        user.LivenessProgress[3001] = "101:50";
+        user.LivenessProgress[3002] = "103:2";
+        LogIn("4301", string.Empty, "0");
+        WaitForRoomList();
+        Run("click " + Hall + "/btnActivity");
+        string events = WaitFor(Events, "2/5", 3);
+        Assert.Contains("EventTaskContentLabel  UILabel=\"Catch 50 clownfish\"", events);
+        Assert.Contains("ValueLabel  UILabel=\"50/50\"", events);
+        Assert.Contains("RewardValueLabel  UILabel=\"300\"", events);
+        Assert.False(ActivityPanel.instance.eventTaskGrid.transform.GetChild(1).Find("BtnAccept").GetComponent<Collider>().enabled);
+
+        Run("click " + Events + "/eventTaskCell(Clone)/BtnAccept");
+        Assert.Equal(3001u, new FishStructs.CompleteEventTaskRequest(ServerSaw(10086)).task_id);
+        Run("wait 1");
+        Run("click " + Events + "/eventTaskCell(Clone)/BtnAccept");
+        Run("wait 1");
+        Assert.Equal(GameServer.GameState.START_COINS + 300, user.Coin);
     }
 }
