@@ -351,16 +351,8 @@ namespace GameServer
         // Users in a game hear that a run is open for sign-up (uin 0: not their own record).
         void onScheduleOpened(JoySchedule schedule)
         {
-            Session[] list;
-            lock (_sessions)
-            {
-                list = _sessions.ToArray();
-            }
-            foreach (Session session in list)
-            {
-                if (session.Uin != 0)
-                    session.Send(rankStatus(schedule, 0, 2, 0));
-            }
+            foreach (Session session in onlineSessions())
+                session.Send(rankStatus(schedule, 0, 2, 0));
         }
 
         static TalentRankStatus rankStatus(JoySchedule schedule, uint uin, int result, double seconds)

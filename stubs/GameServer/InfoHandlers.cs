@@ -77,12 +77,7 @@ namespace GameServer
 
         void sendAll(MsgHead msg)
         {
-            Session[] list;
-            lock (_sessions)
-            {
-                list = _sessions.FindAll(s => s.Uin != 0).ToArray();
-            }
-            foreach (Session s in list)
+            foreach (Session s in onlineSessions())
                 s.Send(msg);
         }
     }

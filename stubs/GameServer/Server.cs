@@ -144,6 +144,15 @@ namespace GameServer
             }
         }
 
+        // The sessions whose user has logged in.
+        List<Session> onlineSessions()
+        {
+            lock (_sessions)
+            {
+                return _sessions.FindAll(s => s.Uin != 0);
+            }
+        }
+
         internal void Remove(Session s)
         {
             lock (_sessions)
@@ -224,6 +233,9 @@ namespace GameServer
 
         public void Send(MsgHead msg)
         {
+            // packData hashes the frame with check_data in it, which a previous send left holding
+            // its checksum; from the default value again, one message can go to several sessions.
+            msg.check_data = Crc64.CRC64.DEFAULT_CHECK_CODE;
             ByteArray ba = new ByteArray();
             msg.packData(ba);
             byte[] frame = ba.getBytes();

@@ -197,14 +197,11 @@ namespace GameServer
                 Log("world message of " + user.Uin + " refused: no free message or trumpet left");
                 return;
             }
-            // A message packs its own checksum into itself, so each listener gets a fresh one.
+            SendMsgToClientRespone push = new SendMsgToClientRespone();
+            push.name = user.Nick;
+            push.data = req.data;
             foreach (Session other in onlineSessions())
-            {
-                SendMsgToClientRespone push = new SendMsgToClientRespone();
-                push.name = user.Nick;
-                push.data = req.data;
                 other.Send(push);
-            }
             Log("world message of " + user.Uin + ": " + req.data);
         }
 
@@ -290,14 +287,6 @@ namespace GameServer
             }
             Log("share service: " + share.Uin + " shares on " + share.Channel);
             return "ok";
-        }
-
-        List<Session> onlineSessions()
-        {
-            lock (_sessions)
-            {
-                return _sessions.FindAll(x => x.Uin != 0);
-            }
         }
     }
 }
