@@ -92,8 +92,8 @@ public class HallController : MonoBehaviour
 
             nowWin = value;
 
-            // Cases that do not assign _currentPanel (Hall, Exchange, and values with no case) leave
-            // the previous panel recorded, so the next switch closes that panel again.
+            // Cases that do not assign _currentPanel (Hall, and values with no case) leave the previous
+            // panel recorded, so the next switch closes that panel again.
             switch (nowWin)
             {
                 case HallSunWin.Hall:
@@ -171,6 +171,9 @@ public class HallController : MonoBehaviour
                     break;
                  case HallSunWin.Exchange:
                     {
+                        DataCenter.getModule<CDataExchange>().requestShopList();
+                        ExchangePanel.instance.Show(true);
+                        _currentPanel = ExchangePanel.instance.gameObject.transform.Find("Window").gameObject;
                         break;
                     }
                

@@ -460,7 +460,7 @@ public class HallWindow : MonoBehaviour
     //兑换界面
     void ExchangeWin()
     {
-        Singleton<WebExchangeMgr>.instance.open();
+        HallController.Instance.ChangeWindow(HallSunWin.Exchange);
     }
     //背包系统
 	private void Knapsack()

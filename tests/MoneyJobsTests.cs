@@ -216,7 +216,7 @@ public class MoneyJobsTests : ProgramTest
         Assert.Contains("moneyLabel  UILabel=\"0\"", Run("show " + Hall));
     }
 
-    // Job 28: the ticket button opens the server's gift shop page in the web view with the
+    // Job 28: the recharge button opens the server's gift shop page in the web view with the
     // login's token, the heartbeat is paused and Escape held back while it is open; closing the
     // page resumes the heartbeat.
     [Fact]
@@ -225,7 +225,7 @@ public class MoneyJobsTests : ProgramTest
         if (RunElsewhere())
             return;
         LogInToRooms("5106");
-        Run("click " + Hall + "/btnTicketAdd");
+        Run("click " + Hall + "/btnRecharge");
         string view = WaitFor("WebViewObject", "giftshop", 5);
         GameServer.User user = ServerUser(5106);
         Assert.Contains("UniWebView=\"http://127.0.0.1:" + s_server.HttpPort + "/giftshop.aspx?uin=5106&token=" + user.GiftShopToken + "\"", view);
@@ -244,6 +244,36 @@ public class MoneyJobsTests : ProgramTest
         Assert.StartsWith("no object", Run("show WebViewObject"));
         Run("key Escape");
         Assert.Contains(LanguageMgr.getValue(130001), WaitFor(Notify, LanguageMgr.getValue(130001), 2));
+    }
+
+    // Job 29: the ticket button opens the exchange panel on the server's gift shop list; with too
+    // few tickets the exchange fails, with enough it takes the price and puts the item in the bag.
+    [Fact]
+    public void ExchangePanelTradesTicketsForAnItemOnlyWhenThereAreEnough()
+    {
+        if (RunElsewhere())
+            return;
+        const string Exchange = Common + "/ExchangePanel";
+        const string PhoneCredit = Exchange + "/Window/ItemPanel1/scrollView/itemPrefab(Clone)1";
+        LogInToRooms("5109");
+        Run("click " + Hall + "/btnTicketAdd");
+        Assert.Contains("PriceLabel  UILabel=\"50\"", WaitFor(PhoneCredit, "10元话费", 5));
+        Run("click " + PhoneCredit);
+        Assert.Contains("itemDesLabel  UILabel=\"可充值10元话费\"", WaitFor(Exchange, "可充值", 5));
+        Run("click " + Exchange + "/btnExchange_1");
+        Assert.Contains(LanguageMgr.getValue(130374), WaitFor(Notify, LanguageMgr.getValue(130374), 5));
+
+        GameServer.User user = ServerUser(5109);
+        lock (s_server.State)
+        {
+            user.Ticket = 80;
+        }
+        Run("click " + Notify + "/BtnConfirm");
+        Run("click " + PhoneCredit);
+        Run("click " + Exchange + "/btnExchange_1");
+        Assert.Contains(LanguageMgr.getValue(130375), WaitFor(Notify, LanguageMgr.getValue(130375), 5));
+        Assert.Equal(30, user.Ticket);
+        Assert.Contains(user.Items, item => item.item_typeid == 1006);
     }
 
     // Job 30: an empty CD key is sent and refused as unknown; a good key shows its rewards and
