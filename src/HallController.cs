@@ -92,8 +92,8 @@ public class HallController : MonoBehaviour
 
             nowWin = value;
 
-            // Cases that do not assign _currentPanel (Hall, and values with no case) leave the previous
-            // panel recorded, so the next switch closes that panel again.
+            // Cases that do not assign _currentPanel (Hall and values with no case) leave the
+            // previous panel recorded, so the next switch closes that panel again.
             switch (nowWin)
             {
                 case HallSunWin.Hall:
