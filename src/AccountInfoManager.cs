@@ -30,8 +30,8 @@ public class AccountInfoManager : Singleton<AccountInfoManager>
         MessageManager.register(110027, _recGetNickIfUpdateRespone);
     }
 
-    // Update is called once per frame
-    void Update()
+    // Update is called once per frame, by MainApp
+    public void Update()
     {
         if (isPhoneVerifyCountdown)
         {

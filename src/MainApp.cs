@@ -35,6 +35,8 @@ public class MainApp : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // The verify-code countdowns run on while the account widgets are closed.
+        Singleton<AccountInfoManager>.instance.Update();
         if (!enableEscape)
         {
             return;

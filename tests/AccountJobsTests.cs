@@ -454,6 +454,32 @@ public class AccountJobsTests : ProgramTest
         Assert.Equal(0, Count(10020) + Count(10351));
     }
 
+    // Job 5: the code button stays locked while its countdown runs, through a close and a reopen,
+    // and takes a tap again once the countdown is over.
+    [Fact]
+    public void VerifyCodeButtonUnlocksWhenItsCountdownEnds()
+    {
+        if (RunElsewhere())
+            return;
+        LogInAndSettle(5804);
+        OpenAccountWindow();
+        string email = Widgets + "/EmailWidget";
+        Open("Email");
+        Run("type " + email + "/EmailInput angler@example.com");
+        Run("click " + email + "/BtnGetVerCode");
+        Assert.Contains(Text(130235), Says(130235));
+        Run("click " + email + "/BtnBack");
+        Open("Email");
+        Assert.StartsWith("locked", Run("click " + email + "/BtnGetVerCode"));
+        Run("wait 61");
+        Run("click " + email + "/BtnBack");
+        Open("Email");
+        Run("type " + email + "/EmailInput angler@example.com");
+        Run("click " + email + "/BtnGetVerCode");
+        Until(() => Count(10020) == 2, 3);
+        Assert.Equal(2, Count(10020));
+    }
+
     // The server's answers to a nickname: a taken one resets the field; with the diamond button
     // switched off, a paid change the player cannot afford names the other message.
     [Fact]
