@@ -223,8 +223,11 @@ public class HallController : MonoBehaviour
                     _currentPanel = FishJoy.instance.pvpWindow.gameObject;
                     break;
                 case HallSunWin.service:
+                    // The window's close button hides its children only, so each opening shows
+                    // them, and the hall stays at Hall under it for the next click to open it again.
                     serviceWindow.gameObject.SetActive(true);
-                    _currentPanel = serviceWindow.gameObject;
+                    serviceWindow.showWindow(true);
+                    nowWin = HallSunWin.Hall;
                     break;
                 case HallSunWin.DailyTask:
                     // Like check-in, the daily task panel is recorded now and filled after the

@@ -41,7 +41,7 @@ public class ServiceWindow : MonoBehaviour
         Application.OpenURL(urlNew);
     }
 
-    void showWindow(bool isShow)
+    public void showWindow(bool isShow)
     {
         blackImg.SetActive(isShow);
         windowObj.SetActive(isShow);

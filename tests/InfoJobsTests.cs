@@ -152,8 +152,9 @@ public class InfoJobsTests : ProgramTest
         string idle = LanguageMgr.getValue(130469);
         Assert.Contains("TextLabel  UILabel=\"" + idle + "\"", WaitFor(Marquee, idle, 3));
 
-        s_server.BroadcastCatch("Alice", 101, 110, 5000);
-        string text = "Alice" + LanguageMgr.getValue(123095) + DataManager.instance.getRoom(101).roomName
+        // Room 102 by the name its own key gives it.
+        s_server.BroadcastCatch("Alice", 102, 110, 5000);
+        string text = "Alice" + LanguageMgr.getValue(123095) + "深海渔场"
             + LanguageMgr.getValue(123096) + DataManager.instance.getFish(110).name;
         Assert.Contains("TextLabel  UILabel=\"" + text + "\"", WaitFor(Marquee, text, 5));
 
@@ -186,7 +187,8 @@ public class InfoJobsTests : ProgramTest
     }
 
     // Job 54: the service button opens the service window with the contacts of the config, its
-    // online service opens the chat page, and another window closes it.
+    // online service opens the chat page, and the button opens it again after its close button
+    // and after another window.
     [Fact]
     public void ServiceButtonShowsTheConfiguredContactsAndOpensTheChat()
     {
@@ -203,8 +205,13 @@ public class InfoJobsTests : ProgramTest
 
         Run("click " + Service + "/Window/BtnClose");
         Assert.DoesNotContain("noteLabel", Run("show " + Service));
+        Run("click " + Hall + "/btnService");
+        Assert.Contains("noteLabel", Run("show " + Service));
+        Run("click " + Service + "/Window/BtnClose");
         Run("click " + Hall + "/widgetButtonSet");
-        Assert.Equal(string.Empty, Run("show " + Service));
+        Run("click " + Set + "/widgetButtonClose");
+        Run("click " + Hall + "/btnService");
+        Assert.Contains("noteLabel", Run("show " + Service));
     }
 
     // Job 55: a new player's guide in the room: the first guide fires the gun for them, and once
