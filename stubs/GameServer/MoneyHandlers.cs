@@ -8,7 +8,7 @@ namespace GameServer
 {
     public partial class Server
     {
-        // The stand-in's own 190000 codes; the client shows any of them as a plain notice.
+        // The stand-in's own 190000 codes; the client shows any of them as a notice with no text.
         const int ERR_BANK_PASSWORD = 108;
         const int ERR_NOT_ENOUGH = 111;
         const int ERR_NO_SUCH_PLAYER = 112;
