@@ -20,6 +20,7 @@ public abstract class ProgramTest
 {
     protected const string Hall = "GameManager/UIRoot/UI_Hall/HallWindow/HallWindow";
     protected const string Notify = "GameManager/UIRoot/UI_Common/NotifyWindow/Window";
+    protected const string Fish = "GameScene/fishParent";
 
     protected static GameServer.Server s_server;
     static string s_prefs;
@@ -100,6 +101,93 @@ public abstract class ProgramTest
             Thread.Sleep(100);
         }
         throw new Xunit.Sdk.XunitException("the server saw no request " + id);
+    }
+
+    // The catches the client was told of (110005), in order, from Seated on.
+    protected static readonly List<HitFishRespone> s_catches = new List<HitFishRespone>();
+
+    // Waits until the game window shows the player seated; from then on the catches are kept.
+    protected static void Seated(string uid)
+    {
+        Assert.Contains("Player" + uid, WaitFor("GameManager/UIRoot/UI_Game", "Player" + uid, 5));
+        MessageManager.register(110005, (id, frame) => s_catches.Add(new HitFishRespone(frame)));
+    }
+
+    // Leaves the room by its button and waits until the game window has closed.
+    protected static void LeaveRoom()
+    {
+        Run("click GameManager/UIRoot/UI_Game/widgetButtonLeave");
+        Run("click " + Notify + "/BtnConfirm");
+        for (int i = 0; i < 12 && Run("show GameManager/UIRoot/UI_Game").Length > 0; i++)
+            Run("wait 0.25");
+    }
+
+    // Touches the fish whose name starts so, nearest the gun, until done.
+    protected static bool ShootUntil(string name, Func<bool> done)
+    {
+        for (int i = 0; i < 20 && !done(); i++)
+        {
+            Match at = null;
+            float best = float.MaxValue;
+            string[] lines = Run("show " + Fish).Split('\n');
+            for (int j = 0; j + 1 < lines.Length; j++)
+            {
+                Match m = Regex.Match(lines[j + 1], @"body  at (-?\d+) (-?\d+)");
+                if (!lines[j].Trim().StartsWith(name) || !m.Success)
+                    continue;
+                float x = float.Parse(m.Groups[1].Value) - 640;
+                float y = float.Parse(m.Groups[2].Value) - 360;
+                if (Math.Abs(x) < 620 && Math.Abs(y) < 340 && x * x + y * y < best)
+                {
+                    best = x * x + y * y;
+                    at = m;
+                }
+            }
+            if (at != null)
+                Run("touch " + at.Groups[1].Value + " " + at.Groups[2].Value);
+            Run("wait 0.4");
+        }
+        return done();
+    }
+
+    // The fish of that tDictFish id among the catches, and what the catches paid.
+    protected static int Caught(int fishType)
+    {
+        int count = 0;
+        foreach (HitFishRespone caught in s_catches.ToArray())
+        {
+            foreach (FishHitData fish in caught.fishdata)
+            {
+                FormationData row = DataManager.instance.getFormationFish((int)(fish.fishid >> 8 & 0xFFF), (int)(fish.fishid & 0xFF));
+                if (row.fishTypeID == fishType)
+                    count++;
+            }
+        }
+        return count;
+    }
+
+    protected static long CaughtCoins()
+    {
+        long coins = 0;
+        foreach (HitFishRespone caught in s_catches.ToArray())
+            coins += caught.score;
+        return coins;
+    }
+
+    // A fixed roll for the server's catches.
+    protected sealed class FixedLuck : System.Random
+    {
+        readonly double _roll;
+
+        public FixedLuck(double roll)
+        {
+            _roll = roll;
+        }
+
+        public override double NextDouble()
+        {
+            return _roll;
+        }
     }
 
     // Each test starts the program afresh, as a new process would: the game keeps its singletons,

@@ -16,7 +16,6 @@ public class RoomJobsTests : ProgramTest
     const string Rooms = "GameManager/UIRoot/UI_Hall/SubWindow/NormalRoomPanel/Grid";
     const string Game = "GameManager/UIRoot/UI_Game";
     const string Common = "GameManager/UIRoot/UI_Common";
-    const string Fish = "GameScene/fishParent";
     // The seats on the screen, in the server's order (GameWindow.GetPlayerSeat).
     static readonly string[] Seats = {
         Game + "/widgetTopLeft", Game + "/widgetTopRight", Game + "/widgetButtomRight", Game + "/widgetButtomLeft" };
@@ -589,34 +588,6 @@ public class RoomJobsTests : ProgramTest
         Assert.InRange((ax * dx + ay * dy) / (len * alen), 0.999f, 1.001f);
     }
 
-    // Touches the fish whose name starts so, nearest the gun, until done.
-    static bool ShootUntil(string name, Func<bool> done)
-    {
-        for (int i = 0; i < 20 && !done(); i++)
-        {
-            Match at = null;
-            float best = float.MaxValue;
-            string[] lines = Run("show " + Fish).Split('\n');
-            for (int j = 0; j + 1 < lines.Length; j++)
-            {
-                Match m = Regex.Match(lines[j + 1], @"body  at (-?\d+) (-?\d+)");
-                if (!lines[j].Trim().StartsWith(name) || !m.Success)
-                    continue;
-                float x = float.Parse(m.Groups[1].Value) - 640;
-                float y = float.Parse(m.Groups[2].Value) - 360;
-                if (Math.Abs(x) < 620 && Math.Abs(y) < 340 && x * x + y * y < best)
-                {
-                    best = x * x + y * y;
-                    at = m;
-                }
-            }
-            if (at != null)
-                Run("touch " + at.Groups[1].Value + " " + at.Groups[2].Value);
-            Run("wait 0.4");
-        }
-        return done();
-    }
-
     // What a catch's fish are worth at gun 1: tDictFish BaseScore, by the packed id's formation.
     static uint Worth(HitFishRespone caught)
     {
@@ -655,28 +626,9 @@ public class RoomJobsTests : ProgramTest
         }
     }
 
-    // The catches the client was told of (110005), in order.
-    static readonly List<HitFishRespone> s_catches = new List<HitFishRespone>();
-
     static bool IsLocked(int id)
     {
         FishObject fish;
         return Spawner.instance._mapFish.TryGetValue(id, out fish) && fish.Lock;
-    }
-
-    // A fixed roll for the server's catches.
-    sealed class FixedLuck : System.Random
-    {
-        readonly double _roll;
-
-        public FixedLuck(double roll)
-        {
-            _roll = roll;
-        }
-
-        public override double NextDouble()
-        {
-            return _roll;
-        }
     }
 }

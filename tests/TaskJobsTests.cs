@@ -6,7 +6,8 @@ using Xunit;
 using GameServer = server::GameServer;
 
 // Jobs 37 to 43 of the survey (tasks, liveness, check-in, the seven-day, sharp-time and VIP
-// ticket-fish gifts, event tasks), run from the start as a person runs them.
+// ticket-fish gifts, event tasks), run from the start as a person runs them; the progress comes
+// from fish caught in a room.
 public class TaskJobsTests : ProgramTest
 {
     const string Tasks = "GameManager/UIRoot/UI_Hall/SubWindow/TaskPanel";
@@ -17,21 +18,13 @@ public class TaskJobsTests : ProgramTest
     const string SharpTime = "GameManager/UIRoot/UI_Common/SharpTimeGiftPanel/grid";
     const string VipNotice = "GameManager/UIRoot/UI_Common/VipNoticeWindow";
     const string Events = "GameManager/UIRoot/UI_Hall/ActivityPanel/eventTaskGrid";
+    const string Rooms = "GameManager/UIRoot/UI_Hall/SubWindow/NormalRoomPanel/Grid";
 
     // The user the test sets up on the server before logging in.
     static GameServer.User NewUser(uint uin)
     {
         StartServer();
         return s_server.State.GetOrAddUser(uin);
-    }
-
-    // Changes the server's state as its own thread would.
-    static void OnServer(Action change)
-    {
-        lock (s_server.State)
-        {
-            change();
-        }
     }
 
     // Runs frames until the login has hopped on to the room list (check-in → room list), as a
@@ -43,6 +36,25 @@ public class TaskJobsTests : ProgramTest
         Assert.Equal(HallSunWin.Room, HallController.Instance.NowWin);
     }
 
+    // Enters the first room as soon as the login has settled, catches three clownfish (tDictFish
+    // 101) and leaves again.
+    static void CatchClownfish(string uid)
+    {
+        s_server.State.Luck = new FixedLuck(0);
+        Run("click " + Rooms + "/Room0");
+        Seated(uid);
+        Assert.True(ShootUntil("fish_101", () => Caught(101) >= 3));
+        LeaveRoom();
+    }
+
+    static long Coins(GameServer.User user)
+    {
+        lock (s_server.State)
+        {
+            return user.Coin;
+        }
+    }
+
     static int Saw(uint id)
     {
         lock (s_server.State)
@@ -51,8 +63,9 @@ public class TaskJobsTests : ProgramTest
         }
     }
 
-    // Job 37: a daily task is accepted, cannot be finished before its fish are caught, and once
-    // they are its reward is paid and the next daily task takes its place.
+    // Job 37: the first daily task is accepted, cannot be finished before its fish are caught,
+    // and once three clownfish are caught in its room its reward is paid and the next daily task
+    // takes its place.
     [Fact]
     public void AcceptsATaskAndFinishesItOnceItsFishAreCaught()
     {
@@ -62,52 +75,48 @@ public class TaskJobsTests : ProgramTest
         LogIn("3701", string.Empty, "0");
         WaitForRoomList();
         Run("click " + Hall + "/btnTask");
-        string card = WaitFor(Tasks + "/TaskInfo1", "Catch clownfish(1/2)", 3);
-        Assert.Contains("Label  UILabel=\"(0/10)\"", card);
-        Assert.Contains("BtnAccept", card);
-
+        string card = WaitFor(Tasks + "/TaskInfo1", "First catch(0/3)", 3);
+        Assert.Contains("Label  UILabel=\"(0/3)\"", card);
         Run("click " + Tasks + "/TaskInfo1/TaskDetail/BtnAccept");
-        Assert.Equal(1001u, new FishStructs.AcceptTaskRequest(ServerSaw(10058)).task_id);
-        card = WaitFor(Tasks + "/TaskInfo1", "BtnFinish", 3);
-        Assert.DoesNotContain("BtnAccept", card);
+        Assert.Equal(1000u, new FishStructs.AcceptTaskRequest(ServerSaw(10058)).task_id);
+        WaitFor(Tasks + "/TaskInfo1", "BtnFinish", 3);
         // Not caught yet: the finish button is off and takes no tap.
         Assert.StartsWith("locked", Run("click " + Tasks + "/TaskInfo1/TaskDetail/BtnFinish"));
-
-        OnServer(() => user.Tasks.Find(t => t.task_id == 1001).complete_value = "101:10|");
         Run("click " + Tasks + "/BtnClose");
-        Run("wait 1");
+
+        CatchClownfish("3701");
         Run("click " + Hall + "/btnTask");
-        WaitFor(Tasks + "/TaskInfo1", "(10/10)", 3);
+        WaitFor(Tasks + "/TaskInfo1", "(3/3)", 3);
+        long coins = Coins(user);
         Run("click " + Tasks + "/TaskInfo1/TaskDetail/BtnFinish");
-        card = WaitFor(Tasks + "/TaskInfo1", "Catch pufferfish(2/2)", 3);
+        card = WaitFor(Tasks + "/TaskInfo1", "Catch clownfish(1/3)", 3);
         Assert.Contains("BtnAccept", card);
-        Assert.Equal(1001u, new FishStructs.CompleteTaskRequest(ServerSaw(10059)).task_id);
-        Assert.Equal(GameServer.GameState.START_COINS + 500, user.Coin);
+        Assert.Equal(1000u, new FishStructs.CompleteTaskRequest(ServerSaw(10059)).task_id);
+        Assert.Equal(coins + 500, Coins(user));
     }
 
-    // Job 38: the finished liveness tasks' points fill the bar; a reached milestone pays its
-    // reward once, and one not reached sends nothing.
+    // Job 38: three clownfish caught finish a liveness task, whose points fill the bar; the
+    // reached milestone pays its reward once, and one not reached sends nothing.
     [Fact]
     public void LivenessPointsPayTheReachedMilestoneOnce()
     {
         if (RunElsewhere())
             return;
         GameServer.User user = NewUser(3801);
-        user.LivenessProgress[3001] = "101:50";
-        user.LivenessProgress[3002] = "103:2";
         LogIn("3801", string.Empty, "0");
         WaitForRoomList();
+        CatchClownfish("3801");
         Run("click " + Hall + "/btnDailyTask");
         string panel = WaitFor(Daily, "curActiveLabel  UILabel=\"20\"", 3);
-        Assert.Contains("taskProgressLabel  UILabel=\"" + LanguageMgr.getValue(150064) + "50/50\"", panel);
-        Assert.Contains("taskProgressLabel  UILabel=\"" + LanguageMgr.getValue(150064) + "2/5\"", panel);
+        Assert.Contains("taskProgressLabel  UILabel=\"" + LanguageMgr.getValue(150064) + "3/3\"", panel);
         Assert.Contains("slider  UISlider=\"0.2\"", panel);
 
+        long coins = Coins(user);
         Run("click " + Daily + "/Window/Reward/Icon1/RewardSprite");
         Run("click " + Daily + "/Window/Reward/Icon0/RewardSprite");
         Assert.Contains("rewardGoldLabel  UILabel=\"500\"", WaitFor(Daily, "UILabel=\"500\"", 3));
         Assert.Equal(3101u, new FishStructs.GetLivenessGiftRequest(ServerSaw(10346)).task_id);
-        Assert.Equal(GameServer.GameState.START_COINS + 500, user.Coin);
+        Assert.Equal(coins + 500, Coins(user));
 
         Assert.StartsWith("locked", Run("click " + Daily + "/Window/Reward/Icon0/RewardSprite"));
         Assert.Equal(1, Saw(10346));
@@ -311,30 +320,31 @@ public class TaskJobsTests : ProgramTest
         Assert.DoesNotContain("AcceptButton", cells);
     }
 
-    // Job 43: the activity window lists the event tasks with their progress; a finished one's
-    // reward is paid once, however often it is tapped, and an unfinished one takes no tap.
+    // Job 43: the activity window lists the event tasks with their progress from the catches; a
+    // finished one's reward is paid once, however often it is tapped, and an unfinished one takes
+    // no tap.
     [Fact]
     public void PaysAFinishedEventTaskOnce()
     {
         if (RunElsewhere())
             return;
         GameServer.User user = NewUser(4301);
-        user.LivenessProgress[3001] = "101:50";
-        user.LivenessProgress[3002] = "103:2";
         LogIn("4301", string.Empty, "0");
         WaitForRoomList();
+        CatchClownfish("4301");
         Run("click " + Hall + "/btnActivity");
-        string events = WaitFor(Events, "2/5", 3);
-        Assert.Contains("EventTaskContentLabel  UILabel=\"Catch 50 clownfish\"", events);
-        Assert.Contains("ValueLabel  UILabel=\"50/50\"", events);
+        string events = WaitFor(Events, "3/50", 3);
+        Assert.Contains("EventTaskContentLabel  UILabel=\"Catch 3 clownfish\"", events);
+        Assert.Contains("ValueLabel  UILabel=\"3/3\"", events);
         Assert.Contains("RewardValueLabel  UILabel=\"300\"", events);
         Assert.False(ActivityPanel.instance.eventTaskGrid.transform.GetChild(1).Find("BtnAccept").GetComponent<Collider>().enabled);
 
+        long coins = Coins(user);
         Run("click " + Events + "/eventTaskCell(Clone)/BtnAccept");
-        Assert.Equal(3001u, new FishStructs.CompleteEventTaskRequest(ServerSaw(10086)).task_id);
+        Assert.Equal(3000u, new FishStructs.CompleteEventTaskRequest(ServerSaw(10086)).task_id);
         Run("wait 1");
         Run("click " + Events + "/eventTaskCell(Clone)/BtnAccept");
         Run("wait 1");
-        Assert.Equal(GameServer.GameState.START_COINS + 300, user.Coin);
+        Assert.Equal(coins + 300, Coins(user));
     }
 }

@@ -17,6 +17,8 @@ namespace GameServer
         public string Target = string.Empty;
         // Seconds to finish it in once accepted, 0 for no limit.
         public uint Time;
+        // The rooms (';' between them) whose catches count, empty for any room.
+        public string Rooms = string.Empty;
         public int Reward;
         public int Liveness;
     }
@@ -86,6 +88,7 @@ namespace GameServer
                             TargetType = int.Parse(row["TARGET_TYPE"]),
                             Target = row["TARGET_VALUE"],
                             Time = uint.Parse(row["TASK_TIME"]),
+                            Rooms = row["ROOM_IDS"],
                             Reward = int.Parse(row["REWARD"]),
                             Liveness = int.Parse(row["LIVENESS"])
                         });
@@ -233,6 +236,29 @@ namespace GameServer
         }
 
         /// <summary>
+        /// Counts the fish caught (their tDictFish ids) toward the user's accepted tasks of the room
+        /// and the liveness tasks.
+        /// </summary>
+        public void CountCatch(User user, uint roomId, List<uint> fishTypes)
+        {
+            foreach (TaskInfo task in TasksOf(user))
+            {
+                TaskRow row = FindTask(task.task_id);
+                if (task.status != 1 || (row.Rooms != string.Empty && Array.IndexOf(row.Rooms.Split(';'), roomId.ToString()) < 0))
+                    continue;
+                foreach (uint fish in fishTypes)
+                    task.complete_value = addCatch(row.Target, task.complete_value, fish);
+            }
+            foreach (TaskRow row in TaskRows)
+            {
+                if (row.Style != 3 || row.TargetType == 3)
+                    continue;
+                foreach (uint fish in fishTypes)
+                    user.LivenessProgress[row.Id] = addCatch(row.Target, livenessProgress(user, row), fish);
+            }
+        }
+
+        /// <summary>
         /// The liveness tasks with their progress, then the milestones in table order with the
         /// points the finished tasks add up to.
         /// </summary>
@@ -345,6 +371,20 @@ namespace GameServer
             foreach (string pair in target.Split('|'))
                 value += pair.Split(':')[0] + ":0|";
             return value;
+        }
+
+        // One more of the fish in each progress entry that counts it, up to its target's count.
+        static string addCatch(string target, string progress, uint fish)
+        {
+            string[] targets = target.Split('|');
+            string[] done = progress.Split('|');
+            for (int i = 0; i < targets.Length && i < done.Length; i++)
+            {
+                string[] pair = done[i].Split(':');
+                if (pair[0] == fish.ToString() && int.Parse(pair[1]) < int.Parse(targets[i].Split(':')[1]))
+                    done[i] = pair[0] + ":" + (int.Parse(pair[1]) + 1);
+            }
+            return string.Join("|", done);
         }
 
         // Whether every target's count is reached by the progress entry in the same place.
