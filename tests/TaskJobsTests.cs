@@ -220,26 +220,55 @@ public class TaskJobsTests : ProgramTest
         Assert.Equal(1, Saw(10047));
     }
 
-    // Job 42: when today's seven-day gift is taken, the gift button goes on to the VIP ticket-fish
-    // notice, which hands over the tickets the VIP fish brought; with none, no notice.
+    // Job 42: a user made VIP by a paid order catches fish; once today's seven-day gift is taken,
+    // the gift button goes on to the VIP notice, which hands over a ticket for each 1000 coins
+    // caught (tDictVip VIP_Fish_conversion and VIP_Conversion_lottery of VIP 1).
     [Fact]
     public void ShowsTheVipTicketFishNoticeWithTheTicketsHandedOver()
     {
         if (RunElsewhere())
             return;
         GameServer.User user = NewUser(4201);
-        user.Vip = 1;
-        user.SevenGiftDays = 1;
-        user.SevenGiftTaken = DateTime.Today;
-        user.VipFishTickets = 30;
+        s_server.State.Luck = new FixedLuck(0);
         LogIn("4201", string.Empty, "0");
         WaitForRoomList();
+        Run("click " + Hall + "/btnFirstRecharge");
+        Run("click GameManager/UIRoot/UI_Common/FirstChargePanel/Window/BtnComfirm");
+        Run("click " + Notify + "/BtnConfirm");
+        WaitFor(Notify, "支付取消", 3);
+        Run("click " + Notify + "/BtnConfirm");
+        lock (s_server.State)
+        {
+            s_server.MarkPaid(s_server.State.Orders[0].Id);
+        }
+        WaitFor(Notify, LanguageMgr.getValue(130360), 3);
+        Run("click " + Notify + "/BtnConfirm");
+        Assert.Equal(1u, user.Vip);
+
+        Run("click " + Rooms + "/Room0");
+        Seated("4201");
+        // Gun 3, level 100.
+        Run("click GameManager/UIRoot/UI_Game/widgetTopLeft/GunChangeButton/Add");
+        Run("wait 0.3");
+        Run("click GameManager/UIRoot/UI_Game/widgetTopLeft/GunChangeButton/Add");
+        Assert.Contains("GunLevelLabel  UILabel=\"100\"", WaitFor("GameManager/UIRoot/UI_Game/widgetTopLeft", "GunLevelLabel  UILabel=\"100\"", 3));
+        Assert.True(ShootUntil("fish_", () => CaughtCoins() >= 1000));
+        LeaveRoom();
+        long tickets = CaughtCoins() / 1000;
+
         Run("click " + Hall + "/btnGift");
-        string text = string.Format(LanguageMgr.getValue(140879), 30);
+        WaitFor(Gift + "/Window/Day0", "numLabel  UILabel=\"1000\"", 3);
+        Run("click " + Gift + "/btnAccept");
+        WaitFor(Notify, LanguageMgr.getValue(130161), 3);
+        Run("click " + Notify + "/BtnConfirm");
+        // The gift panel closes by itself after the gift is taken.
+        Run("wait 3");
+        Run("click " + Hall + "/btnGift");
+        string text = string.Format(LanguageMgr.getValue(140879), tickets);
         Assert.Contains("desLabel  UILabel=\"" + text + "\"", WaitFor(VipNotice, text, 3));
-        Assert.Equal(30, user.Ticket);
         Assert.Equal(0u, user.VipFishTickets);
-        Assert.Contains("ticketLabel  UILabel=\"30\"", WaitFor(Hall, "ticketLabel  UILabel=\"30\"", 2));
+        // The first charge brought 20 tickets.
+        Assert.Equal(20 + tickets, user.Ticket);
     }
 
     // The rules under job 37: a challenge task runs out of time, and is then taken afresh.

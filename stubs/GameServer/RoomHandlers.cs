@@ -334,7 +334,7 @@ namespace GameServer
             DateTime now = DateTime.Now;
             HitFishRespone msg = payCatch(room, user, caught, now);
             State.AddCatch(user.Uin, room.Id, msg.score);
-            State.CountCatch(user, room.Id, caught.ConvertAll(id => State.LiveFish(room, id).TypeId));
+            State.CountCatch(user, room.Id, caught.ConvertAll(id => State.LiveFish(room, id).TypeId), msg.score);
             sendToRoom(room, msg, 0);
             Log("room " + room.Id + ": " + user.Uin + " catches " + caught.Count + " fish for " + msg.score + ", now " + user.Coin);
             uint boss = caught.Find(id => State.LiveFish(room, id).Type == 2);

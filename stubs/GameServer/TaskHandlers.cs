@@ -210,7 +210,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Hands over the tickets the VIP ticket fish brought since the last notice.
+        /// Hands over the tickets a VIP's catches brought since the last notice.
         /// </summary>
         void onQueryVipFishReward(Session s, byte[] frame)
         {

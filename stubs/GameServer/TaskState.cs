@@ -58,8 +58,10 @@ namespace GameServer
         public DateTime SevenGiftTaken;
         // Sharp-time gift key -> the day it was taken.
         public Dictionary<uint, DateTime> SharpTimeTaken = new Dictionary<uint, DateTime>();
-        // Tickets the VIP ticket fish brought that the notice has not handed over yet.
+        // Tickets a VIP's catches brought that the notice has not handed over yet, and the counted
+        // coins toward the next ticket, in ten-thousandths.
         public uint VipFishTickets;
+        public long VipFishCoins;
     }
 
     public partial class GameState
@@ -237,9 +239,10 @@ namespace GameServer
 
         /// <summary>
         /// Counts the fish caught (their tDictFish ids) toward the user's accepted tasks of the room
-        /// and the liveness tasks.
+        /// and the liveness tasks. A VIP's coins caught turn into tickets at the VIP row's rates:
+        /// VIP_Fish_conversion / 10000 of the coins count, a ticket for each VIP_Conversion_lottery.
         /// </summary>
-        public void CountCatch(User user, uint roomId, List<uint> fishTypes)
+        public void CountCatch(User user, uint roomId, List<uint> fishTypes, long score)
         {
             foreach (TaskInfo task in TasksOf(user))
             {
@@ -256,6 +259,13 @@ namespace GameServer
                 foreach (uint fish in fishTypes)
                     user.LivenessProgress[row.Id] = addCatch(row.Target, livenessProgress(user, row), fish);
             }
+            Dictionary<string, string> vip = VipRowOf(user);
+            if (vip == null)
+                return;
+            long per = long.Parse(vip["VIP_Conversion_lottery"]) * 10000;
+            user.VipFishCoins += score * long.Parse(vip["VIP_Fish_conversion"]);
+            user.VipFishTickets += (uint)(user.VipFishCoins / per);
+            user.VipFishCoins %= per;
         }
 
         /// <summary>
