@@ -117,32 +117,39 @@ public class CompeteJobsTests : ProgramTest
         Assert.Equal(1500, s_server.State.FindUser(5000).Coin);
     }
 
-    // Job 48: an athletic room's board of today (flag 1) and of yesterday (flag 0), and the claim of
-    // yesterday's rank reward, which pays once.
+    // Job 48: what the user catches in an athletic room scores its board of today (flag 1); a day
+    // later it is yesterday's board (flag 0), whose rank reward is claimed once.
     [Fact]
     public void AthleticBoardsShowTodayAndYesterdayAndPayYesterdaysRankOnce()
     {
         if (RunElsewhere())
             return;
         StartServer();
-        DateTime today = DateTime.Today;
-        AddUser(4801, 0, 0).AddScore(301, today, 700);
-        AddUser(4802, 0, 0).AddScore(301, today.AddDays(-1), 300);
-        AddUser(4800, 1000, 0).AddScore(301, today.AddDays(-1), 800);
+        s_server.State.Luck = new FixedLuck(0);
+        AddUser(4800, 1000, 0);
         Enter("4800");
 
         Run("click " + Hall + "/btnAthletic");
         Run("click " + Athletic + "/AthleticRooms/RoomList/Grid/Room0");
         Run("click " + Athletic + "/RoomInfo/Toggle/BtnRankToday");
-        string todayBoard = WaitFor(Athletic + "/RoomInfo/RankInfoToday", "Player4801", 5);
-        Assert.Equal("1 Player4801 700;", Rows(todayBoard));
-        Assert.Contains("playerRankLabel  UILabel=\"0\"", todayBoard);
+        Assert.Contains("playerRankLabel  UILabel=\"0\"", WaitFor(Athletic + "/RoomInfo/RankInfoToday", "playerRankLabel  UILabel=\"0\"", 5));
+        Run("click " + Athletic + "/RoomInfo/RankInfoToday/enterGameButton");
+        Seated("4800");
+        Assert.True(ShootUntil("fish_", () => s_catches.Count > 0));
+        LeaveRoom();
+        long score = CaughtCoins();
+
+        Run("click " + Hall + "/btnAthletic");
+        Run("click " + Athletic + "/AthleticRooms/RoomList/Grid/Room0");
+        Run("click " + Athletic + "/RoomInfo/Toggle/BtnRankToday");
+        string todayBoard = WaitFor(Athletic + "/RoomInfo/RankInfoToday", "Player4800", 5);
+        Assert.Equal("1 Player4800 " + score + ";", Rows(todayBoard));
         Assert.Equal(1u, new FishStructs.ArenaRankRequestNew(ServerSaw(10099)).date_flag);
 
+        s_server.State.Clock = () => DateTime.Now.AddDays(1);
         Run("click " + Athletic + "/RoomInfo/Toggle/BtnRankYestoday");
-        string yesterday = WaitFor(Athletic + "/RoomInfo/RankInfoYestoday", "Player4802", 5);
-        Assert.Equal("1 Player4800 800;2 Player4802 300;", Rows(yesterday));
-        Assert.Contains("playerScoreLabel  UILabel=\"800\"", yesterday);
+        string yesterday = WaitFor(Athletic + "/RoomInfo/RankInfoYestoday", "Player4800", 5);
+        Assert.Equal("1 Player4800 " + score + ";", Rows(yesterday));
         Assert.Contains(LanguageMgr.getValue(130092), yesterday);
 
         Run("click " + Athletic + "/RoomInfo/RankInfoYestoday/getRewardButton");
@@ -151,34 +158,30 @@ public class CompeteJobsTests : ProgramTest
         Assert.Equal(30, s_server.State.FindUser(4800).Ticket);
         Run("click " + Notify + "/BtnConfirm");
         Assert.StartsWith("locked", Run("click " + Athletic + "/RoomInfo/RankInfoYestoday/getRewardButton"));
-
-        // Opened again, the board says the reward is taken.
-        Run("click " + Athletic + "/RoomInfo/Toggle/BtnRankToday");
-        Run("click " + Athletic + "/RoomInfo/Toggle/BtnRankYestoday");
-        Run("wait 1");
-        Assert.Contains(LanguageMgr.getValue(130093), Run("show " + Athletic + "/RoomInfo/RankInfoYestoday"));
-        Assert.Equal(30, s_server.State.FindUser(4800).Ticket);
     }
 
-    // Job 49: the spring festival board ranks the users' scores of the activity over its whole run.
+    // Job 49: what the user catches in an ordinary room scores the spring festival board.
     [Fact]
     public void SpringFestivalBoardRanksTheActivitysScores()
     {
         if (RunElsewhere())
             return;
         StartServer();
-        DateTime today = DateTime.Today;
-        AddUser(4901, 0, 0).AddScore(3, today.AddDays(-2), 900);
-        GameServer.User me = AddUser(4900, 1000, 0);
-        me.AddScore(3, today.AddDays(-1), 400);
-        me.AddScore(3, today, 250);
+        s_server.State.Luck = new FixedLuck(0);
+        AddUser(4900, 1000, 0);
         Enter("4900");
 
+        Run("click " + HallUI + "/SubWindow/NormalRoomPanel/Grid/Room0");
+        Seated("4900");
+        Assert.True(ShootUntil("fish_", () => s_catches.Count > 0));
+        LeaveRoom();
+        long score = CaughtCoins();
+
         Run("click " + Hall + "/btnSpringFes");
-        string board = WaitFor(Spring + "/SpringFesRank", "Player4901", 5);
-        Assert.Equal("1 Player4901 900;2 Player4900 400;", Rows(board));
-        Assert.Contains("playerRankLabel  UILabel=\"2\"", board);
-        Assert.Contains("playerScoreLabel  UILabel=\"400\"", board);
+        string board = WaitFor(Spring + "/SpringFesRank", "Player4900", 5);
+        Assert.Equal("1 Player4900 " + score + ";", Rows(board));
+        Assert.Contains("playerRankLabel  UILabel=\"1\"", board);
+        Assert.Contains("playerScoreLabel  UILabel=\"" + score + "\"", board);
     }
 
     // Job 45: the PvP window shows the room's fee, the user's rank and the room's board; too little

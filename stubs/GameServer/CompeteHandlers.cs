@@ -97,7 +97,7 @@ namespace GameServer
             ArenaRankRequestNew req = new ArenaRankRequestNew(frame);
             ArenaRankResponeNew msg = new ArenaRankResponeNew();
             msg.date_flag = req.date_flag;
-            DateTime day = DateTime.Today.AddDays(req.date_flag == 1 ? 0 : -1);
+            DateTime day = State.Clock().Date.AddDays(req.date_flag == 1 ? 0 : -1);
             List<KeyValuePair<User, long>> ranking = req.room_id == GameState.SPRING_FESTIVAL
                 ? State.Ranking(u => u.ScoreOnAnyDay(req.room_id))
                 : State.Ranking(u => u.ScoreOn(req.room_id, day));
@@ -124,7 +124,7 @@ namespace GameServer
             ArenaRewardRequest req = new ArenaRewardRequest(frame);
             ArenaRewardRespone msg = new ArenaRewardRespone();
             User user = State.FindUser(req.uin);
-            DateTime yesterday = DateTime.Today.AddDays(-1);
+            DateTime yesterday = State.Clock().Date.AddDays(-1);
             string key = rewardKey(req.room_id, yesterday);
             if (user != null && !user.RankRewards.Contains(key))
             {

@@ -193,8 +193,10 @@ namespace GameServer
         }
 
         /// <summary>
-        /// What a catch scores for the competitions: the game the user plays in a match room, and
-        /// the running score match the user is signed up for when caught in its normal room.
+        /// What a catch scores for the competitions: the game the user plays in a match room, the
+        /// day's board of an athletic room (flag 4) or, in an ordinary room, the spring festival's
+        /// board, and the running score match the user is signed up for when caught in its normal
+        /// room.
         /// </summary>
         public void AddCatch(uint uin, uint roomId, long score)
         {
@@ -203,6 +205,10 @@ namespace GameServer
                 return;
             if (user.Match != null && user.Match.RoomId == roomId)
                 user.Match.Score += score;
+            byte flag = FindRoom(roomId).Flag;
+            uint board = flag == 4 ? roomId : flag == 0 ? SPRING_FESTIVAL : 0;
+            if (board != 0)
+                user.AddScore(board, Clock(), user.ScoreOn(board, Clock()) + score);
             DateTime now = DateTime.Now;
             JoySchedule schedule = SignedSchedule(uin, now);
             if (schedule != null && now >= schedule.Start && NoteOf(schedule.RoomId) == roomId)
