@@ -403,7 +403,7 @@ public class RoomJobsTests : ProgramTest
     }
 
     // Job 22: someone taking a seat in a challenge room invites the players fishing elsewhere; the
-    // invite opens, and its enter button shows the challenge room.
+    // invite opens, and its enter button shows the challenge room with its fee and sign-up.
     [Fact]
     public void OpensTheChallengeInvite()
     {
@@ -421,7 +421,10 @@ public class RoomJobsTests : ProgramTest
 
             Run("click " + Common + "/GameNotify/btnEnter");
             Assert.Equal(201u, new DesignRoomInfoRequest(ServerSaw(10033)).room_id);
-            Assert.Contains("roomNameLabel  UILabel=\"PvP Arena\"", WaitFor("GameManager/UIRoot/UI_Hall/RoomInfoWin", "PvP Arena", 3));
+            string info = WaitFor("GameManager/UIRoot/UI_Hall/RoomInfoWin", "PvP Arena", 3);
+            Assert.Contains("roomNameLabel  UILabel=\"PvP Arena\"", info);
+            Assert.Contains("goldLabel  UILabel=\"1000\"", info);
+            Assert.Contains("Label  UILabel=\"" + LanguageMgr.getValue(130118) + "\"", info);
         }
     }
 

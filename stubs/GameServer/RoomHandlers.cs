@@ -607,6 +607,14 @@ namespace GameServer
                     msg.endtime = time;
                 else
                     msg.nexttime = time;
+                // The entry terms of a match room, as the room list gives them.
+                RoomListData match = new RoomListData { room_id = room.Id, room_flag = room.Flag };
+                fillMatchRoom(match, req.uin);
+                msg.cur_cost = match.cur_cost;
+                msg.maxchage_count = match.maxchage_count;
+                msg.chage_count = match.chage_count;
+                msg.user_ranking = match.user_ranking;
+                msg.user_score = match.user_score;
             }
             s.Send(msg);
         }
