@@ -31,7 +31,7 @@ public static class Program
         typeof(GameInfoWin), typeof(GameResultWin), typeof(PvpGameInfoPanel), typeof(SeatGuidePanel),
         typeof(SeatController), typeof(AutofireController), typeof(PowerGuide), typeof(ButtonShow) };
     static readonly Type[] GameScene = {
-        typeof(ShootManager), typeof(Spawner), typeof(FireMgr), typeof(LockMarkController),
+        typeof(Spawner), typeof(FireMgr), typeof(LockMarkController),
         typeof(CoinOverlay), typeof(PowerEffect), typeof(ParticleManager), typeof(NumberSprites), typeof(ScoreNumSprites) };
 
     public static int Main(string[] args)
@@ -179,6 +179,9 @@ public static class Program
         GameObject game = ui.Find("UI_Game").gameObject;
         game.AddComponent<GameWindow>();
         game.AddComponent<GameController>();
+        // Shooting and the heartbeat's delay watch start and stop with the game window, which
+        // GameController.Show turns on when the player enters a room and off when they leave.
+        game.AddComponent<ShootManager>();
         // The panels that index a list by seat hold one object a seat, as in the scene;
         // SeatController binds its buttons in Awake, so it wakes with its list filled.
         GameObject seats = game.transform.Find("SeatController").gameObject;

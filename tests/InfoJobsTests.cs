@@ -40,7 +40,7 @@ public class InfoJobsTests : ProgramTest
 
         Assert.Equal(0.3f, Singleton<SoundProcess>.instance.GetSoundVolume());
         Assert.Equal(0.6f, NGUITools.soundVolume);
-        string scene = Run("show GameScene");
+        string scene = Joysticks();
         Assert.Contains("_rightJoystick", scene);
         Assert.DoesNotContain("_leftJoystick", scene);
         Run("quit");
@@ -60,7 +60,7 @@ public class InfoJobsTests : ProgramTest
         Assert.Contains("widgetToggleGameChat  UIToggle=\"True\"", settings);
         Assert.Contains("widgetToggleImageTexture  UIToggle=\"False\"", settings);
         Assert.Equal(0.3f, Singleton<SoundProcess>.instance.GetSoundVolume());
-        Assert.Contains("_rightJoystick", Run("show GameScene"));
+        Assert.Contains("_rightJoystick", Joysticks());
     }
 
     // Job 51's joystick switch: off, a tap on the track changes nothing; the check turns it on at
@@ -71,7 +71,7 @@ public class InfoJobsTests : ProgramTest
         if (RunElsewhere())
             return;
         LogIn("4702", string.Empty, "0");
-        Assert.DoesNotContain("Joystick", Run("show GameScene"));
+        Assert.DoesNotContain("Joystick", Joysticks());
 
         Run("click " + Hall + "/widgetButtonSet");
         Run("click " + Set + "/rockerToggleBg");
@@ -79,19 +79,19 @@ public class InfoJobsTests : ProgramTest
         Run("click " + Set + "/rockerState");
         Assert.Contains("rockerCheck", Run("show " + Set));
         Run("click " + Set + "/widgetButtonSubmit");
-        Assert.Contains("_leftJoystick", Run("show GameScene"));
+        Assert.Contains("_leftJoystick", Joysticks());
         Assert.Equal((int)CInputManager.JOYSTICK_TYPE.LEFT, PlayerPrefs.GetInt("RockerOpenFlag"));
 
         Run("click " + Hall + "/widgetButtonSet");
         Run("click " + Set + "/rockerToggleBg");
         Run("click " + Set + "/widgetButtonCancel");
-        Assert.Contains("_leftJoystick", Run("show GameScene"));
+        Assert.Contains("_leftJoystick", Joysticks());
         Assert.Equal((int)CInputManager.JOYSTICK_TYPE.LEFT, PlayerPrefs.GetInt("RockerOpenFlag"));
 
         Run("click " + Hall + "/widgetButtonSet");
         Run("click " + Set + "/rockerState");
         Run("click " + Set + "/widgetButtonSubmit");
-        Assert.DoesNotContain("Joystick", Run("show GameScene"));
+        Assert.DoesNotContain("Joystick", Joysticks());
         Assert.Equal((int)CInputManager.JOYSTICK_TYPE.NULL, PlayerPrefs.GetInt("RockerOpenFlag"));
     }
 
@@ -374,6 +374,18 @@ public class InfoJobsTests : ProgramTest
         Assert.Equal((int)Global.GUIDE_STEP.GIFT, PlayerPrefs.GetInt("step"));
         WaitFor(Rooms, "Room0", 5);
         Run("click " + Rooms + "/Room0");
+    }
+
+    // The game window's joysticks, seen in the first room, which is then left again.
+    static string Joysticks()
+    {
+        WaitFor(Rooms, "Room0", 5);
+        Run("click " + Rooms + "/Room0");
+        string game = WaitFor(Game, "widgetButtonLeave", 5);
+        Run("click " + Game + "/widgetButtonLeave");
+        Run("click " + Notify + "/BtnConfirm");
+        WaitFor(Rooms, "Room0", 5);
+        return game;
     }
 
     const string Cells = "{ 0, 1, 2, 3, 4,  5, 6, 7, 8, 0,  1, 2, 3, 4, 5 }";

@@ -89,13 +89,16 @@ public class RoomJobsTests : ProgramTest
     }
 
     // Job 11: back in front, the app asks for the scene again and the fish stand where the
-    // server's clock says; meanwhile the heartbeat is echoed, so no delay notice shows.
+    // server's clock says; meanwhile the heartbeat is echoed, so no delay notice shows, though the
+    // room was entered later than the heartbeat's limit after the start.
     [Fact]
     public void ResyncsTheSceneWhenBackInFrontAndKeepsTheHeartbeat()
     {
         if (RunElsewhere())
             return;
-        EnterRoom("5102", 0, 0);
+        LogIn("5102", string.Empty, "0");
+        Run("wait 19");
+        EnterRoom("5102", 0, 0, false);
         Assert.DoesNotContain("fish_104", Run("show " + Fish));
         // While the app was away the room's clock ran on to the shoal of fish 104 (delay 30 s).
         lock (s_server.State)
@@ -565,6 +568,8 @@ public class RoomJobsTests : ProgramTest
         Run("click " + Rooms + "/Room" + tile);
         // The game window shows once the entry is done; until then its seats keep what they had.
         WaitFor(Game, "Player" + uid, 5);
+        // The gun takes its first shot a gun's interval after the window opens.
+        Run("wait 0.5");
         string screen = Run("show " + Seats[seat]);
         Assert.Contains("NameLabel  UILabel=\"Player" + uid + "\"", screen);
         return screen;
