@@ -107,8 +107,7 @@ public class RoomJobsTests : ProgramTest
             room.SceneStart = DateTime.Now.AddSeconds(-31);
         }
 
-        EngineLoop.SendApplicationFocus(false);
-        EngineLoop.SendApplicationFocus(true);
+        Run("background 1");
         SyncSceneRequest sync = new SyncSceneRequest(ServerSaw(10334));
         Assert.Equal(101u, sync.roomId);
         Assert.Equal(0u, sync.tableId);

@@ -1,5 +1,5 @@
-// Stand-in for the device's screen and touch input: a text console (design section 3) that runs the
-// frame loop on the wall clock and takes one command a line.
+// Stand-in for the device's screen and touch input, and its sending the app to the background: a text
+// console (design section 3) that runs the frame loop on the wall clock and takes one command a line.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -16,7 +16,7 @@ namespace UnityEngine
     public static class ConsoleHost
     {
         const float FrameTime = 1f / 30f;
-        const string Usage = "? commands: show [path] | click path | type path text | key KeyCode | touch x y | wait seconds | quit";
+        const string Usage = "? commands: show [path] | click path | type path text | key KeyCode | touch x y | wait seconds | background seconds | quit";
 
         public static string Execute(string line)
         {
@@ -130,6 +130,14 @@ namespace UnityEngine
                         return;
                     }
                     break;
+                case "background":
+                    float away;
+                    if (words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out away))
+                    {
+                        Background(away);
+                        return;
+                    }
+                    break;
                 case "quit":
                     Application.Quit();
                     EngineLoop.Step(FrameTime);
@@ -157,6 +165,17 @@ namespace UnityEngine
                     Thread.Sleep(ahead);
                 }
             }
+        }
+
+        // The device sends the app to the background: it loses the focus and pauses, runs no frames
+        // while away, and on coming back resumes and takes the focus again.
+        static void Background(float seconds)
+        {
+            EngineLoop.SendApplicationFocus(false);
+            EngineLoop.SendApplicationPause(true);
+            Thread.Sleep((int)(seconds * 1000));
+            EngineLoop.SendApplicationPause(false);
+            EngineLoop.SendApplicationFocus(true);
         }
 
         // A path is the names from a root object down, "a/b/c".
