@@ -1,7 +1,7 @@
 // The start: does the hall app's part (design section 4). It builds the start scene's roots as
 // placeholders holding the components the scene holds, hands the hall's identity to `sc`, and runs
-// the console. Usage: example [uid] [token] [stones] [language], or example slot for the hall's
-// slot room
+// the console. Usage: example [uid] [token] [stones] [golds] [language], or example slot for the
+// hall's slot room
 using System;
 using System.IO;
 using System.Collections.Generic;
@@ -43,11 +43,12 @@ public static class Program
         else
         {
             // The hall sets its language before it starts the game.
-            if (args.Length > 3)
+            if (args.Length > 4)
             {
-                I2.Loc.LanguageManager.SetLanguage(args[3]);
+                I2.Loc.LanguageManager.SetLanguage(args[4]);
             }
-            Start(args.Length > 0 ? args[0] : "1048685", args.Length > 1 ? args[1] : string.Empty, args.Length > 2 ? args[2] : "0");
+            Start(args.Length > 0 ? args[0] : "1048685", args.Length > 1 ? args[1] : string.Empty, args.Length > 2 ? args[2] : "0",
+                args.Length > 3 ? args[3] : "0");
         }
         ConsoleHost.Run(Console.In, Console.Out);
         return 0;
@@ -74,12 +75,14 @@ public static class Program
         lua.CallMethod("start", room, reels, typeof(UIEventListener), typeof(SC_LuaTween), typeof(UnityEngine.Object));
     }
 
-    // The defaults are GameManager's own: its userId and its empty token.
-    public static void Start(string uid, string token, string stones)
+    // The defaults are GameManager's own: its userId and its empty token. The golds are the hall's
+    // coins that the login draws into the game.
+    public static void Start(string uid, string token, string stones, string golds = "0")
     {
         sc.gameManager.fishUid = uid;
         sc.gameManager.token = token;
         sc.gameManager.stones = stones;
+        sc.gameManager.exchangeGolds = golds;
 
         // The loading bar hides its own object, so it sits below the boot object.
         GameObject boot = GameObject.CreatePlaceholder("GlobalGenerator");

@@ -47,18 +47,19 @@ public class StartJobsTests : ProgramTest
         Assert.Equal(new[] { "ReturnHallFromFishAndOffline" }, sc.gameManager.calls);
     }
 
-    // Job 8: the return button hands the coins back (10332) and, on the reply, returns to the hall app.
+    // Jobs 1 and 8: the login draws the coins the hall app hands over (10331); the return button
+    // hands the coins back (10332) and, on the reply, returns to the hall app.
     [Fact]
     public void ReturnButtonDepositsTheCoinsAndHandsBackToTheHall()
     {
         if (RunElsewhere())
             return;
         StartServer();
-        s_server.State.GetOrAddUser(4444).Coin = 2500;
-        LogIn("4444", string.Empty, "0");
-        // The button waits for the login's draw of the hall's coins (10331) to be answered.
-        ServerSaw(10331);
-        Run("wait 0.5");
+        s_server.State.GetOrAddUser(4444).Coin = 2000;
+        Program.Start("4444", string.Empty, "0", "500");
+        // The button waits for the login's draw of the hall's coins to be answered.
+        Assert.Contains("goldLabel  UILabel=\"2500\"", WaitFor(Hall, "2500", 10));
+        Assert.Equal(500L, new FishStructs.Draw3rdWealthRequest(ServerSaw(10331)).coin);
 
         Run("click " + Hall + "/btnReturn");
         Run("wait 0.5");
