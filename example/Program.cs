@@ -84,6 +84,9 @@ public static class Program
         sc.gameManager.stones = stones;
         sc.gameManager.exchangeGolds = golds;
 
+        // The app carries its StreamingAssets folder. It holds no data.zip, so the boot's first launch
+        // takes its loose files.
+        Directory.CreateDirectory(Application.streamingAssetsPath);
         // The loading bar hides its own object, so it sits below the boot object.
         GameObject boot = GameObject.CreatePlaceholder("GlobalGenerator");
         boot.transform.Find("GameLoading").gameObject.AddComponent<GameLoading>();
