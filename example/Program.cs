@@ -221,6 +221,7 @@ public static class Program
         share.SetActive(false);
         share.AddComponent<Share>();
         CompetePrefabs(hall);
+        CellPrefabs(hall, scene);
     }
 
     static void SeatList(List<GameObject> list, GameObject panel, string name)
@@ -292,9 +293,49 @@ public static class Program
         DropBlanks(rankWindow.transform, "rankCell");
         pvpRank.rankCell = row;
 
-        GameObject activityToggle = hall.transform.Find("ActivityPanel").GetComponent<ActivityPanel>().btnToggle;
+        ActivityPanel activity = hall.transform.Find("ActivityPanel").GetComponent<ActivityPanel>();
+        activity.btnToggle = Prefab<ActivityButtonToggle>(activity, "btnToggle");
+        GameObject activityToggle = activity.btnToggle;
         activityToggle.AddComponent<UIToggle>().group = 1;
         activityToggle.AddComponent<UIToggledObjects>().activate.Add(null);
+        ActivityButtonToggle toggle = activityToggle.GetComponent<ActivityButtonToggle>();
+        toggle.activitySpritePrefab = Prefab<ActivitySprite>(toggle, "activitySpritePrefab");
+        ActivitySprite page = toggle.activitySpritePrefab.GetComponent<ActivitySprite>();
+        page.activityDataCell = Prefab<ActivityDataCell>(page, "activityDataCell");
+        activity.eventTaskCell = Prefab<EventTaskCell>(activity, "eventTaskCell");
+    }
+
+    // The row and cell prefabs that the panels clone and then ask for a component.
+    static void CellPrefabs(GameObject hall, GameObject scene)
+    {
+        ShopPanel.Instance.rechargeItemPrefab = Prefab<RechargeItemUI>(ShopPanel.Instance, "rechargeItemPrefab");
+        GameNotify.instance.notifyCell = Prefab<NotifyCell>(GameNotify.instance, "notifyCell");
+        CdKeyNotifyWindow.Instance.rewardCell = Prefab<RewardCell>(CdKeyNotifyWindow.Instance, "rewardCell");
+        VipPackagePanel.instance.vipPackageCell = Prefab<VipPackageCell>(VipPackagePanel.instance, "vipPackageCell");
+        MailPanel.Instance.mailCell = Prefab<MailUI>(MailPanel.Instance, "mailCell");
+        DailyTaskPanel.instance.taskCell = Prefab<DailyTaskCell>(DailyTaskPanel.instance, "taskCell");
+        AthleticPanel.instance.athleticRoomCell = Prefab<AthleticRoomCell>(AthleticPanel.instance, "athleticRoomCell");
+        RoomListWin.instance.roomCellPrefab = Prefab<ChallengeRoomCell>(RoomListWin.instance, "roomCellPrefab");
+        RoomListPanel rooms = hall.transform.Find("SubWindow/NormalRoomPanel").GetComponent<RoomListPanel>();
+        rooms.roomCellPrefab = Prefab<RoomUI>(rooms, "roomCellPrefab");
+        FriendPanel friends = hall.transform.Find("SubWindow/FriendPanel").GetComponent<FriendPanel>();
+        friends.friendListCellPrefab = Prefab<Friend>(friends, "friendListCellPrefab");
+        WorldChatInfo world = hall.transform.Find("SubWindow/ChatPanel/WorldChatInfo").GetComponent<WorldChatInfo>();
+        world.label = Prefab<UILabel>(world, "label");
+        PrivateChatInfo chat = hall.transform.Find("SubWindow/ChatPanel/PrivateChatInfo").GetComponent<PrivateChatInfo>();
+        chat.label = Prefab<UILabel>(chat, "label");
+        CoinOverlay coins = scene.GetComponent<CoinOverlay>();
+        coins.Coin = Prefab<ShowCoinItem>(coins, "Coin");
+    }
+
+    // A prefab that the code clones and then asks for a component holds it before it is cloned; it
+    // takes the place of the blank child made for the field that points at it.
+    static GameObject Prefab<T>(Component owner, string field) where T : Component
+    {
+        DropBlanks(owner.transform, field);
+        GameObject prefab = Resources.Load(owner.GetType().Name + "/" + field, typeof(GameObject)) as GameObject;
+        prefab.AddComponent<T>();
+        return prefab;
     }
 
     // AthleticRank (and SpringFesRank) add their rows to the grid in their scroll view.

@@ -277,7 +277,8 @@ public class MoneyJobsTests : ProgramTest
     }
 
     // Job 30: an empty CD key is sent and refused as unknown; a good key shows its rewards and
-    // credits them; the same key again is refused as used by this player.
+    // credits them; the same key again is refused as used by this player; a second good key shows
+    // its own rewards.
     [Fact]
     public void CdKeyShowsItsRewardsOnceAndRefusesAnEmptyKey()
     {
@@ -303,6 +304,11 @@ public class MoneyJobsTests : ProgramTest
         Run("click " + Common + "/ExchangeCdKey/btnCdKey");
         Assert.Contains(LanguageMgr.getValue(150048), WaitFor(Notify, LanguageMgr.getValue(150048), 5));
         Assert.Equal(10, ServerUser(5107).Ticket);
+        Run("click " + Notify + "/BtnConfirm");
+
+        Run("type " + Common + "/ExchangeCdKey/cdkInput FISHVIP");
+        Run("click " + Common + "/ExchangeCdKey/btnCdKey");
+        Assert.Contains("numDes  UILabel=\"50\"", WaitFor(Common + "/CdKeyNotifyWindow/Window", "numDes", 5));
     }
 
     // Job 31: a wrong bank password moves nothing; the right one deposits and withdraws; new

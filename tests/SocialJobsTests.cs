@@ -18,8 +18,8 @@ public class SocialJobsTests : ProgramTest
     const string Prompts = "GameManager/UIRoot/UI_Common/MessagePromt";
 
     // Job 33: the welcome mail is listed; reading it shows its coins, taking them adds them to the
-    // gold, and the empty box says it is empty. A friend's gift then arrives by the new-mail push,
-    // with its red dot.
+    // gold, and the empty box says it is empty. A friend's gift then arrives by the new-mail push
+    // while the box is closed, with its red dot.
     [Fact]
     public void ReadsTheWelcomeMailTakesItsCoinsAndGetsAFriendsGift()
     {
@@ -45,6 +45,8 @@ public class SocialJobsTests : ProgramTest
         Assert.DoesNotContain("mail100001", box);
         Assert.DoesNotContain("mailPromt", Run("show " + Prompts));
         Assert.Equal(1u, new ReceiveMailRewardRequest(ServerSaw(10096)).mail_id);
+        Run("click " + Mail + "/Window/BtnClose");
+        Run("wait 1");
 
         using (Peer friend = new Peer(4602))
         {
@@ -53,9 +55,10 @@ public class SocialJobsTests : ProgramTest
             friend.Send(new GiveCoinRequest { uin = 4602, f_uin = 4601 });
             friend.Next(110054);
         }
+        Assert.Contains("mailPromt", WaitFor(Prompts, "mailPromt", 3));
+        Run("click " + Hall + "/btnMail");
         list = WaitFor(Mail + "/Window/MailListWin/Grid", "Player4602", 3);
         Assert.Contains("mail100002", list);
-        Assert.Contains("mailPromt", Run("show " + Prompts));
         Assert.DoesNotContain("nonMailNotify", Run("show " + Mail));
         Run("click " + Mail + "/Window/MailListWin/Grid/mail100002");
         WaitFor(Mail + "/mailInfoWin", "1000", 3);
