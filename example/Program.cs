@@ -16,7 +16,7 @@ public static class Program
         typeof(ShopPanel), typeof(RechargePanel), typeof(FirstChargePanel), typeof(PinppPayChannel), typeof(SetWindow),
         typeof(AccountInfoPanel), typeof(VipInfoWidget), typeof(VipNotice), typeof(VipNoticeWindow), typeof(VipGift),
         typeof(VipPackagePanel),
-        typeof(LackOfCoin), typeof(ExchangePanel), typeof(ExchangeNum), typeof(ExchangeCdKey), typeof(CdKeyNotifyWindow),
+        typeof(LackOfCoin), typeof(ExchangePanel), typeof(ExchangeCdKey), typeof(CdKeyNotifyWindow),
         typeof(EnterNoticeWindow), typeof(BagPanel), typeof(DonateWindow), typeof(SharpTimeGiftPanel),
         typeof(OnlineGiftPanel), typeof(AwarPanel), typeof(AnnoucementManager) };
     // The account window's edit widgets, in the panel its profile page opens them from.
@@ -30,6 +30,27 @@ public static class Program
     static readonly Type[] GamePanels = {
         typeof(GameInfoWin), typeof(GameResultWin), typeof(PvpGameInfoPanel), typeof(SeatGuidePanel),
         typeof(SeatController), typeof(AutofireController), typeof(PowerGuide), typeof(ButtonShow) };
+    // The windows and marks that the code opens (show(true), showPanel(true), SetActive(true)), under
+    // UIRoot; they start hidden, as their prefabs hold them.
+    static readonly string[] Closed = {
+        "UI_Common/GameNotify", "UI_Common/MessagePromt/mailPromt", "UI_Common/MessagePromt/chatPromt",
+        "UI_Common/MessagePromt/knapsackPromt", "UI_Common/MessagePromt/ActivityPromt", "UI_Common/TipsPanel/Window",
+        "UI_Common/GuideManager/bindAccount", "UI_Common/PassWdGetWindow/Window", "UI_Common/RechargePanel/Window",
+        "UI_Common/FirstChargePanel/Window", "UI_Common/PinppPayChannel/Window",
+        "UI_Common/VipInfoWidget/vipGiftInfo", "UI_Common/VipNotice/VipPoint0", "UI_Common/VipNotice/VipPoint1",
+        "UI_Common/VipNotice/VipPoint2", "UI_Common/VipNotice/VipPoint3", "UI_Common/VipNoticeWindow/Window",
+        "UI_Common/VipGift", "UI_Common/VipPackagePanel/Window", "UI_Common/LackOfCoin/Window",
+        "UI_Common/ExchangePanel/itemInfoWin/ContainMoney", "UI_Common/ExchangePanel/itemInfoWin/ContainOther",
+        "UI_Common/CdKeyNotifyWindow/Window", "UI_Common/EnterNoticeWindow/Window", "UI_Common/BagPanel/Window",
+        "UI_Common/SharpTimeGiftPanel/Window", "UI_Common/AwarPanel/Window", "UI_Hall/SubWindow/NormalRoomPanel",
+        "UI_Hall/SubWindow/StoragePanel", "UI_Hall/SubWindow/FriendPanel", "UI_Hall/SubWindow/TaskPanel",
+        "UI_Hall/SubWindow/GiftPanel/Window", "UI_Hall/SubWindow/CheckInPanel/Window",
+        "UI_Hall/SubWindow/CheckInPanel/newMessagePromt", "UI_Hall/SubWindow/MailPanel/Window",
+        "UI_Hall/SubWindow/BulletinPanel", "UI_Hall/BottmPanel/pkBtn/Notify", "UI_Hall/FishJoy/GameAvailableNotify",
+        "UI_Hall/FishJoy/JoyWindow", "UI_Hall/FishJoy/HelpWindow", "UI_Hall/DailyTaskPanel/Window",
+        "UI_Hall/DailyTaskPanel/rewardNotify", "UI_Hall/DailyTaskPanel/rewardWin", "UI_Hall/ActivityPanel",
+        "UI_Hall/ActivityPanel/RulePanel/RuleWindow", "UI_Hall/AthleticPanel/Window", "UI_Hall/ChallengeRoomPanel",
+        "UI_Hall/TablePanel/Window", "UI_Hall/RoomInfoWin/Window" };
     static readonly Type[] GameScene = {
         typeof(Spawner), typeof(FireMgr), typeof(LockMarkController),
         typeof(CoinOverlay), typeof(PowerEffect), typeof(ParticleManager), typeof(NumberSprites), typeof(ScoreNumSprites) };
@@ -158,6 +179,25 @@ public static class Program
         Transform ui = gm.transform.Find("UIRoot");
         ui.Find("Camera").gameObject.AddComponent<UICamera>();
         Panels(ui.Find("UI_Common").gameObject, CommonPanels);
+        // Fields that point at what the code finds by name: the password window's window (the blank
+        // made for its phone field stands for nothing, as Awake points that field into the window)
+        // and the container of the marquee's texts.
+        PassWdGetWindow password = PassWdGetWindow.instance;
+        DropBlanks(password.transform, "goWindowObject", "phoneNum");
+        password.goWindowObject = password.transform.Find("Window").gameObject;
+        AnnoucementManager marquee = SingletonMonoBehavior<AnnoucementManager>.instance;
+        DropBlanks(marquee.transform, "container");
+        marquee.container = marquee.transform.Find("Window/Container").gameObject;
+        // The exchange amount widget sits in the gold and diamond pane of the exchange panel's item
+        // popup, beside its slider and buttons, and reads the popup's ticket label; it wakes when
+        // the popup opens.
+        ExchangePanel exchange = ExchangePanel.instance;
+        exchange.itemInfoWin.SetActive(false);
+        exchange.ContainMoney.transform.parent = exchange.itemInfoWin.transform;
+        exchange.ContainOther.transform.parent = exchange.itemInfoWin.transform;
+        exchange.ContainMoney.transform.Find("ExchangeNum").gameObject.AddComponent<ExchangeNum>();
+        DropBlanks(exchange.transform, "ticketLabel");
+        exchange.ticketLabel = exchange.itemInfoWin.transform.Find("Exchange/TicketLabel").GetComponent<UILabel>();
         // The new-player guide's window opens hidden; a guide shows it.
         NewerGuide.instance.goWindow.SetActive(false);
         // The account window's pages sit where AccountInfoPanel finds them, each shown by its tab (one
@@ -205,7 +245,19 @@ public static class Program
         // The service window stays hidden until its button opens it.
         hall.transform.Find("HallWindow/TopBtnPanel/ServiceSprite").gameObject.SetActive(false);
         hall.AddComponent<HallController>();
+        // The room info window holds its room's info and rule pages, the info page's tab and the
+        // room's labels; the rule page waits, hidden, for its tab.
+        hall.transform.Find("RoomInfoWin/ruleInfoScript").gameObject.SetActive(false);
         Panels(hall, HallPanels);
+        // The challenge panel's room list window is the challenge room list.
+        DropBlanks(ChallengeRoomPanel.instance.transform, "roomListWin");
+        RoomListWin.instance.transform.parent = ChallengeRoomPanel.instance.transform;
+        ChallengeRoomPanel.instance.roomListWin = RoomListWin.instance.gameObject;
+        RoomInfoWin roomInfo = RoomInfoWin.instance;
+        foreach (Component part in new Component[] { roomInfo.roomInfoToggle, roomInfo.roomInfoScript, roomInfo.ruleInfoScript, roomInfo.roomNameLabel, roomInfo.timeLabel })
+        {
+            part.transform.parent = roomInfo.transform.Find("Window");
+        }
         TaskPrefabs(hall);
         // Parts of the hall's panels that the panels only find by name. The mail reader hides itself
         // on waking, and the share page waits, hidden, for its activity tab. The chat window holds
@@ -217,11 +269,18 @@ public static class Program
         chat.gameObject.SetActive(false);
         hall.transform.Find("SubWindow/FriendPanel/AddFriendPanel").gameObject.AddComponent<AddFriendPanel>();
         hall.transform.Find("SubWindow/MailPanel/mailInfoWin").gameObject.AddComponent<MailInfoWin>();
+        // The mail list that the reader takes the place of is the one holding the mail grid.
+        DropBlanks(MailPanel.Instance.transform, "mailListWin");
+        MailPanel.Instance.mailListWin = MailPanel.Instance.transform.Find("Window/MailListWin").gameObject;
         GameObject share = hall.transform.Find("ActivityPanel/ShareSprite").gameObject;
         share.SetActive(false);
         share.AddComponent<Share>();
         CompetePrefabs(hall);
         CellPrefabs(hall, scene);
+        foreach (string path in Closed)
+        {
+            ui.Find(path).gameObject.SetActive(false);
+        }
     }
 
     static void SeatList(List<GameObject> list, GameObject panel, string name)

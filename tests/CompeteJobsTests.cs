@@ -272,17 +272,17 @@ public class CompeteJobsTests : ProgramTest
         AddUser(4701, 0, 0).AddScore(203, DateTime.Today, 300);
         AddUser(4700, 5000, 0);
         Enter("4700");
-        string cell = HallUI + "/Challenge/grid/Room" + s_server.State.FindArea(4).Rooms.FindIndex(r => r.Id == 203);
+        string cell = HallUI + "/ChallengeRoomPanel/Challenge/grid/Room" + s_server.State.FindArea(4).Rooms.FindIndex(r => r.Id == 203);
 
         Run("click " + Hall + "/btnChallenge");
-        WaitFor(HallUI + "/Challenge", "Gold Challenge", 5);
+        WaitFor(HallUI + "/ChallengeRoomPanel/Challenge", "Gold Challenge", 5);
         Run("click " + cell);
         string info = WaitFor(HallUI + "/RoomInfoWin", "Gold Challenge", 5);
         Assert.Contains("goldLabel  UILabel=\"2000\"", info);
         Assert.Contains(LanguageMgr.getValue(130118), info);
         Assert.Equal(203u, new FishStructs.UserRankRequest(ServerSaw(10073)).room_id);
 
-        Run("click " + HallUI + "/RoomInfoWin/roomInfoScript/btnStartGame");
+        Run("click " + HallUI + "/RoomInfoWin/Window/roomInfoScript/btnStartGame");
         WaitFor(GameUI + "/PvpGameInfoPanel", "LeftTimeLabel", 5);
         Assert.Equal(3000, s_server.State.FindUser(4700).Coin);
         s_server.State.AddCatch(4700, 203, 800);
@@ -292,10 +292,13 @@ public class CompeteJobsTests : ProgramTest
 
         Run("click " + GameUI + "/resultConfirm");
         Run("wait 1");
+        // Back in the hall, the room list of the first area takes the challenge panel's place.
+        Run("click " + Hall + "/btnChallenge");
+        WaitFor(HallUI + "/ChallengeRoomPanel/Challenge", "Gold Challenge", 5);
         Run("click " + cell);
         string locked = WaitFor(HallUI + "/RoomInfoWin", LanguageMgr.getValue(130117), 5);
         Assert.Contains(LanguageMgr.getValue(130117), locked);
-        Assert.StartsWith("locked", Run("click " + HallUI + "/RoomInfoWin/roomInfoScript/btnStartGame"));
+        Assert.StartsWith("locked", Run("click " + HallUI + "/RoomInfoWin/Window/roomInfoScript/btnStartGame"));
     }
 
     // The rule the score match sign-up rests on: each refusal the server gives comes up in the

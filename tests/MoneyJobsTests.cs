@@ -139,6 +139,9 @@ public class MoneyJobsTests : ProgramTest
         Assert.Contains("vipLevelLabel  UILabel=\"0\"", vip);
         Assert.Contains("nextLevelLabel  UILabel=\"" + string.Format(LanguageMgr.getValue(140882), 4, 1) + "\"", vip);
 
+        // The gift's button is always hidden (VipInfoWidget.showVipRewardButton), so the gift window
+        // is opened as the button would.
+        VipGift.Instance.show(true);
         Assert.Contains("priceLabel  UILabel=\"现价" + LanguageMgr.getValue(130045) + "80\"", Run("show " + Common + "/VipGift"));
         Run("click " + Common + "/VipGift/BtnPurchase");
         Assert.Contains(LanguageMgr.getValue(140888), Confirm(LanguageMgr.getValue(140888)));
@@ -202,6 +205,9 @@ public class MoneyJobsTests : ProgramTest
         Confirm(PayCancelled);
         Run("click " + Notify + "/BtnConfirm");
 
+        // Nothing in the tree opens the chooser (no caller of showPanel(true)); it is opened as its
+        // caller would.
+        PinppPayChannel.instance.showPanel(true);
         Run("click " + Common + "/PinppPayChannel/Window/WechatBtn");
         Run("wait 0.5");
         FishStructs.PingPayResultRequest result = new FishStructs.PingPayResultRequest(ServerSaw(11001));

@@ -303,6 +303,7 @@ public class SocialJobsTests : ProgramTest
         ServerSaw(10107);
         Run("wait 0.5");
         // The activity panel's share tab shows this page; the tab belongs to the activities' job.
+        Run("click " + Hall + "/btnActivity");
         GameObject.Find(Ui + "/ActivityPanel").transform.Find("ShareSprite").gameObject.SetActive(true);
         string page = Run("show " + SharePage);
         Assert.Contains("QQSprite", page);
