@@ -188,6 +188,8 @@ public static class Program
         AnnoucementManager marquee = SingletonMonoBehavior<AnnoucementManager>.instance;
         DropBlanks(marquee.transform, "container");
         marquee.container = marquee.transform.Find("Window/Container").gameObject;
+        // The bag's item and order pages, each shown by its tab.
+        Tabs(BagPanel.instance.transform.Find("Window"), 2, "ToggleBag:PanelItem", "ToggleOrder:PanelOrder");
         // The exchange amount widget sits in the gold and diamond pane of the exchange panel's item
         // popup, beside its slider and buttons, and reads the popup's ticket label; it wakes when
         // the popup opens.
@@ -327,6 +329,8 @@ public static class Program
         TicketRank ticket = rankPanel.transform.Find("TicketRank").gameObject.AddComponent<TicketRank>();
         ticket.grid.transform.parent = ticket.transform.Find("Scroll View");
         ticket.rankCellPrefab = RankRow(ticket.transform, ticket.grid, row);
+        // The coin and ticket boards, each shown by its tab.
+        Tabs(rankPanel.transform, 3, "BtnGold:GoldRank", "BtnTicket:TicketRank");
 
         Transform roomInfo = hall.transform.Find("AthleticPanel/Window/RoomInfo");
         roomInfo.gameObject.SetActive(false);
@@ -395,6 +399,22 @@ public static class Program
         GameObject prefab = Resources.Load(owner.GetType().Name + "/" + field, typeof(GameObject)) as GameObject;
         prefab.AddComponent<T>();
         return prefab;
+    }
+
+    // A panel's tabs, one toggle group, each showing its page ("tab:page", under parent) while it is
+    // on; the first is checked and the other pages wait, hidden, as the prefab holds them.
+    static void Tabs(Transform parent, int group, params string[] tabs)
+    {
+        for (int i = 0; i < tabs.Length; i++)
+        {
+            string[] names = tabs[i].Split(':');
+            UIToggle toggle = parent.Find(names[0]).GetComponent<UIToggle>();
+            GameObject page = parent.Find(names[1]).gameObject;
+            toggle.group = group;
+            toggle.value = i == 0;
+            toggle.gameObject.AddComponent<UIToggledObjects>().activate.Add(page);
+            page.SetActive(i == 0);
+        }
     }
 
     // AthleticRank (and SpringFesRank) add their rows to the grid in their scroll view.

@@ -60,8 +60,8 @@ public class CompeteJobsTests : ProgramTest
         return rows;
     }
 
-    // Job 44: the coin board ranks every user the server holds by coins, the ticket board by
-    // tickets; a user with no tickets is not on it and reads "not ranked".
+    // Job 44: the coin board ranks every user the server holds by coins, the ticket board, behind
+    // its tab, by tickets; a user with no tickets is not on it and reads "not ranked".
     [Fact]
     public void LeaderboardsRankTheUsersByCoinsAndTickets()
     {
@@ -78,7 +78,9 @@ public class CompeteJobsTests : ProgramTest
         // Equal coins rank the lower uin first.
         Assert.Equal("1 Player4401 300000;2 Player4400 100000;3 Player4403 100000;4 Player4402 50000;", Rows(gold));
         Assert.Contains("rankLabel  UILabel=\"2\"", gold);
-        string ticket = Run("show " + Ranks + "/TicketRank");
+        Assert.DoesNotContain("TicketRank", Run("show " + Ranks));
+        Run("click " + Ranks + "/BtnTicket");
+        string ticket = WaitFor(Ranks + "/TicketRank", "Player4403", 5);
         Assert.Equal("1 Player4402 9;2 Player4403 2;", Rows(ticket));
         Assert.Contains("rankLabel  UILabel=\"" + LanguageMgr.getValue(130171) + "\"", ticket);
     }

@@ -1,5 +1,5 @@
 // Stand-in for NGUI's UIToggle: a checkbox or, with a group number, a radio button; changing its value runs
-// onChange, and switching one on switches the others of its group off.
+// onChange, as does its start, and switching one on switches the others of its group off.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -34,6 +34,12 @@ public class UIToggle : MonoBehaviour
     void OnDisable()
     {
         list.Remove(this);
+    }
+
+    // As NGUI's, a toggle sends its start state to its listeners once, when it starts.
+    void Start()
+    {
+        EventDelegate.Execute(onChange);
     }
 
     void OnClick()
