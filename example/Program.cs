@@ -1,7 +1,7 @@
 // The start: does the hall app's part (design section 4). It builds the start scene's roots as
 // placeholders holding the components the scene holds, hands the hall's identity to `sc`, and runs
-// the console. Usage: example [uid] [token] [stones] [language], or example slot for the hall's
-// slot room
+// the console. Usage: example [uid] [token] [stones] [golds] [language], or example slot for the
+// hall's slot room
 using System;
 using System.IO;
 using System.Collections.Generic;
@@ -16,7 +16,7 @@ public static class Program
         typeof(ShopPanel), typeof(RechargePanel), typeof(FirstChargePanel), typeof(PinppPayChannel), typeof(SetWindow),
         typeof(AccountInfoPanel), typeof(VipInfoWidget), typeof(VipNotice), typeof(VipNoticeWindow), typeof(VipGift),
         typeof(VipPackagePanel),
-        typeof(LackOfCoin), typeof(ExchangePanel), typeof(ExchangeNum), typeof(ExchangeCdKey), typeof(CdKeyNotifyWindow),
+        typeof(LackOfCoin), typeof(ExchangePanel), typeof(ExchangeCdKey), typeof(CdKeyNotifyWindow),
         typeof(EnterNoticeWindow), typeof(BagPanel), typeof(DonateWindow), typeof(SharpTimeGiftPanel),
         typeof(OnlineGiftPanel), typeof(AwarPanel), typeof(AnnoucementManager) };
     // The account window's edit widgets, in the panel its profile page opens them from.
@@ -30,8 +30,29 @@ public static class Program
     static readonly Type[] GamePanels = {
         typeof(GameInfoWin), typeof(GameResultWin), typeof(PvpGameInfoPanel), typeof(SeatGuidePanel),
         typeof(SeatController), typeof(AutofireController), typeof(PowerGuide), typeof(ButtonShow) };
+    // The windows and marks that the code opens (show(true), showPanel(true), SetActive(true)), under
+    // UIRoot; they start hidden, as their prefabs hold them.
+    static readonly string[] Closed = {
+        "UI_Common/GameNotify", "UI_Common/MessagePromt/mailPromt", "UI_Common/MessagePromt/chatPromt",
+        "UI_Common/MessagePromt/knapsackPromt", "UI_Common/MessagePromt/ActivityPromt", "UI_Common/TipsPanel/Window",
+        "UI_Common/GuideManager/bindAccount", "UI_Common/PassWdGetWindow/Window", "UI_Common/RechargePanel/Window",
+        "UI_Common/FirstChargePanel/Window", "UI_Common/PinppPayChannel/Window",
+        "UI_Common/VipInfoWidget/vipGiftInfo", "UI_Common/VipNotice/VipPoint0", "UI_Common/VipNotice/VipPoint1",
+        "UI_Common/VipNotice/VipPoint2", "UI_Common/VipNotice/VipPoint3", "UI_Common/VipNoticeWindow/Window",
+        "UI_Common/VipGift", "UI_Common/VipPackagePanel/Window", "UI_Common/LackOfCoin/Window",
+        "UI_Common/ExchangePanel/itemInfoWin/ContainMoney", "UI_Common/ExchangePanel/itemInfoWin/ContainOther",
+        "UI_Common/CdKeyNotifyWindow/Window", "UI_Common/EnterNoticeWindow/Window", "UI_Common/BagPanel/Window",
+        "UI_Common/SharpTimeGiftPanel/Window", "UI_Common/AwarPanel/Window", "UI_Hall/SubWindow/NormalRoomPanel",
+        "UI_Hall/SubWindow/StoragePanel", "UI_Hall/SubWindow/FriendPanel", "UI_Hall/SubWindow/TaskPanel",
+        "UI_Hall/SubWindow/GiftPanel/Window", "UI_Hall/SubWindow/CheckInPanel/Window",
+        "UI_Hall/SubWindow/CheckInPanel/newMessagePromt", "UI_Hall/SubWindow/MailPanel/Window",
+        "UI_Hall/SubWindow/BulletinPanel", "UI_Hall/BottmPanel/pkBtn/Notify", "UI_Hall/FishJoy/GameAvailableNotify",
+        "UI_Hall/FishJoy/JoyWindow", "UI_Hall/FishJoy/HelpWindow", "UI_Hall/DailyTaskPanel/Window",
+        "UI_Hall/DailyTaskPanel/rewardNotify", "UI_Hall/DailyTaskPanel/rewardWin", "UI_Hall/ActivityPanel",
+        "UI_Hall/ActivityPanel/RulePanel/RuleWindow", "UI_Hall/AthleticPanel/Window", "UI_Hall/ChallengeRoomPanel",
+        "UI_Hall/TablePanel/Window", "UI_Hall/RoomInfoWin/Window" };
     static readonly Type[] GameScene = {
-        typeof(ShootManager), typeof(Spawner), typeof(FireMgr), typeof(LockMarkController),
+        typeof(Spawner), typeof(FireMgr), typeof(LockMarkController),
         typeof(CoinOverlay), typeof(PowerEffect), typeof(ParticleManager), typeof(NumberSprites), typeof(ScoreNumSprites) };
 
     public static int Main(string[] args)
@@ -43,11 +64,12 @@ public static class Program
         else
         {
             // The hall sets its language before it starts the game.
-            if (args.Length > 3)
+            if (args.Length > 4)
             {
-                I2.Loc.LanguageManager.SetLanguage(args[3]);
+                I2.Loc.LanguageManager.SetLanguage(args[4]);
             }
-            Start(args.Length > 0 ? args[0] : "1048685", args.Length > 1 ? args[1] : string.Empty, args.Length > 2 ? args[2] : "0");
+            Start(args.Length > 0 ? args[0] : "1048685", args.Length > 1 ? args[1] : string.Empty, args.Length > 2 ? args[2] : "0",
+                args.Length > 3 ? args[3] : "0");
         }
         ConsoleHost.Run(Console.In, Console.Out);
         return 0;
@@ -74,13 +96,18 @@ public static class Program
         lua.CallMethod("start", room, reels, typeof(UIEventListener), typeof(SC_LuaTween), typeof(UnityEngine.Object));
     }
 
-    // The defaults are GameManager's own: its userId and its empty token.
-    public static void Start(string uid, string token, string stones)
+    // The defaults are GameManager's own: its userId and its empty token. The golds are the hall's
+    // coins that the login draws into the game.
+    public static void Start(string uid, string token, string stones, string golds = "0")
     {
         sc.gameManager.fishUid = uid;
         sc.gameManager.token = token;
         sc.gameManager.stones = stones;
+        sc.gameManager.exchangeGolds = golds;
 
+        // The app carries its StreamingAssets folder. It holds no data.zip, so the boot's first launch
+        // takes its loose files.
+        Directory.CreateDirectory(Application.streamingAssetsPath);
         // The loading bar hides its own object, so it sits below the boot object.
         GameObject boot = GameObject.CreatePlaceholder("GlobalGenerator");
         boot.transform.Find("GameLoading").gameObject.AddComponent<GameLoading>();
@@ -152,6 +179,27 @@ public static class Program
         Transform ui = gm.transform.Find("UIRoot");
         ui.Find("Camera").gameObject.AddComponent<UICamera>();
         Panels(ui.Find("UI_Common").gameObject, CommonPanels);
+        // Fields that point at what the code finds by name: the password window's window (the blank
+        // made for its phone field stands for nothing, as Awake points that field into the window)
+        // and the container of the marquee's texts.
+        PassWdGetWindow password = PassWdGetWindow.instance;
+        DropBlanks(password.transform, "goWindowObject", "phoneNum");
+        password.goWindowObject = password.transform.Find("Window").gameObject;
+        AnnoucementManager marquee = SingletonMonoBehavior<AnnoucementManager>.instance;
+        DropBlanks(marquee.transform, "container");
+        marquee.container = marquee.transform.Find("Window/Container").gameObject;
+        // The bag's item and order pages, each shown by its tab.
+        Tabs(BagPanel.instance.transform.Find("Window"), 2, "ToggleBag:PanelItem", "ToggleOrder:PanelOrder");
+        // The exchange amount widget sits in the gold and diamond pane of the exchange panel's item
+        // popup, beside its slider and buttons, and reads the popup's ticket label; it wakes when
+        // the popup opens.
+        ExchangePanel exchange = ExchangePanel.instance;
+        exchange.itemInfoWin.SetActive(false);
+        exchange.ContainMoney.transform.parent = exchange.itemInfoWin.transform;
+        exchange.ContainOther.transform.parent = exchange.itemInfoWin.transform;
+        exchange.ContainMoney.transform.Find("ExchangeNum").gameObject.AddComponent<ExchangeNum>();
+        DropBlanks(exchange.transform, "ticketLabel");
+        exchange.ticketLabel = exchange.itemInfoWin.transform.Find("Exchange/TicketLabel").GetComponent<UILabel>();
         // The new-player guide's window opens hidden; a guide shows it.
         NewerGuide.instance.goWindow.SetActive(false);
         // The account window's pages sit where AccountInfoPanel finds them, each shown by its tab (one
@@ -179,6 +227,9 @@ public static class Program
         GameObject game = ui.Find("UI_Game").gameObject;
         game.AddComponent<GameWindow>();
         game.AddComponent<GameController>();
+        // Shooting and the heartbeat's delay watch start and stop with the game window, which
+        // GameController.Show turns on when the player enters a room and off when they leave.
+        game.AddComponent<ShootManager>();
         // The panels that index a list by seat hold one object a seat, as in the scene;
         // SeatController binds its buttons in Awake, so it wakes with its list filled.
         GameObject seats = game.transform.Find("SeatController").gameObject;
@@ -196,7 +247,19 @@ public static class Program
         // The service window stays hidden until its button opens it.
         hall.transform.Find("HallWindow/TopBtnPanel/ServiceSprite").gameObject.SetActive(false);
         hall.AddComponent<HallController>();
+        // The room info window holds its room's info and rule pages, the info page's tab and the
+        // room's labels; the rule page waits, hidden, for its tab.
+        hall.transform.Find("RoomInfoWin/ruleInfoScript").gameObject.SetActive(false);
         Panels(hall, HallPanels);
+        // The challenge panel's room list window is the challenge room list.
+        DropBlanks(ChallengeRoomPanel.instance.transform, "roomListWin");
+        RoomListWin.instance.transform.parent = ChallengeRoomPanel.instance.transform;
+        ChallengeRoomPanel.instance.roomListWin = RoomListWin.instance.gameObject;
+        RoomInfoWin roomInfo = RoomInfoWin.instance;
+        foreach (Component part in new Component[] { roomInfo.roomInfoToggle, roomInfo.roomInfoScript, roomInfo.ruleInfoScript, roomInfo.roomNameLabel, roomInfo.timeLabel })
+        {
+            part.transform.parent = roomInfo.transform.Find("Window");
+        }
         TaskPrefabs(hall);
         // Parts of the hall's panels that the panels only find by name. The mail reader hides itself
         // on waking, and the share page waits, hidden, for its activity tab. The chat window holds
@@ -208,10 +271,18 @@ public static class Program
         chat.gameObject.SetActive(false);
         hall.transform.Find("SubWindow/FriendPanel/AddFriendPanel").gameObject.AddComponent<AddFriendPanel>();
         hall.transform.Find("SubWindow/MailPanel/mailInfoWin").gameObject.AddComponent<MailInfoWin>();
+        // The mail list that the reader takes the place of is the one holding the mail grid.
+        DropBlanks(MailPanel.Instance.transform, "mailListWin");
+        MailPanel.Instance.mailListWin = MailPanel.Instance.transform.Find("Window/MailListWin").gameObject;
         GameObject share = hall.transform.Find("ActivityPanel/ShareSprite").gameObject;
         share.SetActive(false);
         share.AddComponent<Share>();
         CompetePrefabs(hall);
+        CellPrefabs(hall, scene);
+        foreach (string path in Closed)
+        {
+            ui.Find(path).gameObject.SetActive(false);
+        }
     }
 
     static void SeatList(List<GameObject> list, GameObject panel, string name)
@@ -258,6 +329,8 @@ public static class Program
         TicketRank ticket = rankPanel.transform.Find("TicketRank").gameObject.AddComponent<TicketRank>();
         ticket.grid.transform.parent = ticket.transform.Find("Scroll View");
         ticket.rankCellPrefab = RankRow(ticket.transform, ticket.grid, row);
+        // The coin and ticket boards, each shown by its tab.
+        Tabs(rankPanel.transform, 3, "BtnGold:GoldRank", "BtnTicket:TicketRank");
 
         Transform roomInfo = hall.transform.Find("AthleticPanel/Window/RoomInfo");
         roomInfo.gameObject.SetActive(false);
@@ -283,9 +356,65 @@ public static class Program
         DropBlanks(rankWindow.transform, "rankCell");
         pvpRank.rankCell = row;
 
-        GameObject activityToggle = hall.transform.Find("ActivityPanel").GetComponent<ActivityPanel>().btnToggle;
+        ActivityPanel activity = hall.transform.Find("ActivityPanel").GetComponent<ActivityPanel>();
+        activity.btnToggle = Prefab<ActivityButtonToggle>(activity, "btnToggle");
+        GameObject activityToggle = activity.btnToggle;
         activityToggle.AddComponent<UIToggle>().group = 1;
         activityToggle.AddComponent<UIToggledObjects>().activate.Add(null);
+        ActivityButtonToggle toggle = activityToggle.GetComponent<ActivityButtonToggle>();
+        toggle.activitySpritePrefab = Prefab<ActivitySprite>(toggle, "activitySpritePrefab");
+        ActivitySprite page = toggle.activitySpritePrefab.GetComponent<ActivitySprite>();
+        page.activityDataCell = Prefab<ActivityDataCell>(page, "activityDataCell");
+        activity.eventTaskCell = Prefab<EventTaskCell>(activity, "eventTaskCell");
+    }
+
+    // The row and cell prefabs that the panels clone and then ask for a component.
+    static void CellPrefabs(GameObject hall, GameObject scene)
+    {
+        ShopPanel.Instance.rechargeItemPrefab = Prefab<RechargeItemUI>(ShopPanel.Instance, "rechargeItemPrefab");
+        GameNotify.instance.notifyCell = Prefab<NotifyCell>(GameNotify.instance, "notifyCell");
+        CdKeyNotifyWindow.Instance.rewardCell = Prefab<RewardCell>(CdKeyNotifyWindow.Instance, "rewardCell");
+        VipPackagePanel.instance.vipPackageCell = Prefab<VipPackageCell>(VipPackagePanel.instance, "vipPackageCell");
+        MailPanel.Instance.mailCell = Prefab<MailUI>(MailPanel.Instance, "mailCell");
+        DailyTaskPanel.instance.taskCell = Prefab<DailyTaskCell>(DailyTaskPanel.instance, "taskCell");
+        AthleticPanel.instance.athleticRoomCell = Prefab<AthleticRoomCell>(AthleticPanel.instance, "athleticRoomCell");
+        RoomListWin.instance.roomCellPrefab = Prefab<ChallengeRoomCell>(RoomListWin.instance, "roomCellPrefab");
+        RoomListPanel rooms = hall.transform.Find("SubWindow/NormalRoomPanel").GetComponent<RoomListPanel>();
+        rooms.roomCellPrefab = Prefab<RoomUI>(rooms, "roomCellPrefab");
+        FriendPanel friends = hall.transform.Find("SubWindow/FriendPanel").GetComponent<FriendPanel>();
+        friends.friendListCellPrefab = Prefab<Friend>(friends, "friendListCellPrefab");
+        WorldChatInfo world = hall.transform.Find("SubWindow/ChatPanel/WorldChatInfo").GetComponent<WorldChatInfo>();
+        world.label = Prefab<UILabel>(world, "label");
+        PrivateChatInfo chat = hall.transform.Find("SubWindow/ChatPanel/PrivateChatInfo").GetComponent<PrivateChatInfo>();
+        chat.label = Prefab<UILabel>(chat, "label");
+        CoinOverlay coins = scene.GetComponent<CoinOverlay>();
+        coins.Coin = Prefab<ShowCoinItem>(coins, "Coin");
+    }
+
+    // A prefab that the code clones and then asks for a component holds it before it is cloned; it
+    // takes the place of the blank child made for the field that points at it.
+    static GameObject Prefab<T>(Component owner, string field) where T : Component
+    {
+        DropBlanks(owner.transform, field);
+        GameObject prefab = Resources.Load(owner.GetType().Name + "/" + field, typeof(GameObject)) as GameObject;
+        prefab.AddComponent<T>();
+        return prefab;
+    }
+
+    // A panel's tabs, one toggle group, each showing its page ("tab:page", under parent) while it is
+    // on; the first is checked and the other pages wait, hidden, as the prefab holds them.
+    static void Tabs(Transform parent, int group, params string[] tabs)
+    {
+        for (int i = 0; i < tabs.Length; i++)
+        {
+            string[] names = tabs[i].Split(':');
+            UIToggle toggle = parent.Find(names[0]).GetComponent<UIToggle>();
+            GameObject page = parent.Find(names[1]).gameObject;
+            toggle.group = group;
+            toggle.value = i == 0;
+            toggle.gameObject.AddComponent<UIToggledObjects>().activate.Add(page);
+            page.SetActive(i == 0);
+        }
     }
 
     // AthleticRank (and SpringFesRank) add their rows to the grid in their scroll view.

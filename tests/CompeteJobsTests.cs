@@ -60,8 +60,8 @@ public class CompeteJobsTests : ProgramTest
         return rows;
     }
 
-    // Job 44: the coin board ranks every user the server holds by coins, the ticket board by
-    // tickets; a user with no tickets is not on it and reads "not ranked".
+    // Job 44: the coin board ranks every user the server holds by coins, the ticket board, behind
+    // its tab, by tickets; a user with no tickets is not on it and reads "not ranked".
     [Fact]
     public void LeaderboardsRankTheUsersByCoinsAndTickets()
     {
@@ -78,7 +78,9 @@ public class CompeteJobsTests : ProgramTest
         // Equal coins rank the lower uin first.
         Assert.Equal("1 Player4401 300000;2 Player4400 100000;3 Player4403 100000;4 Player4402 50000;", Rows(gold));
         Assert.Contains("rankLabel  UILabel=\"2\"", gold);
-        string ticket = Run("show " + Ranks + "/TicketRank");
+        Assert.DoesNotContain("TicketRank", Run("show " + Ranks));
+        Run("click " + Ranks + "/BtnTicket");
+        string ticket = WaitFor(Ranks + "/TicketRank", "Player4403", 5);
         Assert.Equal("1 Player4402 9;2 Player4403 2;", Rows(ticket));
         Assert.Contains("rankLabel  UILabel=\"" + LanguageMgr.getValue(130171) + "\"", ticket);
     }
@@ -275,17 +277,17 @@ public class CompeteJobsTests : ProgramTest
         AddUser(4701, 0, 0).AddScore(203, DateTime.Today, 300);
         AddUser(4700, 5000, 0);
         Enter("4700");
-        string cell = HallUI + "/Challenge/grid/Room" + s_server.State.FindArea(4).Rooms.FindIndex(r => r.Id == 203);
+        string cell = HallUI + "/ChallengeRoomPanel/Challenge/grid/Room" + s_server.State.FindArea(4).Rooms.FindIndex(r => r.Id == 203);
 
         Run("click " + Hall + "/btnChallenge");
-        WaitFor(HallUI + "/Challenge", "Gold Challenge", 5);
+        WaitFor(HallUI + "/ChallengeRoomPanel/Challenge", "Gold Challenge", 5);
         Run("click " + cell);
         string info = WaitFor(HallUI + "/RoomInfoWin", "Gold Challenge", 5);
         Assert.Contains("goldLabel  UILabel=\"2000\"", info);
         Assert.Contains(LanguageMgr.getValue(130118), info);
         Assert.Equal(203u, new FishStructs.UserRankRequest(ServerSaw(10073)).room_id);
 
-        Run("click " + HallUI + "/RoomInfoWin/roomInfoScript/btnStartGame");
+        Run("click " + HallUI + "/RoomInfoWin/Window/roomInfoScript/btnStartGame");
         WaitFor(GameUI + "/PvpGameInfoPanel", "LeftTimeLabel", 5);
         Assert.Equal(3000, s_server.State.FindUser(4700).Coin);
         s_server.State.AddCatch(4700, 203, 800);
@@ -295,10 +297,13 @@ public class CompeteJobsTests : ProgramTest
 
         Run("click " + GameUI + "/resultConfirm");
         Run("wait 1");
+        // Back in the hall, the room list of the first area takes the challenge panel's place.
+        Run("click " + Hall + "/btnChallenge");
+        WaitFor(HallUI + "/ChallengeRoomPanel/Challenge", "Gold Challenge", 5);
         Run("click " + cell);
         string locked = WaitFor(HallUI + "/RoomInfoWin", LanguageMgr.getValue(130117), 5);
         Assert.Contains(LanguageMgr.getValue(130117), locked);
-        Assert.StartsWith("locked", Run("click " + HallUI + "/RoomInfoWin/roomInfoScript/btnStartGame"));
+        Assert.StartsWith("locked", Run("click " + HallUI + "/RoomInfoWin/Window/roomInfoScript/btnStartGame"));
     }
 
     // The rule the score match sign-up rests on: each refusal the server gives comes up in the

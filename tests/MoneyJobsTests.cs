@@ -139,6 +139,9 @@ public class MoneyJobsTests : ProgramTest
         Assert.Contains("vipLevelLabel  UILabel=\"0\"", vip);
         Assert.Contains("nextLevelLabel  UILabel=\"" + string.Format(LanguageMgr.getValue(140882), 4, 1) + "\"", vip);
 
+        // The gift's button is always hidden (VipInfoWidget.showVipRewardButton), so the gift window
+        // is opened as the button would.
+        VipGift.Instance.show(true);
         Assert.Contains("priceLabel  UILabel=\"现价" + LanguageMgr.getValue(130045) + "80\"", Run("show " + Common + "/VipGift"));
         Run("click " + Common + "/VipGift/BtnPurchase");
         Assert.Contains(LanguageMgr.getValue(140888), Confirm(LanguageMgr.getValue(140888)));
@@ -202,6 +205,9 @@ public class MoneyJobsTests : ProgramTest
         Confirm(PayCancelled);
         Run("click " + Notify + "/BtnConfirm");
 
+        // Nothing in the tree opens the chooser (no caller of showPanel(true)); it is opened as its
+        // caller would.
+        PinppPayChannel.instance.showPanel(true);
         Run("click " + Common + "/PinppPayChannel/Window/WechatBtn");
         Run("wait 0.5");
         FishStructs.PingPayResultRequest result = new FishStructs.PingPayResultRequest(ServerSaw(11001));
@@ -277,7 +283,8 @@ public class MoneyJobsTests : ProgramTest
     }
 
     // Job 30: an empty CD key is sent and refused as unknown; a good key shows its rewards and
-    // credits them; the same key again is refused as used by this player.
+    // credits them; the same key again is refused as used by this player; a second good key shows
+    // its own rewards.
     [Fact]
     public void CdKeyShowsItsRewardsOnceAndRefusesAnEmptyKey()
     {
@@ -303,6 +310,11 @@ public class MoneyJobsTests : ProgramTest
         Run("click " + Common + "/ExchangeCdKey/btnCdKey");
         Assert.Contains(LanguageMgr.getValue(150048), WaitFor(Notify, LanguageMgr.getValue(150048), 5));
         Assert.Equal(10, ServerUser(5107).Ticket);
+        Run("click " + Notify + "/BtnConfirm");
+
+        Run("type " + Common + "/ExchangeCdKey/cdkInput FISHVIP");
+        Run("click " + Common + "/ExchangeCdKey/btnCdKey");
+        Assert.Contains("numDes  UILabel=\"50\"", WaitFor(Common + "/CdKeyNotifyWindow/Window", "numDes", 5));
     }
 
     // Job 31: a wrong bank password moves nothing; the right one deposits and withdraws; new
