@@ -277,6 +277,8 @@ public static class Program
         GameObject share = hall.transform.Find("ActivityPanel/ShareSprite").gameObject;
         share.SetActive(false);
         share.AddComponent<Share>();
+        // The share page is not an activity page: its tab finds no ActivitySprite on it.
+        share.HoldsNoOtherComponents();
         CompetePrefabs(hall);
         CellPrefabs(hall, scene);
         foreach (string path in Closed)

@@ -302,9 +302,11 @@ public class SocialJobsTests : ProgramTest
         logIn("4901");
         ServerSaw(10107);
         Run("wait 0.5");
-        // The activity panel's share tab shows this page; the tab belongs to the activities' job.
+        // The activity panel's share tab, the server's third activity, shows this page.
         Run("click " + Hall + "/btnActivity");
-        GameObject.Find(Ui + "/ActivityPanel").transform.Find("ShareSprite").gameObject.SetActive(true);
+        string tab = Ui + "/ActivityPanel/ToggleScrollView/ActivityButtonToggle2";
+        Assert.Contains("Label  UILabel=\"Invite Friends\"", Run("show " + tab));
+        Run("click " + tab);
         string page = Run("show " + SharePage);
         Assert.Contains("QQSprite", page);
         Assert.DoesNotContain("WeiBoSprite", page);

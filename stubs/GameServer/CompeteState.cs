@@ -246,7 +246,9 @@ namespace GameServer
             week.Tasks.Add(new ActivityTask { DataId = 1, Note = "Log in during the week", Target = 1, RewardId = 11, Progress = u => 1 });
             week.Tasks.Add(new ActivityTask { DataId = 2, Note = "Check in 3 days", Target = 3, RewardId = 15, Progress = u => u.SignInDays.Count });
             week.Tasks.Add(new ActivityTask { DataId = 3, Note = "Finish 1 match", Target = 1, RewardId = 12, Progress = u => u.MatchesPlayed });
-            return new List<OperateActivity> { recharge, week };
+            // The share page has no rows.
+            OperateActivity share = new OperateActivity { Id = 3, Type = 2, Title = "Invite Friends", Begin = monday, End = monday.AddDays(7) };
+            return new List<OperateActivity> { recharge, week, share };
         }
 
         /// <summary>

@@ -25,9 +25,19 @@ namespace UnityEngine
             return go;
         }
 
+        // Set where the start has given a placeholder every component its prefab holds.
+        bool holdsNoOthers;
+
+        // The start has given this placeholder the components its prefab holds and no other:
+        // looking for another finds none, as in Unity; its children are still made on first use.
+        public void HoldsNoOtherComponents()
+        {
+            holdsNoOthers = true;
+        }
+
         Component AddForPlaceholder(Type type)
         {
-            if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.ContainsGenericParameters)
+            if (holdsNoOthers || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.ContainsGenericParameters)
             {
                 return null;
             }
