@@ -215,14 +215,7 @@ public static class Program
             head.spriteName = head.name;
             PortraitWidget.instance.portraitList.Add(head);
         }
-        foreach (string tab in new[] { "BtnBindInfo:AccountInfo", "BtnChangeUser:UserChange", "BtnRealNameAuthentication:RealNameAuthentication" })
-        {
-            string[] names = tab.Split(':');
-            GameObject page = account.Find(names[1]).gameObject;
-            account.Find(names[0]).GetComponent<UIToggle>().group = 1;
-            account.Find(names[0]).gameObject.AddComponent<UIToggledObjects>().activate.Add(page);
-            page.SetActive(false);
-        }
+        Tabs(account, 1, "BtnBindInfo:AccountInfo", "BtnChangeUser:UserChange", "BtnRealNameAuthentication:RealNameAuthentication");
         account.gameObject.SetActive(false);
         GameObject game = ui.Find("UI_Game").gameObject;
         game.AddComponent<GameWindow>();
