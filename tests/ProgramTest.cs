@@ -118,8 +118,15 @@ public abstract class ProgramTest
     {
         Run("click GameManager/UIRoot/UI_Game/widgetButtonLeave");
         Run("click " + Notify + "/BtnConfirm");
+        Left();
+    }
+
+    // Whether the game window closes within three seconds.
+    protected static bool Left()
+    {
         for (int i = 0; i < 12 && Run("show GameManager/UIRoot/UI_Game").Length > 0; i++)
             Run("wait 0.25");
+        return Run("show GameManager/UIRoot/UI_Game").Length == 0;
     }
 
     // Touches the fish whose name starts so, nearest the gun, until done.

@@ -576,14 +576,6 @@ public class RoomJobsTests : ProgramTest
         return screen;
     }
 
-    // Whether the game window closes within three seconds.
-    static bool Left()
-    {
-        for (int i = 0; i < 12 && Run("show " + Game).Length > 0; i++)
-            Run("wait 0.25");
-        return Run("show " + Game).Length == 0;
-    }
-
     // The shot's aim, a point on the screen in 1/10000ths, lies from the gun (the middle of the
     // screen) the way of (dx, dy).
     static void AssertToward(ShootRequest shot, float dx, float dy)
