@@ -72,6 +72,8 @@ public class EmailWidget : AccountWidgetBase
         }else
         {
             _timeLabel.text = LanguageMgr.getValue(130007);
+            isCountdown = false;
+            _btnGetVerCode.GetComponent<Collider>().enabled = true;
         }
     }
     public void setEmailLabel()

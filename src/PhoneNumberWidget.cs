@@ -69,6 +69,8 @@ public class PhoneNumberWidget : AccountWidgetBase
         else
         {
             _timeLabel.text = LanguageMgr.getValue(130007);
+            isCountdown = false;
+            _btnGetVerCode.GetComponent<Collider>().enabled = true;
         }
     }
 

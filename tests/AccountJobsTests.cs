@@ -455,7 +455,7 @@ public class AccountJobsTests : ProgramTest
     }
 
     // Job 5: the code button stays locked while its countdown runs, through a close and a reopen,
-    // and takes a tap again once the countdown is over.
+    // and takes a tap again once the countdown is over, though it ran out while the widget was closed.
     [Fact]
     public void VerifyCodeButtonUnlocksWhenItsCountdownEnds()
     {
@@ -471,8 +471,8 @@ public class AccountJobsTests : ProgramTest
         Run("click " + email + "/BtnBack");
         Open("Email");
         Assert.StartsWith("locked", Run("click " + email + "/BtnGetVerCode"));
-        Run("wait 61");
         Run("click " + email + "/BtnBack");
+        Run("wait 61");
         Open("Email");
         Run("type " + email + "/EmailInput angler@example.com");
         Run("click " + email + "/BtnGetVerCode");
