@@ -331,6 +331,8 @@ public static class Program
         roomInfo.gameObject.SetActive(false);
         AthleticBoard(roomInfo.Find("RankInfoToday").gameObject, row).rankType = 1;
         AthleticBoard(roomInfo.Find("RankInfoYestoday").gameObject, row).rankType = 0;
+        // The room's rule and board tabs, one group; AthleticPanel switches them and their pages.
+        Group(roomInfo.Find("Toggle"), 6, "BtnRule", "BtnRankYestoday", "BtnRankToday");
         GameObject springPanel = hall.transform.Find("SubWindow/SpringFestivalPanel").gameObject;
         springPanel.SetActive(false);
         AthleticBoard(springPanel.transform.Find("SpringFesRank").gameObject, row);
@@ -340,6 +342,9 @@ public static class Program
         Transform info = GameInfoWin.instance.transform;
         info.parent = hall.transform.Find("FishJoy");
         hall.transform.Find("FishJoy/PVPWindow").gameObject.SetActive(false);
+        // The PvP and the score match windows' room tabs, one group each; the windows switch them.
+        Group(hall.transform.Find("FishJoy/PVPWindow/Toggle"), 4, "toggle0", "toggle1", "toggle2");
+        Group(hall.transform.Find("FishJoy/JoyWindow/Toggle"), 5, "toggle0", "toggle1", "toggle2");
         // The match notices and the PvP result show their windows only when told.
         hall.transform.Find("JoyGameStartNorify/Window").gameObject.SetActive(false);
         hall.transform.Find("JoySignNotify/Comeon").gameObject.SetActive(false);
@@ -409,6 +414,15 @@ public static class Program
             toggle.value = i == 0;
             toggle.gameObject.AddComponent<UIToggledObjects>().activate.Add(page);
             page.SetActive(i == 0);
+        }
+    }
+
+    // Tabs whose panel switches them and their pages itself: only one toggle group.
+    static void Group(Transform parent, int group, params string[] tabs)
+    {
+        foreach (string tab in tabs)
+        {
+            parent.Find(tab).GetComponent<UIToggle>().group = group;
         }
     }
 

@@ -60,6 +60,18 @@ public class CompeteJobsTests : ProgramTest
         return rows;
     }
 
+    // The names of the tabs checked under path, in screen order.
+    static string Checked(string path)
+    {
+        string names = string.Empty;
+        foreach (string line in Run("show " + path).Split('\n'))
+        {
+            if (line.Contains("UIToggle=\"True\""))
+                names += " " + line.Trim().Split(' ')[0];
+        }
+        return names.Trim();
+    }
+
     // Job 44: the coin board ranks every user the server holds by coins, the ticket board, behind
     // its tab, by tickets; a user with no tickets is not on it and reads "not ranked".
     [Fact]
@@ -133,8 +145,11 @@ public class CompeteJobsTests : ProgramTest
 
         Run("click " + Hall + "/btnAthletic");
         Run("click " + Athletic + "/AthleticRooms/RoomList/Grid/Room0");
+        Assert.Equal("BtnRule", Checked(Athletic + "/RoomInfo/Toggle"));
         Run("click " + Athletic + "/RoomInfo/Toggle/BtnRankToday");
         Assert.Contains("playerRankLabel  UILabel=\"0\"", WaitFor(Athletic + "/RoomInfo/RankInfoToday", "playerRankLabel  UILabel=\"0\"", 5));
+        // The rule and board tabs are one group: the clicked tab alone is checked.
+        Assert.Equal("BtnRankToday", Checked(Athletic + "/RoomInfo/Toggle"));
         Run("click " + Athletic + "/RoomInfo/RankInfoToday/enterGameButton");
         Seated("4800");
         Assert.True(ShootUntil("fish_", () => s_catches.Count > 0));
@@ -153,6 +168,7 @@ public class CompeteJobsTests : ProgramTest
         string yesterday = WaitFor(Athletic + "/RoomInfo/RankInfoYestoday", "Player4800", 5);
         Assert.Equal("1 Player4800 " + score + ";", Rows(yesterday));
         Assert.Contains(LanguageMgr.getValue(130092), yesterday);
+        Assert.Equal("BtnRankYestoday", Checked(Athletic + "/RoomInfo/Toggle"));
 
         Run("click " + Athletic + "/RoomInfo/RankInfoYestoday/getRewardButton");
         // tDictReward 91: first place in room 301 pays 30 tickets.
@@ -202,6 +218,13 @@ public class CompeteJobsTests : ProgramTest
         Run("click " + HallUI + "/BottmPanel/pkBtn");
         string info = WaitFor(FishJoy + "/GameInfoWin", "ConditionLabel  UILabel=\"1000\"", 5);
         Assert.Contains("RankLabel  UILabel=\"" + LanguageMgr.getValue(130451) + "\"", info);
+        // The room tabs are one group: the clicked tab alone is checked.
+        Assert.Equal("toggle0", Checked(FishJoy + "/PVPWindow/Toggle"));
+        Run("click " + FishJoy + "/PVPWindow/Toggle/toggle1");
+        Assert.Equal("toggle1", Checked(FishJoy + "/PVPWindow/Toggle"));
+        Run("click " + FishJoy + "/PVPWindow/Toggle/toggle0");
+        Assert.Equal("toggle0", Checked(FishJoy + "/PVPWindow/Toggle"));
+        WaitFor(FishJoy + "/GameInfoWin", "ConditionLabel  UILabel=\"1000\"", 5);
         Run("click " + FishJoy + "/GameInfoWin/Scroll View/RankButton");
         Assert.Equal("1 Player4501 900;", Rows(WaitFor(FishJoy + "/GameInfoWin/RankWindow", "Player4501", 5)));
 
@@ -252,6 +275,8 @@ public class CompeteJobsTests : ProgramTest
 
         Run("click " + FishJoy + "/JoyWindow/Toggle/toggle1");
         WaitFor(FishJoy + "/JoyWindow/Toggle/toggle1", "PlayerNumLabel", 5);
+        // The room tabs are one group: the clicked tab alone is checked.
+        Assert.Equal("toggle1", Checked(FishJoy + "/JoyWindow/Toggle"));
         Run("click " + FishJoy + "/JoyWindow/SignUpButton");
         Run("click " + Notify + "/BtnConfirm");
         Assert.Contains(LanguageMgr.getValue(161012), WaitFor(Notify, LanguageMgr.getValue(161012), 5));
