@@ -253,6 +253,8 @@ public static class Program
         {
             part.transform.parent = roomInfo.transform.Find("Window");
         }
+        // Its info tab and a rule tab, one group, each showing its page.
+        Tabs(roomInfo.transform.Find("Window"), 7, "roomInfoToggle:roomInfoScript", "ruleInfoToggle:ruleInfoScript");
         TaskPrefabs(hall);
         // Parts of the hall's panels that the panels only find by name. The mail reader hides itself
         // on waking, and the share page waits, hidden, for its activity tab. The chat window holds

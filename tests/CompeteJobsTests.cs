@@ -289,8 +289,8 @@ public class CompeteJobsTests : ProgramTest
         Assert.Equal(s_server.State.JoySchedules[0].Id, new FishStructs.TalentRankRequest(ServerSaw(10322)).scheduleId);
     }
 
-    // Job 47: a challenge room's fee and entries, a game that ends by itself with its score and
-    // rank, and the room locked once the day's entries are used.
+    // Job 47: a challenge room's fee and entries, its rule behind its tab, a game that ends by
+    // itself with its score and rank, and the room locked once the day's entries are used.
     [Fact]
     public void ChallengeRoomGameEndsWithItsResultAndLocksWhenEntriesAreUsed()
     {
@@ -311,6 +311,16 @@ public class CompeteJobsTests : ProgramTest
         Assert.Contains("goldLabel  UILabel=\"2000\"", info);
         Assert.Contains(LanguageMgr.getValue(130118), info);
         Assert.Equal(203u, new FishStructs.UserRankRequest(ServerSaw(10073)).room_id);
+        // The rule tab shows the room's rule in the info page's place, and the info tab brings the
+        // info page back.
+        Assert.Equal("roomInfoToggle", Checked(HallUI + "/RoomInfoWin/Window"));
+        Run("click " + HallUI + "/RoomInfoWin/Window/ruleInfoToggle");
+        string rule = Run("show " + HallUI + "/RoomInfoWin/Window");
+        Assert.Contains("label  UILabel=\"" + DataManager.instance.getRoom(203).roomRule + "\"", rule);
+        Assert.DoesNotContain("roomInfoScript", rule);
+        Assert.Equal("ruleInfoToggle", Checked(HallUI + "/RoomInfoWin/Window"));
+        Run("click " + HallUI + "/RoomInfoWin/Window/roomInfoToggle");
+        Assert.DoesNotContain("ruleInfoScript", Run("show " + HallUI + "/RoomInfoWin/Window"));
 
         Run("click " + HallUI + "/RoomInfoWin/Window/roomInfoScript/btnStartGame");
         WaitFor(GameUI + "/PvpGameInfoPanel", "LeftTimeLabel", 5);
