@@ -16,7 +16,7 @@ public static class Program
         typeof(ShopPanel), typeof(RechargePanel), typeof(FirstChargePanel), typeof(PinppPayChannel), typeof(SetWindow),
         typeof(AccountInfoPanel), typeof(VipInfoWidget), typeof(VipNotice), typeof(VipNoticeWindow), typeof(VipGift),
         typeof(VipPackagePanel),
-        typeof(LackOfCoin), typeof(ExchangePanel), typeof(ExchangeCdKey), typeof(CdKeyNotifyWindow),
+        typeof(LackOfCoin), typeof(ExchangePanel), typeof(CdKeyNotifyWindow),
         typeof(EnterNoticeWindow), typeof(BagPanel), typeof(DonateWindow), typeof(SharpTimeGiftPanel),
         typeof(OnlineGiftPanel), typeof(AwarPanel), typeof(AnnoucementManager) };
     // The account window's edit widgets, in the panel its profile page opens them from.
@@ -269,11 +269,15 @@ public static class Program
         // The mail list that the reader takes the place of is the one holding the mail grid.
         DropBlanks(MailPanel.Instance.transform, "mailListWin");
         MailPanel.Instance.mailListWin = MailPanel.Instance.transform.Find("Window/MailListWin").gameObject;
-        GameObject share = hall.transform.Find("ActivityPanel/ShareSprite").gameObject;
-        share.SetActive(false);
-        share.AddComponent<Share>();
-        // The share page is not an activity page: its tab finds no ActivitySprite on it.
-        share.HoldsNoOtherComponents();
+        // The share and CD-key pages wait, hidden, for their activity tabs (types 2 and 5); neither is
+        // an activity page, so its tab finds no ActivitySprite on it.
+        foreach ((string name, Type type) in new[] { ("ShareSprite", typeof(Share)), ("CdkeySprite", typeof(ExchangeCdKey)) })
+        {
+            GameObject page = hall.transform.Find("ActivityPanel/" + name).gameObject;
+            page.SetActive(false);
+            page.AddComponent(type);
+            page.HoldsNoOtherComponents();
+        }
         CompetePrefabs(hall);
         CellPrefabs(hall, scene);
         foreach (string path in Closed)

@@ -15,6 +15,8 @@ public class MoneyJobsTests : ProgramTest
     const string Storage = "GameManager/UIRoot/UI_Hall/SubWindow/StoragePanel";
     const string Packages = Common + "/VipPackagePanel/Window/Background/BottomBackground/ScrollView";
     const string Items = Common + "/BagPanel/Window/PanelItem";
+    const string Activity = "GameManager/UIRoot/UI_Hall/ActivityPanel";
+    const string CdKey = Activity + "/CdkeySprite";
     // What SDKBase shows for a cancelled payment, the Google Play stand-in's answer.
     const string PayCancelled = "支付取消";
 
@@ -282,22 +284,29 @@ public class MoneyJobsTests : ProgramTest
         Assert.Contains(user.Items, item => item.item_typeid == 1006);
     }
 
-    // Job 30: an empty CD key is sent and refused as unknown; a good key shows its rewards and
-    // credits them; the same key again is refused as used by this player; a second good key shows
-    // its own rewards.
+    // Job 30: the CD-key box is the activity panel's CD-key page, shown by its tab; an empty key is
+    // sent and refused as unknown; a good key shows its rewards and credits them; the same key
+    // again is refused as used by this player; a second good key shows its own rewards.
     [Fact]
     public void CdKeyShowsItsRewardsOnceAndRefusesAnEmptyKey()
     {
         if (RunElsewhere())
             return;
         LogInToRooms("5107");
-        Run("click " + Common + "/ExchangeCdKey/btnCdKey");
+        Assert.DoesNotContain("ExchangeCdKey", Run("show " + Common));
+        Run("click " + Hall + "/btnActivity");
+        // The server's fourth activity is the CD-key one.
+        string tab = Activity + "/ToggleScrollView/ActivityButtonToggle3";
+        Assert.Contains("Label  UILabel=\"Redeem Code\"", WaitFor(tab, "Redeem Code", 5));
+        Assert.DoesNotContain("CdkeySprite", Run("show " + Activity));
+        Run("click " + tab);
+        Run("click " + CdKey + "/btnCdKey");
         Assert.Contains(LanguageMgr.getValue(150045), WaitFor(Notify, LanguageMgr.getValue(150045), 5));
         Assert.Equal(string.Empty, new FishStructs.protoUseGiftRequest(ServerSaw(10356)).key);
         Run("click " + Notify + "/BtnConfirm");
 
-        Run("type " + Common + "/ExchangeCdKey/cdkInput  FISH2024 ");
-        Run("click " + Common + "/ExchangeCdKey/btnCdKey");
+        Run("type " + CdKey + "/cdkInput  FISH2024 ");
+        Run("click " + CdKey + "/btnCdKey");
         string rewards = WaitFor(Common + "/CdKeyNotifyWindow/Window", "5000", 5);
         Assert.Contains("Label  UILabel=\"" + LanguageMgr.getValue(150044) + "\"", rewards);
         Assert.Contains("numDes  UILabel=\"5000\"", rewards);
@@ -306,14 +315,14 @@ public class MoneyJobsTests : ProgramTest
         Assert.Contains("ticketLabel  UILabel=\"10\"", WaitFor(Hall, "ticketLabel  UILabel=\"10\"", 2));
         Run("click " + Common + "/CdKeyNotifyWindow/Window/BtnConfirm");
 
-        Run("type " + Common + "/ExchangeCdKey/cdkInput FISH2024");
-        Run("click " + Common + "/ExchangeCdKey/btnCdKey");
+        Run("type " + CdKey + "/cdkInput FISH2024");
+        Run("click " + CdKey + "/btnCdKey");
         Assert.Contains(LanguageMgr.getValue(150048), WaitFor(Notify, LanguageMgr.getValue(150048), 5));
         Assert.Equal(10, ServerUser(5107).Ticket);
         Run("click " + Notify + "/BtnConfirm");
 
-        Run("type " + Common + "/ExchangeCdKey/cdkInput FISHVIP");
-        Run("click " + Common + "/ExchangeCdKey/btnCdKey");
+        Run("type " + CdKey + "/cdkInput FISHVIP");
+        Run("click " + CdKey + "/btnCdKey");
         Assert.Contains("numDes  UILabel=\"50\"", WaitFor(Common + "/CdKeyNotifyWindow/Window", "numDes", 5));
     }
 

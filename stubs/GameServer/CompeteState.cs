@@ -248,7 +248,9 @@ namespace GameServer
             week.Tasks.Add(new ActivityTask { DataId = 3, Note = "Finish 1 match", Target = 1, RewardId = 12, Progress = u => u.MatchesPlayed });
             // The share page has no rows.
             OperateActivity share = new OperateActivity { Id = 3, Type = 2, Title = "Invite Friends", Begin = monday, End = monday.AddDays(7) };
-            return new List<OperateActivity> { recharge, week, share };
+            // The CD-key page has none either.
+            OperateActivity cdKey = new OperateActivity { Id = 4, Type = 5, Title = "Redeem Code", Begin = monday, End = monday.AddDays(7) };
+            return new List<OperateActivity> { recharge, week, share, cdKey };
         }
 
         /// <summary>
