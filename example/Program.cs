@@ -16,7 +16,7 @@ public static class Program
         typeof(ShopPanel), typeof(RechargePanel), typeof(FirstChargePanel), typeof(PinppPayChannel), typeof(SetWindow),
         typeof(AccountInfoPanel), typeof(VipInfoWidget), typeof(VipNotice), typeof(VipNoticeWindow), typeof(VipGift),
         typeof(VipPackagePanel),
-        typeof(LackOfCoin), typeof(ExchangePanel), typeof(ExchangeCdKey), typeof(CdKeyNotifyWindow),
+        typeof(LackOfCoin), typeof(ExchangePanel), typeof(CdKeyNotifyWindow),
         typeof(EnterNoticeWindow), typeof(BagPanel), typeof(DonateWindow), typeof(SharpTimeGiftPanel),
         typeof(OnlineGiftPanel), typeof(AwarPanel), typeof(AnnoucementManager) };
     // The account window's edit widgets, in the panel its profile page opens them from.
@@ -253,6 +253,8 @@ public static class Program
         {
             part.transform.parent = roomInfo.transform.Find("Window");
         }
+        // Its info tab and a rule tab, one group, each showing its page.
+        Tabs(roomInfo.transform.Find("Window"), 7, "roomInfoToggle:roomInfoScript", "ruleInfoToggle:ruleInfoScript");
         TaskPrefabs(hall);
         // Parts of the hall's panels that the panels only find by name. The mail reader hides itself
         // on waking, and the share page waits, hidden, for its activity tab. The chat window holds
@@ -267,11 +269,15 @@ public static class Program
         // The mail list that the reader takes the place of is the one holding the mail grid.
         DropBlanks(MailPanel.Instance.transform, "mailListWin");
         MailPanel.Instance.mailListWin = MailPanel.Instance.transform.Find("Window/MailListWin").gameObject;
-        GameObject share = hall.transform.Find("ActivityPanel/ShareSprite").gameObject;
-        share.SetActive(false);
-        share.AddComponent<Share>();
-        // The share page is not an activity page: its tab finds no ActivitySprite on it.
-        share.HoldsNoOtherComponents();
+        // The share and CD-key pages wait, hidden, for their activity tabs (types 2 and 5); neither is
+        // an activity page, so its tab finds no ActivitySprite on it.
+        foreach ((string name, Type type) in new[] { ("ShareSprite", typeof(Share)), ("CdkeySprite", typeof(ExchangeCdKey)) })
+        {
+            GameObject page = hall.transform.Find("ActivityPanel/" + name).gameObject;
+            page.SetActive(false);
+            page.AddComponent(type);
+            page.HoldsNoOtherComponents();
+        }
         CompetePrefabs(hall);
         CellPrefabs(hall, scene);
         foreach (string path in Closed)
@@ -331,6 +337,8 @@ public static class Program
         roomInfo.gameObject.SetActive(false);
         AthleticBoard(roomInfo.Find("RankInfoToday").gameObject, row).rankType = 1;
         AthleticBoard(roomInfo.Find("RankInfoYestoday").gameObject, row).rankType = 0;
+        // The room's rule and board tabs, one group; AthleticPanel switches them and their pages.
+        Group(roomInfo.Find("Toggle"), 6, "BtnRule", "BtnRankYestoday", "BtnRankToday");
         GameObject springPanel = hall.transform.Find("SubWindow/SpringFestivalPanel").gameObject;
         springPanel.SetActive(false);
         AthleticBoard(springPanel.transform.Find("SpringFesRank").gameObject, row);
@@ -340,6 +348,9 @@ public static class Program
         Transform info = GameInfoWin.instance.transform;
         info.parent = hall.transform.Find("FishJoy");
         hall.transform.Find("FishJoy/PVPWindow").gameObject.SetActive(false);
+        // The PvP and the score match windows' room tabs, one group each; the windows switch them.
+        Group(hall.transform.Find("FishJoy/PVPWindow/Toggle"), 4, "toggle0", "toggle1", "toggle2");
+        Group(hall.transform.Find("FishJoy/JoyWindow/Toggle"), 5, "toggle0", "toggle1", "toggle2");
         // The match notices and the PvP result show their windows only when told.
         hall.transform.Find("JoyGameStartNorify/Window").gameObject.SetActive(false);
         hall.transform.Find("JoySignNotify/Comeon").gameObject.SetActive(false);
@@ -409,6 +420,15 @@ public static class Program
             toggle.value = i == 0;
             toggle.gameObject.AddComponent<UIToggledObjects>().activate.Add(page);
             page.SetActive(i == 0);
+        }
+    }
+
+    // Tabs whose panel switches them and their pages itself: only one toggle group.
+    static void Group(Transform parent, int group, params string[] tabs)
+    {
+        foreach (string tab in tabs)
+        {
+            parent.Find(tab).GetComponent<UIToggle>().group = group;
         }
     }
 
