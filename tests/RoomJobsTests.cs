@@ -231,7 +231,8 @@ public class RoomJobsTests : ProgramTest
     }
 
     // Job 16: a bullet reaches a fish, its net reports it, and the catch pays the fish's worth
-    // times the gun level into the seat.
+    // times the gun level into the seat. The fish is the bomb fish, whose catch takes every fish
+    // on the screen with it: they leave the screen, and the catch pays their worth.
     [Fact]
     public void CatchesAFishAndGetsItsCoins()
     {
@@ -240,10 +241,30 @@ public class RoomJobsTests : ProgramTest
         StartServer();
         s_server.State.GetOrAddUser(5108).Coin = 1000;
         s_server.State.Luck = new FixedLuck(0);
+        // 56 s into the scene the bomb fish 110 (tDictFish Type 4) swims left of the gun, with fish
+        // 102, and fish 104 swims right of it.
+        lock (s_server.State)
+        {
+            s_server.State.FindRoom(101).SceneStart = DateTime.Now.AddSeconds(-56);
+        }
         EnterRoom("5108", 0, 0);
-        Assert.True(ShootUntil("fish_", () => s_catches.Count > 0));
+        // The fish on the screen, by the client's map of the scene.
+        List<int> swimming = new List<int>();
+        foreach (KeyValuePair<int, FishObject> fish in Spawner.instance._mapFish)
+        {
+            if (fish.Value.Created)
+                swimming.Add(fish.Key);
+        }
+        Assert.True(ShootUntil("fish_110", () => s_catches.Count > 0));
 
         HitFishRespone catch0 = s_catches[0];
+        Assert.Equal(1, Caught(110));
+        Assert.Equal(swimming.Count, catch0.fishdata.Count);
+        foreach (FishHitData fish in catch0.fishdata)
+            Assert.Contains((int)fish.fishid, swimming);
+        Run("wait 0.25");
+        foreach (int id in swimming)
+            Assert.DoesNotContain(id, Spawner.instance._mapFish.Keys);
         Assert.Equal(Worth(catch0), catch0.score);
         long coins = Settled(0, 1000);
         lock (s_server.State)

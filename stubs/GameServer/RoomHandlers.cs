@@ -301,6 +301,8 @@ namespace GameServer
         /// listed with it, a caught full-screen bomb every fish the net lists. Catches go to the
         /// whole room (110005); a catch of a boss fish brings the double-power cannon, during
         /// which catches pay twice. A miss gets no answer.
+        /// A caught bomb fish (type 4) lists none: it takes every fish on the screen that a bomb
+        /// may kill (tDictFish KILLBYBOMB).
         /// </summary>
         void onHitFish(Session s, byte[] frame)
         {
@@ -311,7 +313,14 @@ namespace GameServer
                 return;
             List<uint> caught = new List<uint>();
             FishInfo screenBomb = State.LiveFish(room, req.fishscreendata);
-            bool allFall = catches(room, req.fishscreendata, caught) && screenBomb.Type == 6;
+            bool bombed = catches(room, req.fishscreendata, caught);
+            // The bomb fish's blast falls as the full-screen bomb's does.
+            if (bombed && screenBomb.Type == 4)
+            {
+                foreach (uint id in State.BombableFish(room, useTime(room, DateTime.Now) / 1000d))
+                    req.fishdata.Add(new FishStructs.FishData { fishid = id });
+            }
+            bool allFall = bombed && (screenBomb.Type == 6 || screenBomb.Type == 4);
             foreach (FishStructs.FishData fish in req.fishdata)
             {
                 if (allFall && State.LiveFish(room, fish.fishid) != null && !caught.Contains(fish.fishid))

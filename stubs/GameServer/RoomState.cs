@@ -40,6 +40,10 @@ namespace GameServer
         public double TotalTime;
         // shoal id -> the formations it releases
         public Dictionary<uint, List<uint>> Shoals = new Dictionary<uint, List<uint>>();
+        // shoal id -> the seconds into the scene it is released (Delay), and the part of the path
+        // its fish swim in a second (PerSpeed)
+        public Dictionary<uint, double> Delays = new Dictionary<uint, double>();
+        public Dictionary<uint, double> Speeds = new Dictionary<uint, double>();
     }
 
     public class FishInfo
@@ -47,6 +51,8 @@ namespace GameServer
         public uint TypeId;
         public int Type;
         public uint BaseScore;
+        // KILLBYBOMB 1: a bomb fish's blast takes it.
+        public bool KillByBomb;
     }
 
     public class GiftInfo
@@ -66,6 +72,8 @@ namespace GameServer
         public List<SceneInfo> Scenes = new List<SceneInfo>();
         // formation id << 8 | index -> fish type id
         public Dictionary<uint, uint> Formations = new Dictionary<uint, uint>();
+        // formation id << 8 | index -> the part of the path the fish starts at (Per)
+        public Dictionary<uint, double> PathStarts = new Dictionary<uint, double>();
         public Dictionary<uint, FishInfo> Fish = new Dictionary<uint, FishInfo>();
         // gun id -> level, the bullets one shot costs
         public Dictionary<uint, uint> Guns = new Dictionary<uint, uint>();
@@ -90,12 +98,18 @@ namespace GameServer
                 foreach (string f in row["Formation"].Split(';'))
                     formations.Add(uint.Parse(f));
                 scene.Shoals[uint.Parse(row["ShoalID"])] = formations;
+                scene.Delays[uint.Parse(row["ShoalID"])] = double.Parse(row["Delay"], System.Globalization.CultureInfo.InvariantCulture);
+                scene.Speeds[uint.Parse(row["ShoalID"])] = double.Parse(row["PerSpeed"], System.Globalization.CultureInfo.InvariantCulture);
             }
             foreach (Dictionary<string, string> row in readTable("tDictFormation"))
-                Formations[uint.Parse(row["FormationID"]) << 8 | uint.Parse(row["FormationIndex"])] = uint.Parse(row["FishID"]);
+            {
+                uint key = uint.Parse(row["FormationID"]) << 8 | uint.Parse(row["FormationIndex"]);
+                Formations[key] = uint.Parse(row["FishID"]);
+                PathStarts[key] = double.Parse(row["Per"], System.Globalization.CultureInfo.InvariantCulture);
+            }
             foreach (Dictionary<string, string> row in readTable("tDictFish"))
             {
-                FishInfo fish = new FishInfo { TypeId = uint.Parse(row["FishTypeID"]), Type = int.Parse(row["Type"]), BaseScore = uint.Parse(row["BaseScore"]) };
+                FishInfo fish = new FishInfo { TypeId = uint.Parse(row["FishTypeID"]), Type = int.Parse(row["Type"]), BaseScore = uint.Parse(row["BaseScore"]), KillByBomb = row["KILLBYBOMB"] == "1" };
                 Fish[fish.TypeId] = fish;
             }
             foreach (Dictionary<string, string> row in readTable("tDictGun"))
@@ -141,6 +155,29 @@ namespace GameServer
                 || !formations.Contains(packed >> 8 & 0xFFF) || !Formations.TryGetValue(packed & 0xFFFFF, out type))
                 return null;
             return Fish[type];
+        }
+
+        /// <summary>
+        /// The packed ids of the room's live fish that a bomb may kill and that swim on the screen
+        /// that many seconds into the scene, as the client moves them: their shoal is out and they
+        /// have not reached the end of their path (the part swum, Per plus PerSpeed a second, below 1).
+        /// </summary>
+        public List<uint> BombableFish(Room room, double seconds)
+        {
+            List<uint> list = new List<uint>();
+            SceneInfo scene = FindScene(room.SceneId);
+            foreach (KeyValuePair<uint, List<uint>> shoal in scene.Shoals)
+            {
+                double swum = seconds - scene.Delays[shoal.Key];
+                foreach (KeyValuePair<uint, double> fish in PathStarts)
+                {
+                    uint packed = shoal.Key << 20 | fish.Key;
+                    FishInfo info = LiveFish(room, packed);
+                    if (swum >= 0 && fish.Value + swum * scene.Speeds[shoal.Key] < 1 && info != null && info.KillByBomb)
+                        list.Add(packed);
+                }
+            }
+            return list;
         }
 
         public uint GunLevel(uint gunId)
