@@ -87,15 +87,25 @@ public class CompeteJobsTests : ProgramTest
 
     // Job 50: the activity list, a page's rows with the user's progress, its rule, and a claim
     // that pays once; the claimed row's button takes no second tap, and a row not done sends no
-    // claim.
+    // claim. A match finished in the session moves its row at once.
     [Fact]
     public void ActivityRowsShowProgressAndPayOnce()
     {
         if (RunElsewhere())
             return;
         StartServer();
-        AddUser(5000, 1000, 0).MatchesPlayed = 1;
+        s_server.State.MatchSeconds = 1;
+        AddUser(5000, 5000, 0);
         Enter("5000");
+        // A game in the gold challenge room, which ends by itself.
+        Run("click " + Hall + "/btnChallenge");
+        WaitFor(HallUI + "/ChallengeRoomPanel/Challenge", "Gold Challenge", 5);
+        Run("click " + HallUI + "/ChallengeRoomPanel/Challenge/grid/Room" + s_server.State.FindArea(4).Rooms.FindIndex(r => r.Id == 203));
+        WaitFor(HallUI + "/RoomInfoWin", "Gold Challenge", 5);
+        Run("click " + HallUI + "/RoomInfoWin/Window/roomInfoScript/btnStartGame");
+        WaitFor(GameUI + "/resultWin", "ScoreLabel", 5);
+        Run("click " + GameUI + "/resultConfirm");
+        Assert.Equal(3000, s_server.State.FindUser(5000).Coin);
 
         Run("click " + Hall + "/btnActivity");
         WaitFor(Activity, "Fishing Week", 5);
@@ -107,16 +117,17 @@ public class CompeteJobsTests : ProgramTest
         Assert.Contains("Log in, check in", WaitFor(Activity + "/RulePanel", "Log in, check in", 2));
 
         // Rows go claimable first: "Log in" then "Finish 1 match", then "Check in 3 days" (not done).
+        Assert.Contains("Finish 1 match", Run("show " + Activity + "/ActivitySprite/ScrollView/ActivityDataCell1"));
         Run("click " + Activity + "/ActivitySprite/ScrollView/ActivityDataCell2/Button");
-        Run("click " + Activity + "/ActivitySprite/ScrollView/ActivityDataCell0/Button");
+        Run("click " + Activity + "/ActivitySprite/ScrollView/ActivityDataCell1/Button");
         WaitFor(Activity + "/ActivitySprite/ScrollView/ActivityDataCell2", LanguageMgr.getValue(150039), 2);
-        Assert.Equal(1000 + 500, s_server.State.FindUser(5000).Coin);
-        Assert.Equal(new[] { "2:1" }, s_server.State.FindUser(5000).ActivityClaims);
+        Assert.Equal(3000 + 800, s_server.State.FindUser(5000).Coin);
+        Assert.Equal(new[] { "2:3" }, s_server.State.FindUser(5000).ActivityClaims);
         Assert.DoesNotContain(s_server.State.Requests, r => r.Id == 10361 && new FishStructs.GetOperateActivityRequest(r.Frame).data_id == 2);
 
         string again = Run("click " + Activity + "/ActivitySprite/ScrollView/ActivityDataCell2/Button");
         Assert.StartsWith("locked", again);
-        Assert.Equal(1500, s_server.State.FindUser(5000).Coin);
+        Assert.Equal(3800, s_server.State.FindUser(5000).Coin);
     }
 
     // Job 48: what the user catches in an athletic room scores its board of today (flag 1); a day

@@ -162,14 +162,18 @@ namespace GameServer
             s.Send(msg);
         }
 
-        /// <summary>
-        /// Every activity's title and run, and each of its rows with the user's progress and status.
-        /// </summary>
         void onQueryOperateActivity(Session s, byte[] frame)
         {
             QueryOperateActivityRequest req = new QueryOperateActivityRequest(frame);
+            s.Send(operateActivities(State.FindUser(req.uin)));
+        }
+
+        /// <summary>
+        /// Every activity's title and run, and each of its rows with the user's progress and status.
+        /// </summary>
+        QueryOperateActivityRespone operateActivities(User user)
+        {
             QueryOperateActivityRespone msg = new QueryOperateActivityRespone();
-            User user = State.FindUser(req.uin);
             foreach (OperateActivity activity in State.Activities)
             {
                 OperateActivityTitle title = new OperateActivityTitle();
@@ -194,7 +198,7 @@ namespace GameServer
                     msg.data_list.Add(data);
                 }
             }
-            s.Send(msg);
+            return msg;
         }
 
         /// <summary>
@@ -576,6 +580,8 @@ namespace GameServer
             user.Match = null;
             user.AddScore(game.RoomId, DateTime.Today, game.Score);
             user.MatchesPlayed++;
+            // The match moves the user's activity row of matches.
+            sendTo(user.Uin, operateActivities(user));
             if (user.RoomId == game.RoomId)
                 leaveRoom(user);
             Log("match in room " + game.RoomId + " of " + user.Uin + " ends with " + game.Score);

@@ -166,6 +166,8 @@ namespace GameServer
             msg.recharge_money = money;
             msg.recharge_rmb = rmb;
             s.Send(msg);
+            // The recharge moves the user's activity rows of recharges.
+            s.Send(operateActivities(user));
             Log("order " + order.Id + " paid: " + user.Uin + " now has " + user.Money + " diamonds, vip " + user.Vip);
         }
 

@@ -120,6 +120,8 @@ namespace GameServer
             State.Pay(user, (int)msg.totalReward, times);
             sendCurrency(s, user);
             s.Send(msg);
+            // The check-in moves the user's activity row of check-ins.
+            s.Send(operateActivities(user));
         }
 
         /// <summary>
