@@ -180,28 +180,56 @@ public static class Program
         ui.Find("Camera").gameObject.AddComponent<UICamera>();
         Panels(ui.Find("UI_Common").gameObject, CommonPanels);
         // Fields that point at what the code finds by name: the password window's window (the blank
-        // made for its phone field stands for nothing, as Awake points that field into the window)
-        // and the container of the marquee's texts.
+        // made for its phone field stands for nothing, as Awake points that field into the window),
+        // which holds its close button, and the container of the marquee's texts, whose window holds
+        // its icon. The blank made for the entry notice's font stands for nothing either, as Awake
+        // points that field at its message's font.
         PassWdGetWindow password = PassWdGetWindow.instance;
         DropBlanks(password.transform, "goWindowObject", "phoneNum");
         password.goWindowObject = password.transform.Find("Window").gameObject;
+        Into(password.goWindowObject.transform, password.clkClose);
         AnnoucementManager marquee = SingletonMonoBehavior<AnnoucementManager>.instance;
         DropBlanks(marquee.transform, "container");
         marquee.container = marquee.transform.Find("Window/Container").gameObject;
+        Into(marquee.window.transform, marquee.annouceIcon);
+        DropBlanks(EnterNoticeWindow.instance.transform, "bitmapFont");
+        // The parts that panels reach through their fields sit in the windows that the panels open
+        // and close: the invite popup's buttons and text (it and the mobile-charge notice open when
+        // told), the settings' toggles, sliders and buttons, the VIP panel's level, bar and button,
+        // the VIP notice's text and the sharp-time gifts' grid.
+        GameNotify notify = GameNotify.instance;
+        Into(notify.window.transform, notify.btnClose, notify.btnEnter, notify.notifyInfoLabel);
+        notify.window.SetActive(false);
+        notify.mobileCharge.SetActive(false);
+        SetWindow settings = SetWindow.Instance;
+        Into(settings.transform.Find("Window"), settings.widgetButtonSubmit, settings.widgetButtonCancel, settings.widgetButtonClose,
+            settings.widgetToggleImageTexture, settings.widgetToggleImageParticle, settings.widgetSliderVoiceBack,
+            settings.widgetSliderVoiceSound, settings.widgetToggleGameChat, settings.widgetToggleGameSpriteNum, settings.rockerState,
+            settings.rockerToggle, settings.rockerToggleBg, settings.rockerThumb, settings.rockerCheck);
+        RechargePanel vip = RechargePanel.Instance;
+        Into(vip.transform.Find("Window"), vip.btnVip, vip.vipLevelLabel, vip.nextLevelLabel, vip.slider, vip.des);
+        Into(VipNoticeWindow.Instance.transform.Find("Window"), VipNoticeWindow.Instance.desLabel);
+        Into(SharpTimeGiftPanel.instance.transform.Find("Window"), SharpTimeGiftPanel.instance.grid);
         // The bag's item and order pages, each shown by its tab.
         Tabs(BagPanel.instance.transform.Find("Window"), 2, "ToggleBag:PanelItem", "ToggleOrder:PanelOrder");
         // The exchange amount widget sits in the gold and diamond pane of the exchange panel's item
         // popup, beside its slider and buttons, and reads the popup's ticket label; it wakes when
-        // the popup opens.
+        // the popup opens. The popup holds the item's labels, icon and back button; each pane holds
+        // its exchange button, the gold and diamond one sending the amount the widget holds.
         ExchangePanel exchange = ExchangePanel.instance;
         exchange.itemInfoWin.SetActive(false);
-        exchange.ContainMoney.transform.parent = exchange.itemInfoWin.transform;
-        exchange.ContainOther.transform.parent = exchange.itemInfoWin.transform;
+        Into(exchange.itemInfoWin.transform, exchange.ContainMoney, exchange.ContainOther, exchange.itemIcon, exchange.itemNameLabel,
+            exchange.itemPriceLabel, exchange.itemDesLabel, exchange.btnBack);
+        Into(exchange.ContainMoney.transform, exchange.btnExchange);
+        Into(exchange.ContainOther.transform, exchange.btnExchange_1);
         exchange.ContainMoney.transform.Find("ExchangeNum").gameObject.AddComponent<ExchangeNum>();
         DropBlanks(exchange.transform, "ticketLabel");
         exchange.ticketLabel = exchange.itemInfoWin.transform.Find("Exchange/TicketLabel").GetComponent<UILabel>();
-        // The new-player guide's window opens hidden; a guide shows it.
-        NewerGuide.instance.goWindow.SetActive(false);
+        // The new-player guide's window holds its pointer, circle and text; it opens hidden, and a
+        // guide shows it.
+        NewerGuide guide = NewerGuide.instance;
+        Into(guide.goWindow.transform, guide.director, guide.circle, guide.content);
+        guide.goWindow.SetActive(false);
         // The account window's pages sit where AccountInfoPanel finds them, each shown by its tab (one
         // toggle group); the window opens hidden.
         Transform account = ui.Find("UI_Common/AccountInfoPanel/Window");
@@ -259,14 +287,44 @@ public static class Program
         // its world and private pages and is closed until the hall opens it; each opening asks for
         // the free message count.
         Transform chat = hall.transform.Find("SubWindow/ChatPanel");
-        chat.Find("WorldChatInfo").gameObject.AddComponent<WorldChatInfo>();
-        chat.Find("PrivateChatInfo").gameObject.AddComponent<PrivateChatInfo>();
+        WorldChatInfo world = chat.Find("WorldChatInfo").gameObject.AddComponent<WorldChatInfo>();
+        PrivateChatInfo talk = chat.Find("PrivateChatInfo").gameObject.AddComponent<PrivateChatInfo>();
+        // A name's popup holds its buttons and opens when the name is tapped (the private page's
+        // popup is never opened); the contact picker holds the contacts and opens from its button.
+        // Each page is shown by its tab, the private one also when a name's chat button turns its
+        // tab on.
+        Into(world.buttonWin.transform, world.btnMakeFriend, world.btnChat, world.btnAddToBlacklist);
+        world.buttonWin.SetActive(false);
+        Into(talk.friendListWin.transform, talk.friendListGrid);
+        talk.friendListWin.SetActive(false);
+        talk.buttonWin.SetActive(false);
+        Into(chat, world.privateToggle);
+        Tabs(chat, 8, "worldToggle:WorldChatInfo", "privateToggle:PrivateChatInfo");
         chat.gameObject.SetActive(false);
-        hall.transform.Find("SubWindow/FriendPanel/AddFriendPanel").gameObject.AddComponent<AddFriendPanel>();
-        hall.transform.Find("SubWindow/MailPanel/mailInfoWin").gameObject.AddComponent<MailInfoWin>();
-        // The mail list that the reader takes the place of is the one holding the mail grid.
-        DropBlanks(MailPanel.Instance.transform, "mailListWin");
-        MailPanel.Instance.mailListWin = MailPanel.Instance.transform.Find("Window/MailListWin").gameObject;
+        // The friend panel's add window opens from its add button.
+        GameObject addFriend = hall.transform.Find("SubWindow/FriendPanel/AddFriendPanel").gameObject;
+        addFriend.AddComponent<AddFriendPanel>();
+        addFriend.SetActive(false);
+        MailInfoWin reader = hall.transform.Find("SubWindow/MailPanel/mailInfoWin").gameObject.AddComponent<MailInfoWin>();
+        // The mail list that the reader takes the place of is the one holding the mail grid, its
+        // scroll view and its empty-box notice; the reader's title, text and button are the
+        // reader's own.
+        MailPanel mail = MailPanel.Instance;
+        DropBlanks(mail.transform, "mailListWin", "mailInfoWinTitle", "mailInfoLabel", "btnSure");
+        mail.mailListWin = mail.transform.Find("Window/MailListWin").gameObject;
+        Into(mail.mailListWin.transform, mail._scrollView, mail.nonMailNotify);
+        mail.mailInfoWinTitle = reader.mailInfoWinTitle;
+        mail.mailInfoLabel = reader.mailInfoLabel;
+        mail.btnSure = reader.btnSure;
+        // The board's text sits in the bulletin window, and the daily tasks' list in their window,
+        // with the reward popup holding its text and button; the athletic panel's text sits in its
+        // window.
+        BulletinContentManager.instance.transform.parent = hall.transform.Find("SubWindow/BulletinPanel/Window");
+        DailyTaskPanel daily = DailyTaskPanel.instance;
+        Into(daily.transform.Find("Window"), daily.scrollView);
+        Into(daily.scrollView.transform, daily.grid);
+        Into(daily.rewardWin.transform, daily.rewardGoldLabel, daily.sureButton);
+        Into(AthleticPanel.instance.transform.Find("Window"), AthleticPanel.instance.desLabel);
         GameObject share = hall.transform.Find("ActivityPanel/ShareSprite").gameObject;
         share.SetActive(false);
         share.AddComponent<Share>();
@@ -363,10 +421,20 @@ public static class Program
         activity.eventTaskCell = Prefab<EventTaskCell>(activity, "eventTaskCell");
     }
 
-    // The row and cell prefabs that the panels clone and then ask for a component.
+    // The row and cell prefabs that the panels clone, most of them then asking for a component.
     static void CellPrefabs(GameObject hall, GameObject scene)
     {
         ShopPanel.Instance.rechargeItemPrefab = Prefab<RechargeItemUI>(ShopPanel.Instance, "rechargeItemPrefab");
+        BagPanel.instance.prefabItem = Prefab(BagPanel.instance, "prefabItem");
+        BagPanel.instance.prefabOrder = Prefab(BagPanel.instance, "prefabOrder");
+        SharpTimeGiftPanel.instance.giftCell = Prefab(SharpTimeGiftPanel.instance, "giftCell");
+        GoldEffect.instance.coin = Prefab(GoldEffect.instance, "coin");
+        GoldEffect.instance.giftParticle = Prefab(GoldEffect.instance, "giftParticle");
+        // The table list's grid builds from its cell prefab.
+        TablePanel tables = TablePanel.instance;
+        UIQWGrid tableGrid = tables.transform.Find("Window/Scroll View/Grid").GetComponent<UIQWGrid>();
+        tableGrid.cellObejct = tables.tableCellPrefab = Prefab(tables, "tableCellPrefab");
+        DropBlanks(tableGrid.transform, "cellObejct");
         GameNotify.instance.notifyCell = Prefab<NotifyCell>(GameNotify.instance, "notifyCell");
         CdKeyNotifyWindow.Instance.rewardCell = Prefab<RewardCell>(CdKeyNotifyWindow.Instance, "rewardCell");
         VipPackagePanel.instance.vipPackageCell = Prefab<VipPackageCell>(VipPackagePanel.instance, "vipPackageCell");
@@ -378,22 +446,40 @@ public static class Program
         rooms.roomCellPrefab = Prefab<RoomUI>(rooms, "roomCellPrefab");
         FriendPanel friends = hall.transform.Find("SubWindow/FriendPanel").GetComponent<FriendPanel>();
         friends.friendListCellPrefab = Prefab<Friend>(friends, "friendListCellPrefab");
+        friends.blackListCellPrefab = Prefab(friends, "blackListCellPrefab");
         WorldChatInfo world = hall.transform.Find("SubWindow/ChatPanel/WorldChatInfo").GetComponent<WorldChatInfo>();
         world.label = Prefab<UILabel>(world, "label");
         PrivateChatInfo chat = hall.transform.Find("SubWindow/ChatPanel/PrivateChatInfo").GetComponent<PrivateChatInfo>();
         chat.label = Prefab<UILabel>(chat, "label");
+        chat.friendPrefab = Prefab(chat, "friendPrefab");
         CoinOverlay coins = scene.GetComponent<CoinOverlay>();
         coins.Coin = Prefab<ShowCoinItem>(coins, "Coin");
     }
 
-    // A prefab that the code clones and then asks for a component holds it before it is cloned; it
-    // takes the place of the blank child made for the field that points at it.
+    // A prefab that the code clones and then asks for a component holds it before it is cloned.
     static GameObject Prefab<T>(Component owner, string field) where T : Component
     {
-        DropBlanks(owner.transform, field);
-        GameObject prefab = Resources.Load(owner.GetType().Name + "/" + field, typeof(GameObject)) as GameObject;
+        GameObject prefab = Prefab(owner, field);
         prefab.AddComponent<T>();
         return prefab;
+    }
+
+    // A prefab that the code clones takes the place of the blank child made for the field that
+    // points at it.
+    static GameObject Prefab(Component owner, string field)
+    {
+        DropBlanks(owner.transform, field);
+        return Resources.Load(owner.GetType().Name + "/" + field, typeof(GameObject)) as GameObject;
+    }
+
+    // Parts (objects or components) that a panel reaches through its fields, in the window that
+    // holds them.
+    static void Into(Transform window, params UnityEngine.Object[] parts)
+    {
+        foreach (UnityEngine.Object part in parts)
+        {
+            (part is GameObject go ? go.transform : ((Component)part).transform).parent = window;
+        }
     }
 
     // A panel's tabs, one toggle group, each showing its page ("tab:page", under parent) while it is
@@ -460,5 +546,7 @@ public static class Program
         {
             gift.dayUiList.Add(gift.transform.Find("Window/Day" + i).GetComponent<DayUI>());
         }
+        // The gift's window holds its take button and VIP line.
+        Into(gift.transform.Find("Window"), gift.btnAccept, gift.vip_item);
     }
 }

@@ -13,7 +13,8 @@ using GameServer = server::GameServer;
 // new-player guide, the slot mini-game), run from the start as a person runs them.
 public class InfoJobsTests : ProgramTest
 {
-    const string Set = "GameManager/UIRoot/UI_Common/SetWindow";
+    const string Settings = "GameManager/UIRoot/UI_Common/SetWindow";
+    const string Set = Settings + "/Window";
     const string Guide = "GameManager/UIRoot/UI_Common/NewerGuide";
     const string Rooms = "GameManager/UIRoot/UI_Hall/SubWindow/NormalRoomPanel/Grid";
     const string Game = "GameManager/UIRoot/UI_Game";
@@ -22,8 +23,9 @@ public class InfoJobsTests : ProgramTest
     const string Reels = "SlotRoom/Machine/Reels";
     const string Spin = "SlotRoom/Spin_Button";
 
-    // Job 51: the volumes, the chat toggle and the joystick side are applied on submit and are
-    // still there when the program starts again.
+    // Job 51: the volumes, the chat toggle and the joystick side are applied on submit, the closed
+    // window leaves none of its widgets on the screen, and they are still there when the program
+    // starts again.
     [Fact]
     public void SettingsAreAppliedAndKeptAcrossARestart()
     {
@@ -43,6 +45,8 @@ public class InfoJobsTests : ProgramTest
         string scene = Joysticks();
         Assert.Contains("_rightJoystick", scene);
         Assert.DoesNotContain("_leftJoystick", scene);
+        Run("wait 1");
+        Assert.Equal("SetWindow", Run("show " + Settings).Trim());
         Run("quit");
 
         Restart(nameof(SettingsAfterRestart));
@@ -143,7 +147,7 @@ public class InfoJobsTests : ProgramTest
             return;
         StartMarquee("4704");
         Run("click " + Hall + "/btnBullet");
-        string board = Run("show GameManager/UIRoot/UI_Hall/BulletinContentManager");
+        string board = Run("show GameManager/UIRoot/UI_Hall/SubWindow/BulletinPanel/Window/BulletinContentManager");
         Assert.Contains("[2bd800]" + LanguageMgr.getValue(130256) + "[-]", board);
         Assert.Contains("[2bd800]2016.8.5[-]", board);
         string note = string.Format(LanguageMgr.getValue(130257), CConfigManage.getString("APPNAME", string.Empty));
@@ -225,7 +229,7 @@ public class InfoJobsTests : ProgramTest
         EnterAsNewPlayer("4708");
         Assert.Contains("contentLabel  UILabel=\"" + LanguageMgr.getValue(130021) + "\"", WaitFor(Guide, "goWindow", 5));
 
-        Run("click " + Guide + "/circle");
+        Run("click " + Guide + "/goWindow/circle");
         Assert.Equal(4708u, new FishStructs.ShootRequest(ServerSaw(10009)).uin);
         Assert.Equal((int)Global.GUIDE_STEP.FIRE, PlayerPrefs.GetInt("step"));
         Assert.DoesNotContain("goWindow", Run("show " + Guide));
@@ -240,7 +244,7 @@ public class InfoJobsTests : ProgramTest
         Assert.Equal(10, PlayerPrefs.GetInt("bullet_count"));
         Assert.Contains("Add(Clone)", guide);
         Assert.Contains("contentLabel  UILabel=\"" + LanguageMgr.getValue(130372) + "\"", guide);
-        Run("click " + Guide + "/circle");
+        Run("click " + Guide + "/goWindow/circle");
         Assert.Equal(4708u, new FishStructs.ChangeGunRequest(ServerSaw(10008)).uin);
         Assert.Equal(3, PlayerPrefs.GetInt("step"));
     }
@@ -253,9 +257,9 @@ public class InfoJobsTests : ProgramTest
             return;
         EnterAsNewPlayer("4709");
         WaitFor(Guide, "goWindow", 5);
-        Run("click " + Guide + "/content/stepLabel");
+        Run("click " + Guide + "/goWindow/content/stepLabel");
         Assert.Equal((int)Global.GUIDE_STEP.FIRE, PlayerPrefs.GetInt("step"));
-        Assert.DoesNotContain("goWindow", Run("show " + Guide));
+        Assert.Equal("NewerGuide", Run("show " + Guide).Trim());
         Run("wait 0.5");
         lock (s_server.State)
         {

@@ -252,8 +252,9 @@ public class MoneyJobsTests : ProgramTest
         Assert.Contains(LanguageMgr.getValue(130001), WaitFor(Notify, LanguageMgr.getValue(130001), 2));
     }
 
-    // Job 29: the ticket button opens the exchange panel on the server's gift shop list; with too
-    // few tickets the exchange fails, with enough it takes the price and puts the item in the bag.
+    // Job 29: the ticket button opens the exchange panel on the server's gift shop list; an item
+    // that is not gold or diamonds has only the item exchange's button; with too few tickets the
+    // exchange fails, with enough it takes the price and puts the item in the bag.
     [Fact]
     public void ExchangePanelTradesTicketsForAnItemOnlyWhenThereAreEnough()
     {
@@ -265,8 +266,10 @@ public class MoneyJobsTests : ProgramTest
         Run("click " + Hall + "/btnTicketAdd");
         Assert.Contains("PriceLabel  UILabel=\"50\"", WaitFor(PhoneCredit, "10元话费", 5));
         Run("click " + PhoneCredit);
-        Assert.Contains("itemDesLabel  UILabel=\"可充值10元话费\"", WaitFor(Exchange, "可充值", 5));
-        Run("click " + Exchange + "/btnExchange_1");
+        string item = WaitFor(Exchange, "可充值", 5);
+        Assert.Contains("itemDesLabel  UILabel=\"可充值10元话费\"", item);
+        Assert.DoesNotContain("btnExchange\n", item.Replace("\r", string.Empty));
+        Run("click " + Exchange + "/itemInfoWin/ContainOther/btnExchange_1");
         Assert.Contains(LanguageMgr.getValue(130374), WaitFor(Notify, LanguageMgr.getValue(130374), 5));
 
         GameServer.User user = ServerUser(5109);
@@ -276,7 +279,7 @@ public class MoneyJobsTests : ProgramTest
         }
         Run("click " + Notify + "/BtnConfirm");
         Run("click " + PhoneCredit);
-        Run("click " + Exchange + "/btnExchange_1");
+        Run("click " + Exchange + "/itemInfoWin/ContainOther/btnExchange_1");
         Assert.Contains(LanguageMgr.getValue(130375), WaitFor(Notify, LanguageMgr.getValue(130375), 5));
         Assert.Equal(30, user.Ticket);
         Assert.Contains(user.Items, item => item.item_typeid == 1006);

@@ -405,13 +405,15 @@ public class RoomJobsTests : ProgramTest
     }
 
     // Job 22: someone taking a seat in a challenge room invites the players fishing elsewhere; the
-    // invite opens, and its enter button shows the challenge room with its fee and sign-up.
+    // invite's popup, closed until then, opens, and its enter button shows the challenge room with
+    // its fee and sign-up.
     [Fact]
     public void OpensTheChallengeInvite()
     {
         if (RunElsewhere())
             return;
         EnterRoom("5124", 0, 0);
+        Assert.DoesNotContain("btnEnter", Run("show " + Common + "/GameNotify"));
         using (Peer peer = new Peer(5125, 201))
         {
             string grid = Common + "/GameNotify/grid";
@@ -421,7 +423,7 @@ public class RoomJobsTests : ProgramTest
             Run("click " + grid + "/" + cell.Groups[1].Value);
             Assert.Contains("Player5125 > PvP Arena", WaitFor(Common + "/GameNotify", "PvP Arena", 3));
 
-            Run("click " + Common + "/GameNotify/btnEnter");
+            Run("click " + Common + "/GameNotify/window/btnEnter");
             Assert.Equal(201u, new DesignRoomInfoRequest(ServerSaw(10033)).room_id);
             string info = WaitFor("GameManager/UIRoot/UI_Hall/RoomInfoWin", "PvP Arena", 3);
             Assert.Contains("roomNameLabel  UILabel=\"PvP Arena\"", info);

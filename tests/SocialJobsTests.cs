@@ -12,8 +12,9 @@ public class SocialJobsTests : ProgramTest
     const string Ui = "GameManager/UIRoot/UI_Hall";
     const string Mail = Ui + "/SubWindow/MailPanel";
     const string Friends = Ui + "/SubWindow/FriendPanel";
-    const string World = Ui + "/SubWindow/ChatPanel/WorldChatInfo";
-    const string Private = Ui + "/SubWindow/ChatPanel/PrivateChatInfo";
+    const string Chat = Ui + "/SubWindow/ChatPanel";
+    const string World = Chat + "/WorldChatInfo";
+    const string Private = Chat + "/PrivateChatInfo";
     const string SharePage = Ui + "/ActivityPanel/ShareSprite";
     const string Prompts = "GameManager/UIRoot/UI_Common/MessagePromt";
 
@@ -98,8 +99,9 @@ public class SocialJobsTests : ProgramTest
         Assert.DoesNotContain("Reward", letter);
     }
 
-    // Job 34: adding yourself changes nothing; another user's name becomes a friend, a gift takes
-    // the coins and reaches the friend as a mail, and a confirmed delete empties the list again.
+    // Job 34: the add window opens from its button; adding yourself changes nothing; another user's
+    // name becomes a friend, a gift takes the coins and reaches the friend as a mail, and a
+    // confirmed delete empties the list again.
     [Fact]
     public void AddsAFriendByNameGivesCoinsAndDeletesTheFriend()
     {
@@ -110,6 +112,7 @@ public class SocialJobsTests : ProgramTest
         s_server.State.GetOrAddUser(4702);
         logIn("4701");
         Run("click " + Hall + "/widgetButtonFriend");
+        Assert.DoesNotContain("AddFriendPanel", WaitFor(Friends, "BtnAddFriend", 2));
 
         addFriend("Player4701");
         Assert.Equal("Player4701", new AddFriendRequest(ServerSaw(10052)).f_name);
@@ -171,9 +174,9 @@ public class SocialJobsTests : ProgramTest
         Assert.Contains("(50/50)", panel);
     }
 
-    // Job 35: an empty line is refused; a world message reaches the other user and theirs shows
-    // here, one free message spent; a private message comes in and the answer goes back to its
-    // sender only.
+    // Job 35: the chat opens on its world page; an empty line is refused; a world message reaches
+    // the other user and theirs shows here, one free message spent; a private message comes in, its
+    // tab shows it, and the answer goes back to its sender only.
     [Fact]
     public void WorldAndPrivateMessagesReachTheOtherUser()
     {
@@ -184,6 +187,7 @@ public class SocialJobsTests : ProgramTest
         {
             Run("click " + Hall + "/btnChat");
             Assert.Contains(LanguageMgr.getValue(130147) + "5)", WaitFor(World + "/FreeNum", "5)", 3));
+            Assert.DoesNotContain("PrivateChatInfo", Run("show " + Chat));
 
             Run("click " + World + "/BtnSend");
             Assert.Contains(LanguageMgr.getValue(130144), WaitFor(Notify, LanguageMgr.getValue(130144), 2));
@@ -204,10 +208,12 @@ public class SocialJobsTests : ProgramTest
 
             other.Send(new SendMsgRequest { send_name = "Player4802", recv_name = "Player4801", data = "psst" });
             Assert.Equal(1u, new SendMsgRespone(other.Next(110017)).flag);
+            Run("click " + Chat + "/privateToggle");
             Assert.Contains("Player4802" + LanguageMgr.getValue(130261), WaitFor(Private + "/grid", "psst", 3));
+            Assert.DoesNotContain("WorldChatInfo", Run("show " + Chat));
 
             Run("click " + Private + "/BtnChooseUser");
-            Run("click " + Private + "/friendListGrid/Player4802");
+            Run("click " + Private + "/friendListWin/friendListGrid/Player4802");
             Run("type " + Private + "/Input psst back");
             Run("click " + Private + "/BtnSend");
             RecvMsgRespone answer = new RecvMsgRespone(other.Next(110018));
@@ -255,9 +261,10 @@ public class SocialJobsTests : ProgramTest
         }
     }
 
-    // Jobs 34 and 35's rule: a name in the world chat can be blacklisted from its popup, and a
-    // private message then no longer reaches the user who blacklisted its sender; to a user who is
-    // not online the client says so.
+    // Jobs 34 and 35's rule: a name in the world chat opens its popup, closed until then, where it
+    // can be blacklisted, and a private message then no longer reaches the user who blacklisted its
+    // sender; the popup's chat button opens the private page, and to a user who is not online the
+    // client says so.
     [Fact]
     public void ABlacklistedSenderNoLongerReachesTheUser()
     {
@@ -269,20 +276,23 @@ public class SocialJobsTests : ProgramTest
             Run("click " + Hall + "/btnChat");
             other.Send(new SendPublicMsgRequest { uin = 4822, data = "spam" });
             WaitFor(World + "/grid", "spam", 3);
+            Assert.DoesNotContain("btnAddToBlacklist", Run("show " + World));
             Run("click " + World + "/grid/0");
-            Run("click " + World + "/btnAddToBlacklist");
+            Run("click " + World + "/buttonWin/btnAddToBlacklist");
             AddFriendRequest add = new AddFriendRequest(ServerSaw(10052));
             Assert.Equal(2, add.f_type);
             Assert.Equal("Player4822", add.f_name);
 
             other.Send(new SendMsgRequest { send_name = "Player4822", recv_name = "Player4821", data = "more spam" });
             Assert.Equal(0u, new SendMsgRespone(other.Next(110017)).flag);
+            Run("click " + Chat + "/privateToggle");
             Run("wait 0.5");
             Assert.DoesNotContain("more spam", Run("show " + Private + "/grid"));
         }
+        Run("click " + Chat + "/worldToggle");
         Run("wait 0.5");
         Run("click " + World + "/grid/0");
-        Run("click " + World + "/btnChat");
+        Run("click " + World + "/buttonWin/btnChat");
         Run("type " + Private + "/Input still there?");
         Run("click " + Private + "/BtnSend");
         Run("wait 0.5");

@@ -15,7 +15,7 @@ public class TaskJobsTests : ProgramTest
     const string CheckIn = "GameManager/UIRoot/UI_Hall/SubWindow/CheckInPanel/Window/CheckInSprite";
     const string Award = "GameManager/UIRoot/UI_Common/AwarPanel/Window";
     const string Gift = "GameManager/UIRoot/UI_Hall/SubWindow/GiftPanel";
-    const string SharpTime = "GameManager/UIRoot/UI_Common/SharpTimeGiftPanel/grid";
+    const string SharpTime = "GameManager/UIRoot/UI_Common/SharpTimeGiftPanel/Window/grid";
     const string VipNotice = "GameManager/UIRoot/UI_Common/VipNoticeWindow";
     const string Events = "GameManager/UIRoot/UI_Hall/ActivityPanel/eventTaskGrid";
     const string Rooms = "GameManager/UIRoot/UI_Hall/SubWindow/NormalRoomPanel/Grid";
@@ -171,7 +171,7 @@ public class TaskJobsTests : ProgramTest
         Assert.Contains("Day2\n      rewardSprite\n      lockSprite", Run("show " + Gift).Replace("\r", string.Empty));
         Assert.DoesNotContain("lockSprite", panel);
 
-        Run("click " + Gift + "/btnAccept");
+        Run("click " + Gift + "/Window/btnAccept");
         Assert.Contains(LanguageMgr.getValue(130162) + "10", WaitFor(Notify, LanguageMgr.getValue(130162), 3));
         ServerSaw(10013);
         Thread.Sleep(300);
@@ -258,7 +258,7 @@ public class TaskJobsTests : ProgramTest
 
         Run("click " + Hall + "/btnGift");
         WaitFor(Gift + "/Window/Day0", "numLabel  UILabel=\"1000\"", 3);
-        Run("click " + Gift + "/btnAccept");
+        Run("click " + Gift + "/Window/btnAccept");
         WaitFor(Notify, LanguageMgr.getValue(130161), 3);
         Run("click " + Notify + "/BtnConfirm");
         // The gift panel closes by itself after the gift is taken.
@@ -340,7 +340,7 @@ public class TaskJobsTests : ProgramTest
         Assert.DoesNotContain("AcceptedButton", Run("show " + SharpTime + "/gift1"));
 
         now = DateTime.Today.AddHours(9);
-        Run("click " + SharpTime.Replace("/grid", "/Window/BtnClose"));
+        Run("click " + SharpTime.Replace("/grid", "/BtnClose"));
         Run("wait 1.5");
         Run("click " + Hall + "/btnSharpTime");
         Run("wait 1");
