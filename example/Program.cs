@@ -277,10 +277,8 @@ public static class Program
         RoomListWin.instance.transform.parent = ChallengeRoomPanel.instance.transform;
         ChallengeRoomPanel.instance.roomListWin = RoomListWin.instance.gameObject;
         RoomInfoWin roomInfo = RoomInfoWin.instance;
-        foreach (Component part in new Component[] { roomInfo.roomInfoToggle, roomInfo.roomInfoScript, roomInfo.ruleInfoScript, roomInfo.roomNameLabel, roomInfo.timeLabel })
-        {
-            part.transform.parent = roomInfo.transform.Find("Window");
-        }
+        Into(roomInfo.transform.Find("Window"), roomInfo.roomInfoToggle, roomInfo.roomInfoScript, roomInfo.ruleInfoScript,
+            roomInfo.roomNameLabel, roomInfo.timeLabel);
         // Its info tab and a rule tab, one group, each showing its page.
         Tabs(roomInfo.transform.Find("Window"), 7, "roomInfoToggle:roomInfoScript", "ruleInfoToggle:ruleInfoScript");
         TaskPrefabs(hall);
