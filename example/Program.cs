@@ -48,7 +48,7 @@ public static class Program
         "UI_Hall/SubWindow/CheckInPanel/newMessagePromt", "UI_Hall/SubWindow/MailPanel/Window",
         "UI_Hall/SubWindow/BulletinPanel", "UI_Hall/BottmPanel/pkBtn/Notify", "UI_Hall/FishJoy/GameAvailableNotify",
         "UI_Hall/FishJoy/JoyWindow", "UI_Hall/FishJoy/HelpWindow", "UI_Hall/DailyTaskPanel/Window",
-        "UI_Hall/DailyTaskPanel/rewardNotify", "UI_Hall/DailyTaskPanel/rewardWin", "UI_Hall/ActivityPanel",
+        "UI_Hall/DailyTaskPanel/rewardNotify", "UI_Hall/DailyTaskPanel/rewardWin", "UI_Hall/TaskTipPanel", "UI_Hall/ActivityPanel",
         "UI_Hall/ActivityPanel/RulePanel/RuleWindow", "UI_Hall/AthleticPanel/Window", "UI_Hall/ChallengeRoomPanel",
         "UI_Hall/TablePanel/Window", "UI_Hall/RoomInfoWin/Window" };
     static readonly Type[] GameScene = {
@@ -210,6 +210,8 @@ public static class Program
         Into(vip.transform.Find("Window"), vip.btnVip, vip.vipLevelLabel, vip.nextLevelLabel, vip.slider, vip.des);
         Into(VipNoticeWindow.Instance.transform.Find("Window"), VipNoticeWindow.Instance.desLabel);
         Into(SharpTimeGiftPanel.instance.transform.Find("Window"), SharpTimeGiftPanel.instance.grid);
+        // The shop's tabs, one group; ShopPanel switches them.
+        Group(ShopPanel.Instance.transform.Find("Window/Toggle"), 9, "toggle0", "toggle1", "toggle2");
         // The bag's item and order pages, each shown by its tab.
         Tabs(BagPanel.instance.transform.Find("Window"), 2, "ToggleBag:PanelItem", "ToggleOrder:PanelOrder");
         // The exchange amount widget sits in the gold and diamond pane of the exchange panel's item
@@ -246,7 +248,12 @@ public static class Program
         Tabs(account, 1, "BtnBindInfo:AccountInfo", "BtnChangeUser:UserChange", "BtnRealNameAuthentication:RealNameAuthentication");
         account.gameObject.SetActive(false);
         GameObject game = ui.Find("UI_Game").gameObject;
-        game.AddComponent<GameWindow>();
+        GameWindow gameWindow = game.AddComponent<GameWindow>();
+        // The challenge result window holds its buttons, gold label and closing countdown, and the
+        // help panel its close button; GameWindow opens and closes both.
+        Into(gameWindow.resultWin.transform, gameWindow.resultConfirm, gameWindow.btnChallenge, gameWindow.goldLabel,
+            gameWindow.closeTimeLabel);
+        Into(gameWindow.panelHelp.transform, gameWindow.btnCloseHelp);
         game.AddComponent<GameController>();
         // Shooting and the heartbeat's delay watch start and stop with the game window, which
         // GameController.Show turns on when the player enters a room and off when they leave.
@@ -390,13 +397,13 @@ public static class Program
 
         Transform roomInfo = hall.transform.Find("AthleticPanel/Window/RoomInfo");
         roomInfo.gameObject.SetActive(false);
-        AthleticBoard(roomInfo.Find("RankInfoToday").gameObject, row).rankType = 1;
-        AthleticBoard(roomInfo.Find("RankInfoYestoday").gameObject, row).rankType = 0;
+        AthleticBoard(roomInfo.Find("RankInfoToday").gameObject, row, false, true).rankType = 1;
+        AthleticBoard(roomInfo.Find("RankInfoYestoday").gameObject, row, true, false).rankType = 0;
         // The room's rule and board tabs, one group; AthleticPanel switches them and their pages.
         Group(roomInfo.Find("Toggle"), 6, "BtnRule", "BtnRankYestoday", "BtnRankToday");
         GameObject springPanel = hall.transform.Find("SubWindow/SpringFestivalPanel").gameObject;
         springPanel.SetActive(false);
-        AthleticBoard(springPanel.transform.Find("SpringFesRank").gameObject, row);
+        AthleticBoard(springPanel.transform.Find("SpringFesRank").gameObject, row, false, false);
 
         // The match info pane and its rank window sit in the PvP and score match panel, beside the
         // windows that fill them.
@@ -436,6 +443,7 @@ public static class Program
         BagPanel.instance.prefabItem = Prefab(BagPanel.instance, "prefabItem");
         BagPanel.instance.prefabOrder = Prefab(BagPanel.instance, "prefabOrder");
         SharpTimeGiftPanel.instance.giftCell = Prefab(SharpTimeGiftPanel.instance, "giftCell");
+        OnlineGiftPanel.instance.giftCell = Prefab(OnlineGiftPanel.instance, "giftCell");
         GoldEffect.instance.coin = Prefab(GoldEffect.instance, "coin");
         GoldEffect.instance.giftParticle = Prefab(GoldEffect.instance, "giftParticle");
         // The table list's grid builds from its cell prefab.
@@ -515,11 +523,22 @@ public static class Program
         }
     }
 
-    // AthleticRank (and SpringFesRank) add their rows to the grid in their scroll view.
-    static AthleticRank AthleticBoard(GameObject board, GameObject row)
+    // AthleticRank (and SpringFesRank) add their rows to the grid in their scroll view. A board holds
+    // the claim button or the enter-game button only where it has one; it wakes, hidden, later.
+    static AthleticRank AthleticBoard(GameObject board, GameObject row, bool claims, bool enters)
     {
         AthleticRank rank = board.name == "SpringFesRank" ? board.AddComponent<SpringFesRank>() : board.AddComponent<AthleticRank>();
         DropBlanks(board.transform, "grid", "_grid", "scrollView");
+        if (!claims)
+        {
+            DropBlanks(board.transform, "getRewardButton");
+            rank.getRewardButton = null;
+        }
+        if (!enters)
+        {
+            DropBlanks(board.transform, "enterGameButton");
+            rank.enterGameButton = null;
+        }
         rank.grid = rank.transform.Find("Scroll View/Grid").gameObject;
         rank._grid = rank.grid.GetComponent<UIQWGrid>();
         rank.scrollView = rank.transform.Find("Scroll View").GetComponent<UIQWScrollView>();

@@ -116,7 +116,7 @@ public class CompeteJobsTests : ProgramTest
         WaitFor(HallUI + "/RoomInfoWin", "Gold Challenge", 5);
         Run("click " + HallUI + "/RoomInfoWin/Window/roomInfoScript/btnStartGame");
         WaitFor(GameUI + "/resultWin", "ScoreLabel", 5);
-        Run("click " + GameUI + "/resultConfirm");
+        Run("click " + GameUI + "/resultWin/resultConfirm");
         Assert.Equal(3000, s_server.State.FindUser(5000).Coin);
 
         Run("click " + Hall + "/btnActivity");
@@ -179,6 +179,7 @@ public class CompeteJobsTests : ProgramTest
         string yesterday = WaitFor(Athletic + "/RoomInfo/RankInfoYestoday", "Player4800", 5);
         Assert.Equal("1 Player4800 " + score + ";", Rows(yesterday));
         Assert.Contains(LanguageMgr.getValue(130092), yesterday);
+        Assert.DoesNotContain("enterGameButton", yesterday);
         Assert.Equal("BtnRankYestoday", Checked(Athletic + "/RoomInfo/Toggle"));
 
         Run("click " + Athletic + "/RoomInfo/RankInfoYestoday/getRewardButton");
@@ -339,9 +340,10 @@ public class CompeteJobsTests : ProgramTest
         s_server.State.AddCatch(4700, 203, 800);
         string result = WaitFor(GameUI + "/resultWin", "ScoreLabel  UILabel=\"800\"", 5);
         Assert.Contains("RankLabel  UILabel=\"1\"", result);
+        Assert.Contains("btnChallenge", result);
         Assert.Equal(800, s_server.State.FindUser(4700).ScoreOn(203, DateTime.Today));
 
-        Run("click " + GameUI + "/resultConfirm");
+        Run("click " + GameUI + "/resultWin/resultConfirm");
         Run("wait 1");
         // Back in the hall, the room list of the first area takes the challenge panel's place.
         Run("click " + Hall + "/btnChallenge");

@@ -1,5 +1,6 @@
 extern alias server;
 using System;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 using GameServer = server::GameServer;
@@ -88,6 +89,8 @@ public class MoneyJobsTests : ProgramTest
         string hall = Run("show " + Hall);
         Assert.Contains("moneyLabel  UILabel=\"300\"", hall);
         Assert.Contains("vipLabel  UILabel=\"2\"", hall);
+        Run("click " + Shop + "/Toggle/toggle1");
+        Assert.Single(Regex.Matches(Run("show " + Shop + "/Toggle"), "UIToggle=\"True\""));
     }
 
     // Job 24: the first-charge offer shows the extra gifts of its recharge row; backing out of

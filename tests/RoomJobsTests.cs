@@ -34,6 +34,7 @@ public class RoomJobsTests : ProgramTest
             string seat = EnterRoom("5101", 0, 1);
             Assert.Contains("BulletLabel  UILabel=\"3000\"", seat);
             Assert.Contains("GunLevelLabel  UILabel=\"1\"", seat);
+            Assert.DoesNotContain("resultConfirm", Run("show " + Game));
             Assert.Contains("NameLabel  UILabel=\"Player5100\"", Run("show " + Seats[0]));
             Assert.Equal(101u, new IntoGameRequest(ServerSaw(10002)).room_id);
             lock (s_server.State)
@@ -382,6 +383,7 @@ public class RoomJobsTests : ProgramTest
         Run("click " + Game + "/btnOnlineGift");
         string cell = Common + "/OnlineGiftPanel/gride/gift0";
         Assert.Contains("AcceptButton", WaitFor(cell, "AcceptButton", 3));
+        Assert.DoesNotContain("giftCell", Run("show " + Common + "/OnlineGiftPanel"));
         Run("click " + cell + "/AcceptButton");
         // Gift 201 gives reward 31: 500 coins.
         Assert.Contains("BulletLabel  UILabel=\"1500\"", WaitFor(Seats[0], "\"1500\"", 3));

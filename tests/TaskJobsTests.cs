@@ -74,6 +74,7 @@ public class TaskJobsTests : ProgramTest
         GameServer.User user = NewUser(3701);
         LogIn("3701", string.Empty, "0");
         WaitForRoomList();
+        Assert.DoesNotContain("TaskTipPanel", Run("show GameManager/UIRoot/UI_Hall"));
         Run("click " + Hall + "/btnTask");
         string card = WaitFor(Tasks + "/TaskInfo1", "First catch(0/3)", 3);
         Assert.Contains("Label  UILabel=\"(0/3)\"", card);
