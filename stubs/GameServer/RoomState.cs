@@ -169,11 +169,13 @@ namespace GameServer
             foreach (KeyValuePair<uint, List<uint>> shoal in scene.Shoals)
             {
                 double swum = seconds - scene.Delays[shoal.Key];
+                if (swum < 0)
+                    continue;
                 foreach (KeyValuePair<uint, double> fish in PathStarts)
                 {
                     uint packed = shoal.Key << 20 | fish.Key;
                     FishInfo info = LiveFish(room, packed);
-                    if (swum >= 0 && fish.Value + swum * scene.Speeds[shoal.Key] < 1 && info != null && info.KillByBomb)
+                    if (fish.Value + swum * scene.Speeds[shoal.Key] < 1 && info != null && info.KillByBomb)
                         list.Add(packed);
                 }
             }
