@@ -60,8 +60,13 @@ public class ActiveReward : MonoBehaviour
 
     void Start()
     {
-        // Subscribed for this object's lifetime with no matching unsubscribe.
+        // Subscribed for this object's lifetime; removed in OnDestroy.
         Singleton<DailyTaskManager>.instance.OnGetTaskReward += onRewardAccepted;
+    }
+
+    void OnDestroy()
+    {
+        Singleton<DailyTaskManager>.instance.OnGetTaskReward -= onRewardAccepted;
     }
 
 
