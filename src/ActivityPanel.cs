@@ -322,16 +322,22 @@ public class ActivityPanel : MonoBehaviour
     /// <param name="eventTask"></param>
     public void updateEventTaskUI(List<FishStructs.TaskInfo> eventTask)
     {
-        // Existing cells are reused in child order; this assumes the grid already has at least
-        // eventTask.Count children, otherwise GetChild throws.
+        // Existing cells are reused in child order; missing cells are added and surplus cells are hidden.
         if (eventTaskGrid.transform.childCount > 0)
         {
             //依次刷新列表
             for (int i = 0; i < eventTask.Count; i++)
             {
-                GameObject gameObject = eventTaskGrid.transform.GetChild(i).gameObject;
+                GameObject gameObject = i < eventTaskGrid.transform.childCount
+                    ? eventTaskGrid.transform.GetChild(i).gameObject
+                    : NGUITools.AddChild(eventTaskGrid, eventTaskCell);
+                gameObject.SetActive(true);
                 EventTaskCell cell = gameObject.GetComponent<EventTaskCell>();
                 cell.UpdateCell(eventTask[i]);
+            }
+            for (int i = eventTask.Count; i < eventTaskGrid.transform.childCount; i++)
+            {
+                eventTaskGrid.transform.GetChild(i).gameObject.SetActive(false);
             }
         }
         else
