@@ -56,6 +56,8 @@ public class AthleticRuleInfo : MonoBehaviour
                 props = int.Parse(items[0]);
                 itemData = Singleton<DataManager>.instance.getItem((uint)props);
                 propsText = itemData.name;
+                Reward1.SetActive(true);
+                Reward1.transform.Find("Label").GetComponent<UILabel>().text = propsText;
                 num++;
             }
             if (rewardData.ticket > 0)
