@@ -97,9 +97,9 @@ public class ChatManager : Singleton<ChatManager>
         string text = data.data;
         int textType = 0;
 
-        if (allChatInfo.Count == 50)
+        if (allWorldChatInfo.Count == 50)
         {
-            allChatInfo.RemoveAt(0);
+            allWorldChatInfo.RemoveAt(0);
         }
 
         string nameText = name + LanguageMgr.getValue(130143);
@@ -242,7 +242,7 @@ public class ChatManager : Singleton<ChatManager>
                 break;
             }
         }
-        if (!inList)
+        if (!inList && !containsFriend(name))
             addStranger(name);
         PrivateChatInfo.instance.setCurrentChat(name);
     }
