@@ -49,7 +49,7 @@ public class DataCenter : Singleton<DataCenter>
     /// </summary>
     public static T getModule<T>() where T : DataModule, new()
     {
-        if (Singleton<DataManager>.instance == null)
+        if (Singleton<DataCenter>.instance == null)
         {
             return null;
         }
