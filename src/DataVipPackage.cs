@@ -129,8 +129,8 @@ public class DataVipPackage : DataModule
         VipData currentVip = new VipData();
 
         float nextVipNeedRecharge = 0;
-        // total_recharge and vipExp are both in hundredths. The text scales only the target by
-        // 0.01, so a recharge of 500 against 1000 reads "500/10".
+        // total_recharge and vipExp are both in hundredths. The text scales both by 0.01 so it
+        // reads in whole units.
         float hadRechargeTimes = (float)Global.userInfo.total_recharge;
 
         // At or above the maximum level, the progress is measured against that level's own
@@ -141,7 +141,7 @@ public class DataVipPackage : DataModule
             nextVip = DataManager.instance.getVip((int)Global.userInfo.vip);
             nextVipNeedRecharge = nextVip.vipExp;
             
-            currentTimesText = hadRechargeTimes.ToString() + "/" + (nextVip.vipExp * 0.01).ToString();
+            currentTimesText = (hadRechargeTimes * 0.01).ToString() + "/" + (nextVip.vipExp * 0.01).ToString();
             // If vipExp is 0, this division gives infinity or NaN.
             currentTimesValue = hadRechargeTimes / nextVipNeedRecharge;
 
@@ -152,7 +152,7 @@ public class DataVipPackage : DataModule
             nextVip = DataManager.instance.getVip(1);
             nextVipNeedRecharge = nextVip.vipExp;
             
-            currentTimesText = hadRechargeTimes.ToString() + "/" + (nextVipNeedRecharge * 0.01).ToString();
+            currentTimesText = (hadRechargeTimes * 0.01).ToString() + "/" + (nextVipNeedRecharge * 0.01).ToString();
             currentTimesValue = hadRechargeTimes / nextVipNeedRecharge;
 
             // For level 0 and below, the target is level 1 and the remaining amount is shown in
@@ -165,7 +165,7 @@ public class DataVipPackage : DataModule
             nextVip = DataManager.instance.getVip((int)Global.userInfo.vip + 1);
             nextVipNeedRecharge = nextVip.vipExp;
             
-            currentTimesText = hadRechargeTimes.ToString() + "/" + (nextVip.vipExp * 0.01).ToString();
+            currentTimesText = (hadRechargeTimes * 0.01).ToString() + "/" + (nextVip.vipExp * 0.01).ToString();
             currentTimesValue = hadRechargeTimes / nextVipNeedRecharge;
 
             vipRechargeTimesText = string.Format(LanguageMgr.getValue(140882), (nextVip.vipExp - hadRechargeTimes) * 0.01, Global.userInfo.vip + 1);

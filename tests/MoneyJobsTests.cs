@@ -194,6 +194,8 @@ public class MoneyJobsTests : ProgramTest
         Run("click " + Hall + "/btnVipPackage");
         string after = WaitFor(Packages + "/ActivityDataCell1", "2" + LanguageMgr.getValue(130189), 5);
         Assert.Contains(LanguageMgr.getValue(150074) + "2" + LanguageMgr.getValue(130189), after);
+        // The $6 paid reads against level 2's $30, both in whole units.
+        Assert.Contains("Label  UILabel=\"6/30\"", Run("show " + Common + "/VipPackagePanel/Window/Background/TopBackground/window/ProgressBar"));
     }
 
     // Job 27: after a recharge check, a channel of the chooser asks the server for a charge of the
