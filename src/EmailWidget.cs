@@ -62,11 +62,12 @@ public class EmailWidget : AccountWidgetBase
 
     void OnEnable()
     {
-        // Picks up a countdown kept by the manager so reopening the widget keeps the lock, but
-        // isCountdown is not set here, so the label is not ticked.
+        // Picks up a countdown kept by the manager so reopening the widget keeps the lock, and
+        // sets isCountdown so the label is ticked.
         if (Singleton<AccountInfoManager>.instance.isMailVerifyCountdown)
         {
             _leftTime = Singleton<AccountInfoManager>.instance.mailVerifyCountdownTime;
+            isCountdown = true;
             _timeLabel.text = ((int)_leftTime).ToString();
             _btnGetVerCode.GetComponent<Collider>().enabled = false;
         }else
