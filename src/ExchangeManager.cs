@@ -131,7 +131,7 @@ public class ExchangeManager : MonoBehaviour
                 if (!string.IsNullOrEmpty(msg.ret_msg))
                     strMessage = string.Format("兑换失败\n\n{0}", msg.ret_msg);
                 else
-                    strMessage = string.Format("兑换失败\n\n{0}", new object[0]);
+                    strMessage = string.Format("兑换失败\n\n{0}", string.Empty);
             }
             else
                 strMessage = string.Format("兑换失败\n\n{0}",
