@@ -118,7 +118,10 @@ public class ExternalInterface : MonoBehaviour {
             
             // Each handler runs once and is then removed, so a repeated reply with the same id is
             // ignored.
-            callback(data);            
+            if (callback != null)
+            {
+                callback(data);
+            }
             cmdTable.Remove(cmdid);
         }
     }
