@@ -550,9 +550,14 @@ public class Fish : MonoBehaviour {
         else if (_theFishData.type == 3)
         {
             GameObject freeCoin = Singleton<ResourceManager>.instance.getObjectBypreb(coin2, _thisTransform.position, Quaternion.identity);
+            if (freeCoin == null)
+            {
+                return;
+            }
 
             ResourceManager.recycleDestroyer(freeCoin);
             freeCoin.transform.parent = coinparent;
+            freeCoin.SetActive(true);
 
             GameObject tcoin = freeCoin.transform.Find("coin").gameObject;
             if (tcoin.GetComponent<ParticleSystem>() != null)
