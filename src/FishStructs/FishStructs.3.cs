@@ -1563,6 +1563,7 @@ namespace FishStructs
 		
 		public NewbieCompleteRespone()
 		{			
+			protocol_id = 110068u;
 		}
 		
 		public NewbieCompleteRespone (byte[] buf)
