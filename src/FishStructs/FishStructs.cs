@@ -102,6 +102,7 @@ public class ByteArray
 	}
 
 	public void insert(ushort v,int p){
+		v = (ushort)System.Net.IPAddress.HostToNetworkOrder ((short)v);
 		byte[] sv = BitConverter.GetBytes (v);
 		writeBytes.InsertRange (p, sv);
 	}
