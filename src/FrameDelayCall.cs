@@ -30,6 +30,11 @@ public static class FrameDelayCall {
 
 		public MonoBehaviour mn;
 		public int callid;
+
+		/// <summary>
+		/// 脚本方法（用于去重比较）
+		/// </summary>
+		public LuaInterface.LuaFunction luaCall;
 	}
 
 	/// <summary>
@@ -71,6 +76,7 @@ public static class FrameDelayCall {
 	private static bool inited = false;
 	private static int counter = 0;
 	private static BetterList<CallObj> calls = new BetterList<CallObj>();
+	private static List<CallObj> threadCalls = new List<CallObj>();
 	private static BetterList<CallTimeObj> calltimes = new BetterList<CallTimeObj>();
 	private static DictionaryView<int, CallObj> callsort = new DictionaryView<int, CallObj>();
 	private static int countid = 0;
@@ -202,7 +208,24 @@ public static class FrameDelayCall {
 	/// <param name="mn">如果不是静态方法，传入所属MonoBehaviour</param>
 	public static int Add(LuaInterface.LuaFunction call,int delayframes,MonoBehaviour mn = null, bool isUnique = false, bool isReplace = false)
 	{
-		return Add(()=> { call.Call();},delayframes,mn,isUnique,isReplace);
+		if(isUnique)
+		{
+			for(int i = 0; i < calls.size; i++)
+			{
+				var one = calls[i];
+				if(one != null && one.mn == mn && one.luaCall == call)
+				{
+					if(isReplace)
+					{
+						one.frame = counter + delayframes;
+					}
+					return one.callid;
+				}
+			}
+		}
+		int id = Add(()=> { call.Call();},delayframes,mn,false,false);
+		callsort[id].luaCall = call;
+		return id;
 	}
 
 	/// <summary>
@@ -223,7 +246,10 @@ public static class FrameDelayCall {
 		c.isMN = false;
 		c.mn = null;
 		c.frame = counter + delayframes;
-		calls.Add (c);
+		lock(threadCalls)
+		{
+			threadCalls.Add (c);
+		}
 	}
 
 	/// <summary>
@@ -303,6 +329,15 @@ public static class FrameDelayCall {
 	/// </summary>
 	static void OnUpdate()
 	{
+		lock(threadCalls)
+		{
+			for(int i = 0; i < threadCalls.Count; i++)
+			{
+				calls.Add(threadCalls[i]);
+			}
+			threadCalls.Clear();
+		}
+
 		//现有帧方法
 		counter ++;
 		
