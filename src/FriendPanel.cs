@@ -69,12 +69,15 @@ public class FriendPanel : MonoBehaviour
 
 		if(action == FriendActionType.SendGold)
 		{
-			// SendGold assumes friendUIList has one cell per entry, in the same order. If the list
-			// holds blacklist entries or has changed length since the last rebuild, the index no
+			// SendGold assumes friendUIList has one cell per friend entry, in the same order. If the
+			// list has changed length since the last rebuild, the index no
 			// longer matches.
+			int cellIndex = 0;
 			for(int i = 0;i < friendList.Count;i++)
 			{
-				Friend f = friendUIList[i].GetComponent<Friend>();
+				if(friendList[i].f_type != 1)
+					continue;
+				Friend f = friendUIList[cellIndex++].GetComponent<Friend>();
 				f.updateUI(friendList[i]);
 			}
 		}
