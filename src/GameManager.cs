@@ -87,7 +87,10 @@ public class GameManager : MonoBehaviour
         userId = uid;
         token = _token;
 
-        Global.userInfo.stones = System.Convert.ToUInt32(stones);
+        if (!string.IsNullOrEmpty(stones))
+        {
+            Global.userInfo.stones = System.Convert.ToUInt32(stones);
+        }
     }
 
     void Awake()
