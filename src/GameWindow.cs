@@ -359,9 +359,10 @@ public class GameWindow : MonoBehaviour
 	private void _initGunIdList() {
 		_gunIdList.Clear();
 		string gunList = Singleton<SceneManager>.instance.roomData.gunList;
-		// An empty list leaves _gunIdCount at its previous value. Each entry must parse as uint or
+		// An empty list sets _gunIdCount to 0. Each entry must parse as uint or
 		// Parse throws.
 		if(gunList.Length < 1) {
+			_gunIdCount = 0;
 			return;
 		}
 		string[] guns = gunList.Split(';');
