@@ -261,6 +261,8 @@ public class GlobalGenerator : MonoBehaviour
 					
 					if (File.Exists(targetFullFilePath))
 						File.Delete(targetFullFilePath);
+					Directory.CreateDirectory(Path.GetDirectoryName(targetFullFilePath));
+					File.Copy(files[index].FullName, targetFullFilePath);
                     // Yields one frame for every 15 files, so the progress bar can redraw during
                     // long runs.
                     if (index % 15 == 1)
