@@ -128,6 +128,7 @@ public class HallManager : Singleton<HallManager>
             rechargeList.Add(i);
         });
 
+        listArea.Clear();
         int areaSize = csAll.area_list.Count;
 		for(int i = 0; i < areaSize; i ++ )
 		{
@@ -422,7 +423,7 @@ public class HallManager : Singleton<HallManager>
         {
             NotifyWindow.instance.showMessage(str, 1, null, false);
         }
-        if (csAll.error_code == 210)
+        else if (csAll.error_code == 210)
         {
             NotifyWindow.instance.showMessage(str, 2, () => {
                 ShopManager.instance.reqShopList(ShopListRequestType.Shop);
