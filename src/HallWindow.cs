@@ -308,6 +308,12 @@ public class HallWindow : MonoBehaviour
         SingletonMonoBehavior<AnnoucementManager>.instance.showAnnoucement(true, false);
     }
 
+    void OnDestroy()
+    {
+        Singleton<AccountInfoManager>.instance.OnPortraitChanged -= new AccountInfoManager.OnPortraitChangeEvent(setPortrait);
+        Singleton<HallManager>.instance.onUserInfoChanged -= updatePlayerAccountInfo;
+    }
+
     private void InitWindow()
     {
         areaTurntable.SetActive(true);
