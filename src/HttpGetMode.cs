@@ -55,7 +55,7 @@ public class HttpGetMode
 			}
 			_httpUrl.Append(kvp.Key);
 			_httpUrl.Append("=");
-			_httpUrl.Append(kvp.Value);
+			_httpUrl.Append(System.Uri.EscapeDataString(System.Convert.ToString(kvp.Value)));
 			++_count;
 		}
 		_paramList.Clear();
