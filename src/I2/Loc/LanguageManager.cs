@@ -209,7 +209,7 @@ namespace I2.Loc
             // leaves path null and File.Exists(null) is false.
             if (!System.IO.File.Exists(path))
             {
-                path = Application.streamingAssetsPath + "/" + FileName;
+                path = Application.streamingAssetsPath + "/" + (string.IsNullOrEmpty(FileName) ? "Localization.txt" : FileName);
             }
             byte[] bts = null;
             bts = System.IO.File.ReadAllBytes(path);
