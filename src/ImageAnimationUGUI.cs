@@ -23,7 +23,7 @@ public class ImageAnimationUGUI : UnityEngine.MonoBehaviour
     private float m_delta;
 
     public int m_curFrame;					//当前帧索引
-    public int FrameCount { get { return m_sprites.Length; } }  //动画帧总数
+    public int FrameCount { get { return isImage ? m_sprites.Length : m_Textures.Length; } }  //动画帧总数
 
     public string BaseBundleName = string.Empty;    //bundlename 通过loadfromfile加载
     private AssetBundle m_pBundle = null;
@@ -103,7 +103,7 @@ public class ImageAnimationUGUI : UnityEngine.MonoBehaviour
 
             // Short clips get extra passes: 6 frames with totalPlayCount 20 give 20/6 + 1 = 4
             // passes before the last frame is final.
-            if (m_sprites.Length < totalPlayCount) {
+            if (m_sprites.Length > 0 && m_sprites.Length < totalPlayCount) {
                 repeatPlay = totalPlayCount / m_sprites.Length + 1;
             }
 
@@ -215,7 +215,7 @@ public class ImageAnimationUGUI : UnityEngine.MonoBehaviour
     //播放贴图动画
     private void Update()
     {
-        if (startPlay && m_sprites.Length > 0)
+        if (startPlay && FrameCount > 0)
         {
             m_delta += Time.deltaTime;
             if (m_delta > m_sep)
