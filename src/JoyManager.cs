@@ -312,9 +312,11 @@ public partial class JoyManager : MonoBehaviour
 					} 
 					else 
 					{
-						// This is invoked without a null check, so at least one subscriber must
-						// exist when the player is already in the linked room.
-						OnJoyGameStart((int)GameType.JoyGame);	
+						// The start event is raised only when a window has subscribed to it.
+						if (OnJoyGameStart != null)
+						{
+							OnJoyGameStart((int)GameType.JoyGame);
+						}
 					}
 				}
             }
