@@ -110,8 +110,7 @@ public class LockMarkController : MonoBehaviour {
 		m.SetActive(true);
 		LockFishMark m1 = m.GetComponent<LockFishMark>();
 		m1.SetTargetMark((int)l[len-1]);
-		// Add throws if this fish already has an entry, so a second lock on the same fish fails
-		// here unless the entry was removed first.
-		lockedFish.Add(fishobj,m);
+		// The newest mark replaces any entry this fish already has.
+		lockedFish[fishobj] = m;
 	}
 }
