@@ -28,6 +28,13 @@ public class MessagePromt : MonoBehaviour
         Singleton<ActivityManager>.instance.OnShowMsgPromt += showMsgPromt;
     }
 
+    void OnDestroy()
+    {
+        Singleton<ChatManager>.instance.OnShowMsgPromt -= showMsgPromt;
+        Singleton<MailManager>.instance.OnShowMsgPromt -= showMsgPromt;
+        Singleton<ActivityManager>.instance.OnShowMsgPromt -= showMsgPromt;
+    }
+
     //ShowMsgPromt
     public void showMsgPromt(MsgPromtType msgType,bool bShow)
     {
