@@ -22,6 +22,7 @@ public class MessageTips {
             // A new notice replaces the current one: its tweens are killed before the object is
             // destroyed, so no queued callback runs against a banner that is gone.
             SC_Tween.DOKill(m_pBanner.transform, false);
+            m_pBanner.GetComponent<CanvasGroup>().DOKill(false);
             Object.DestroyImmediate(m_pBanner);
             m_pBanner 	= null;
             // The fade counter restarts so the next banner begins fully opaque.
