@@ -64,7 +64,10 @@ public class NetManager : MonoBehaviour
         if (!_clientList.TryGetValue(type, out client))
         {
             client = new NetClient();
-            _clientList[type] = client;
+            lock (_clientList)
+            {
+                _clientList[type] = client;
+            }
         }
         return client;
     }
@@ -83,7 +86,10 @@ public class NetManager : MonoBehaviour
         {
             // Removed before closing so the next snapshot taken by the worker thread no longer
             // includes it.
-            _clientList.Remove(type);
+            lock (_clientList)
+            {
+                _clientList.Remove(type);
+            }
             client.close();
         }
     }
@@ -120,7 +126,7 @@ public class NetManager : MonoBehaviour
         {
             MsgHead head = new MsgHead();
             head.protocol_id = MSG_HEART;
-            sendMessage(head);
+            sendMessage(head, type);
             return;
         }
         // DispatchPack empties this list under the same lock.
@@ -160,7 +166,10 @@ public class NetManager : MonoBehaviour
         NetClient[] list = _clientList.Values.ToArray<NetClient>();
         for (int i = 0, nMax = list.Length; i < nMax; i++)
             list[i].close();
-        _clientList.Clear();
+        lock (_clientList)
+        {
+            _clientList.Clear();
+        }
     }
 
     void Update()
@@ -200,7 +209,10 @@ public class NetManager : MonoBehaviour
 
                     EventSystem.sendEvent((int)GlobalEvent.EVENT_ID.CONNECT_DISCONNECT, client.server, 1);
                     // After removal, the next getClient for this type builds a new client.
-                    _clientList.Remove(client.server.nType);
+                    lock (_clientList)
+                    {
+                        _clientList.Remove(client.server.nType);
+                    }
                 }
                 else if (client.status == NET_STATE.CONNECTSUCC)
                 {
@@ -265,7 +277,11 @@ public class NetManager : MonoBehaviour
 
     void threadRecvPack()
     {
-        NetClient[] list = _clientList.Values.ToArray<NetClient>();
+        NetClient[] list;
+        lock (_clientList)
+        {
+            list = _clientList.Values.ToArray<NetClient>();
+        }
         for (int i = 0, nMax = list.Length; i < nMax; i++)
         {
             NetClient client = list[i];
@@ -286,15 +302,24 @@ public class NetManager : MonoBehaviour
     {
         if (_clientList == null)
             return;
-        NetClient[] list = _clientList.Values.ToArray<NetClient>();
+        NetClient[] list;
+        lock (_clientList)
+        {
+            list = _clientList.Values.ToArray<NetClient>();
+        }
         for (int i = 0, nMax = list.Length; i < nMax; i++)
         {
             NetClient client = list[i];
             // At most one message per client goes out per pass; while canWrite is false, messages
             // stay queued.
-            if (client == null || client.sendList.Count == 0 || client.canWrite == false)
+            if (client == null || client.canWrite == false)
                 continue;
-            MsgHead packet = client.sendList.Dequeue();
+            MsgHead packet = null;
+            lock (client.sendList)
+            {
+                if (client.sendList.Count > 0)
+                    packet = client.sendList.Dequeue();
+            }
             if (packet != null)
             {
                 ByteArray ba = new ByteArray();
