@@ -126,6 +126,8 @@ public class NotifyWindow : MonoBehaviour
         {
             labelMessage.text = msg;
             labelMessage2.text = string.Empty;
+            gobjLoading.GetComponent<UISprite>().enabled = false;
+            gobjLoading.GetComponent<UISpriteAnimation>().enabled = false;
             // Unlike EnterNoticeWindow, the callback is kept after it fires, so the next confirm
             // runs it again unless showMessage replaces it.
             onClkConfirm = clkConfirm;
