@@ -22,6 +22,10 @@ public class PayGoogle : PayBase {
 	}
     protected override bool addVipParam(HttpGetMode http)
     {
+		if (!base.addVipParam(http))
+		{
+			return false;
+		}
 		http.addParam("orderlen", 0);
         return true;
     }
