@@ -175,9 +175,9 @@ public class PrivateChatInfo : MonoBehaviour
 
         if (name == LanguageMgr.getValue(130133))
         {
-            // The label pool has maxTextCount slots, so this assumes the shared history never
-            // holds more entries than that.
-            for (int i = 0; i < chatListCount; i++)
+            // The label pool has maxTextCount slots, so only the newest maxTextCount entries are
+            // shown.
+            for (int i = 0; i < chatListCount && index < maxTextCount; i++)
             {
                 _labelList[index].gameObject.SetActive(true);
                 _labelList[index].text = chatList[chatList.Count - 1 - i].text;
@@ -186,7 +186,7 @@ public class PrivateChatInfo : MonoBehaviour
         }
         else
         {
-            for (int i = 0; i < chatListCount; i++)
+            for (int i = 0; i < chatListCount && index < maxTextCount; i++)
             {
                 if (chatList[chatList.Count - 1 - i].name == name)
                 {
