@@ -89,6 +89,11 @@ public class PvpRankWindow : MonoBehaviour {
 
     }
 
+    void OnDestroy()
+    {
+        Singleton<PvpManager>.instance.OnPvpRank -= onRecieveRank;
+    }
+
     void OnDisable()
     {
         for (int i = 0; i < rankCellList.Count; i++)
