@@ -41,14 +41,14 @@ public class RoomEnter : MonoBehaviour {
 
     /// <summary>
     /// Scans from the end of the list for the last PVP or PVE room and the last JOY room. Index 0
-    /// is never checked.
+    /// is checked as well.
     /// </summary>
     void setGameOpenTime()
     {
         RoomData pvpRoom = null, joyRoom = null;
         System.Collections.Generic.List<RoomData> roomList = Singleton<DataManager>.instance.getRoomList();
         int count = roomList.Count;
-        for (int i = count - 1; i > 0; i--)
+        for (int i = count - 1; i >= 0; i--)
         {
             if (pvpRoom == null)
             {
