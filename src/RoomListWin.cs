@@ -33,8 +33,8 @@ public class RoomListWin : MonoBehaviour
         areaNameLabel.text = name;
 
         int count = roomList.Count;
-        // Cells are built only when the grid is empty; later updates reuse them by index, so a
-        // longer list than the child count throws, and extra children keep old data.
+        // Cells are built when the grid is empty; later updates reuse them by index, add the
+        // cells a longer list needs and hide the children a shorter list leaves unused.
         if (grid.transform.childCount == 0)
         {
             for (int i = 0; i < count; i++)
@@ -48,11 +48,21 @@ public class RoomListWin : MonoBehaviour
         }
         else
         {
+            int childCount = grid.transform.childCount;
             for (int i = 0; i < count; i++)
             {
-                grid.transform.GetChild(i).gameObject.GetComponent<ChallengeRoomCell>().updateCell(roomList[i]);
+                GameObject cell = i < childCount ? grid.transform.GetChild(i).gameObject : NGUITools.AddChild(grid, roomCellPrefab);
+                cell.name = "Room" + i;
+                cell.SetActive(true);
+                cell.GetComponent<ChallengeRoomCell>().updateCell(roomList[i]);
 
             }
+            for (int i = count; i < childCount; i++)
+            {
+                grid.transform.GetChild(i).gameObject.SetActive(false);
+            }
+
+            grid.GetComponent<UIGrid>().Reposition();
         }
 
         // The open info page is refreshed after the cells get new data.
