@@ -26,6 +26,7 @@ public class RoomRankCell : MonoBehaviour
         // The rank number is always hidden; the medal and the colors mark the top three.
         _rank.gameObject.SetActive(false);
         _score.gameObject.SetActive(true);
+        _medal.gameObject.SetActive(true);
         if (rankInfo.rank == 0)                 //不在排名中
         {
             _crown.SetActive(false);
