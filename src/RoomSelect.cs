@@ -143,20 +143,21 @@ public class RoomSelect : MonoBehaviour {
             maxRoomType = Singleton<HallManager>.instance.listArea.Count;
         }
 
-        // Left moves the index down and wraps from 0 to maxRoomType-1; right wraps from the last
-        // back to 0.
+        // Left moves the index down and wraps from 0 to the last usable area (no more than
+        // maxRoomType or the loaded area count); right wraps from the last back to 0.
+        int areaCount = Mathf.Min(maxRoomType, Singleton<HallManager>.instance.listArea.Count);
         if (isLeft)
         {
             _areaIndex -= 1;
             if (_areaIndex < 0)
             {
-                _areaIndex = maxRoomType - 1;
+                _areaIndex = Mathf.Max(areaCount - 1, 0);
             }
         }              
         else
         {
             _areaIndex += 1;
-            if (_areaIndex > maxRoomType - 1)
+            if (_areaIndex > areaCount - 1)
             {
                 _areaIndex = 0;
             }
