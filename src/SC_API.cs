@@ -114,7 +114,7 @@ public class SC_API : API
         List<FileInfo> fileInfo = new List<FileInfo>();
         string resPath = Util.GetDataPath();
 
-        if (!File.Exists(resPath))
+        if (!Directory.Exists(resPath))
         {
             return;
         }
@@ -308,9 +308,10 @@ public class SC_API : API
                 }
                 isComplete = true;
             }
-            catch (Exception)
+            catch (Exception e)
             {
-                throw;
+                Debug.LogError(e);
+                isComplete = true;
             }
         });
 
@@ -652,15 +653,15 @@ public class SC_API : API
                 {
                     if (fsi is DirectoryInfo)
                     {
-                        if (!Directory.Exists(savePath + @"\" + fsi.Name))
+                        if (!Directory.Exists(Path.Combine(savePath, fsi.Name)))
                         {
-                            Directory.CreateDirectory(savePath + @"\" + fsi.Name);
+                            Directory.CreateDirectory(Path.Combine(savePath, fsi.Name));
                         }
-                        CopyDirectory(fsi.FullName, savePath + @"\" + fsi.Name);
+                        CopyDirectory(fsi.FullName, Path.Combine(savePath, fsi.Name));
                     }
                     else
                     {
-                        File.Copy(fsi.FullName, savePath + @"\" + fsi.Name);
+                        File.Copy(fsi.FullName, Path.Combine(savePath, fsi.Name));
                     }
                 }
             }
@@ -1171,6 +1172,10 @@ public class SC_API : API
                 {
                     route = "?";
                 }
+                else
+                {
+                    route = "&";
+                }
 
                 url = tempUri.AbsoluteUri + route + Encoding.UTF8.GetString(form.GetData());
                 data = null;
@@ -1330,6 +1335,17 @@ public class SC_API : API
             if (stream.CanRead)
             {
                 int lengthOnce = stream.Read(buff, 0, buff.Length);
+                if (lengthOnce <= 0)
+                {
+                    response.Close();
+                    stream.Close();
+                    fileStream.Close();
+                    if (callback != null)
+                    {
+                        callback(false);
+                    }
+                    yield break;
+                }
                 currentlength += lengthOnce;
                 fileStream.Write(buff, 0, lengthOnce);
             }
