@@ -736,9 +736,10 @@ public class SceneManager : Singleton<SceneManager>
         QWDebug.Log(string.Format("***** MsgType.PLAYERINFOCHANGERESPONE ***** {0} {1} {2} {3}",
             msg.uin, msg.bullet, msg.score, msg.gunid));
 
-        // _getSeat returns 0 for an unknown uin, so an update for a player not in the list is
-        // written to whoever sits in seat 0; with no one there getUserData returns null.
-        GameUserData user = getUserData(_getSeat(msg.uin));
+        // An update for a player not in the list is ignored.
+        GameUserData user = getUserDataByUin(msg.uin);
+        if (user == null)
+            return;
         user.uin = msg.uin;
         user.bullet = msg.bullet;
         user.score = msg.score;
