@@ -27,8 +27,12 @@ public class ShowCoin : MonoBehaviour {
 	}
 
 	private void move(){
-		for(int i=0; i<coin1.transform.childCount;i++){
-			GameObject item =coin1.transform.GetChild(i).gameObject;
+		int count = coin1.transform.childCount;
+		GameObject[] items = new GameObject[count];
+		for(int i=0; i<count;i++)
+			items[i] = coin1.transform.GetChild(i).gameObject;
+		for(int i=0; i<count;i++){
+			GameObject item =items[i];
 			ShowCoinItem sci = item.GetComponent<ShowCoinItem>();
 			if(sci != null){
 				sci.move(x);
