@@ -46,7 +46,7 @@ public class SoundProcess : Singleton<SoundProcess>
             audioSrc.Play();
             return;
         }
-        // Sources are added here only and never removed by this class.
+        // Sources are added here only and removed only by Release.
         AudioSource audio = GameManager.instance.gameObject.AddComponent<AudioSource>();
         audio.enabled = true;
         audio.clip = clip;
@@ -58,8 +58,17 @@ public class SoundProcess : Singleton<SoundProcess>
 
     public void Release()
     {
-        // Only the tables are replaced; earlier AudioSource components stay on the GameManager
-        // object, and the next play of a name adds another.
+        // Earlier AudioSource components are stopped and removed from the GameManager object
+        // before the tables are replaced.
+        foreach (DictionaryEntry entry in m_playedDB)
+        {
+            AudioSource audioSrc = (AudioSource)entry.Value;
+            if (audioSrc != null)
+            {
+                audioSrc.Stop();
+                UnityEngine.Object.Destroy(audioSrc);
+            }
+        }
         m_soundDB = new Hashtable();
         m_playedDB = new Hashtable();
     }
