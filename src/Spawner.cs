@@ -115,9 +115,9 @@ public class Spawner : MonoBehaviour
 
             for (index = 0; index < _sceneShoalCount; ++index)
             {
-                // Shoals whose delay is at or below _scenePassTime are skipped here because the
-                // catch-up coroutine from CreateSceneFishs releases them.
-                if (_currentscenetime >= _sceneShoal[index].delay && !_sceneShoal[index].bCreate && _sceneShoal[index].delay > _scenePassTime)
+                // Shoals whose delay is at or below a non-zero _scenePassTime are skipped here
+                // because the catch-up coroutine from CreateSceneFishs releases them.
+                if (_currentscenetime >= _sceneShoal[index].delay && !_sceneShoal[index].bCreate && (_sceneShoal[index].delay > _scenePassTime || _scenePassTime == 0))
                 {
                     _sceneShoal[index].bCreate = true;
                     _createScene(_sceneShoal[index], 0f, Time.time);
@@ -577,8 +577,8 @@ public class Spawner : MonoBehaviour
     }
 
     /// <summary>
-    /// A fish entry without a created object ends the whole loop and skips the coin overlay, so
-    /// later fish in the list are not handled.
+    /// A fish entry without a created object is skipped; later fish in the list are still
+    /// handled.
     /// </summary>
     public void CatchFish(int iSeatNo, List<FishStructs.FishHitData> iFishIDList, int rm, bool isBlast, int TotalScore = 0)
     {
@@ -601,7 +601,7 @@ public class Spawner : MonoBehaviour
             {
                 if (!fishObject.Created)
                 {
-                    return;
+                    continue;
                 }
 
                 GameObject fishObj = fishObject.FishObj;
