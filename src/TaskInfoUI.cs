@@ -183,9 +183,9 @@ public class TaskInfoUI : MonoBehaviour {
 		string[] completes = taskInfo.complete_value.Split('|');
 		
 		int i=0;
-		// When progress has one entry or fewer, no goals are drawn and all three fish slots are
+		// When progress is empty, no goals are drawn and all three fish slots are
 		// hidden below.
-		if (completes.Length > 1) 
+		if (completes.Length > 0) 
 		{
 			for (i=0; i<conditions.Length; i++)
 			{
@@ -197,8 +197,10 @@ public class TaskInfoUI : MonoBehaviour {
 				string spriteName = fishData.icon;
 				
 				fishSprite[i].spriteName = spriteName;
+				fishSprite[i].gameObject.SetActive(true);
+				fishLabel[i].gameObject.SetActive(true);
 
-				if(completes[i]!=null)
+				if(i < completes.Length && completes[i]!=null)
 				{
 					string[] c = completes[i].Split(':');
 					int count = 0;
@@ -258,19 +260,21 @@ public class TaskInfoUI : MonoBehaviour {
 		int rewardCount = 0;
 		RewardData reward = Singleton<DataManager>.instance.getReward(_task.rewardID);
 		int sliver = 0;
-		// The reward's ticket value fills the second slot; gold fills the first.
+		// Gold fills the first slot; the reward's ticket value fills the next free one.
 		int exp = reward.ticket;
 		int gold = reward.gold;
 		if(gold != 0)
 		{
-			rewardSprite[0].spriteName = "金币";
-			rewardLabel[0].text = gold.ToString();
+			rewardSprite[rewardCount].gameObject.SetActive(true);
+			rewardSprite[rewardCount].spriteName = "金币";
+			rewardLabel[rewardCount].text = gold.ToString();
 			rewardCount++;
 		}
 		if(exp != 0)
 		{
-			rewardSprite[1].spriteName = "奖券";
-			rewardLabel[1].text = exp.ToString();
+			rewardSprite[rewardCount].gameObject.SetActive(true);
+			rewardSprite[rewardCount].spriteName = "奖券";
+			rewardLabel[rewardCount].text = exp.ToString();
 			rewardCount++;
 		}
 
@@ -279,8 +283,7 @@ public class TaskInfoUI : MonoBehaviour {
 			rewardCount++;
 		}
 		
-		// Hides slots from the reward count on, so with tickets but no gold the gold slot stays
-		// visible and the ticket slot is hidden.
+		// Hides slots from the reward count on.
 		for(int j=rewardCount; j<3; j++)
 		{
 			rewardSprite[j].gameObject.SetActive(false);
