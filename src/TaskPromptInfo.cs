@@ -215,9 +215,10 @@ public class TaskPromptInfo : MonoBehaviour
 	
     private void _clkFinish()
     {
-        // The parent panel is told before this row is deactivated, so it can react to the claim.
+        // The parent panel is told before this row's task info is hidden, so it can react to the claim.
         transform.parent.SendMessage("clkFinishTask", _taskInfo);
-        gameObject.SetActive(false);
+        _disableButton(_btnFinish);
+        _showTaskInfo(false);
         // The reward row is looked up by task id, so every claimable task needs a reward entry
         // with the same id.
         RewardData rd = (RewardData)Singleton<DataManager>.instance.getReward((int)_taskInfo.task_id);
