@@ -40,9 +40,13 @@ public class TicketRank : MonoBehaviour
 
     void OnEnable()
     {
-        // This subscribes on every enable without ever unsubscribing here, so each enable adds one
-        // more handler.
+        // This subscribes on every enable; OnDisable removes the handler again.
         Singleton<RankManager>.instance.OnTicketRankChanged += updateRankUI;
+    }
+
+    void OnDisable()
+    {
+        Singleton<RankManager>.instance.OnTicketRankChanged -= updateRankUI;
     }
 
     void Start()
