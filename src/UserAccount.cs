@@ -6,11 +6,16 @@ public class UserAccount : MonoBehaviour {
     public UILabel ticketLabel;
     void Start()
     {
-        // The handler is never removed here, so HallManager keeps a reference to this component
-        // after it is destroyed.
+        // The handler is removed in OnDestroy, so HallManager does not keep a reference to this
+        // component after it is destroyed.
         HallManager.instance.onUserInfoChanged += this.updateAccountUI;
     }
     
+    void OnDestroy()
+    {
+        HallManager.instance.onUserInfoChanged -= this.updateAccountUI;
+    }
+
     public void updateAccountUI()
     {
         // All three balances are formatted by HallWindow, which must already exist when user info
