@@ -87,6 +87,12 @@ public class WorldChatInfo : MonoBehaviour
     {
         isCooldown = true;
     }
+
+    void OnDestroy()
+    {
+        Singleton<ChatManager>.instance.AddChatText -= new ChatManager.OnChatTextChanged(addText);
+        Singleton<HallManager>.instance.onUserInfoChanged -= setFreeCountShow;
+    }
     private void _initList()
     {
         if (labelList.Count > 0)
