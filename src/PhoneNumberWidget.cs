@@ -63,6 +63,7 @@ public class PhoneNumberWidget : AccountWidgetBase
         if (Singleton<AccountInfoManager>.instance.isPhoneVerifyCountdown)
         {
             _leftTime = Singleton<AccountInfoManager>.instance.phoneVerifyCountdownTime;
+            isCountdown = true;
             _timeLabel.text = ((int)_leftTime).ToString();
             _btnGetVerCode.GetComponent<Collider>().enabled = false;
         }
