@@ -82,7 +82,7 @@ public class AppCenter : MonoBehaviour
             Screen.orientation = ScreenOrientation.Portrait;
         }
         
-        System.Action caill = () => {
+        System.Action call = () => {
             Url = nURL;
             // If a view already exists, only Url changes: the open page is not reloaded and type
             // keeps its old value.
@@ -106,7 +106,7 @@ public class AppCenter : MonoBehaviour
             webViewObject.Load();
             type = ntype;
         };
-        FrameDelayCall.Add(caill, 2, null, false, false);
+        FrameDelayCall.Add(call, 2, null, false, false);
     }
 
     public static void breakWeb()
@@ -120,14 +120,14 @@ public class AppCenter : MonoBehaviour
             webViewObject = null;
         }
         // The autorotate flags are restored through the same two-step FrameDelayCall used by show.
-        System.Action caill = () => {
+        System.Action call = () => {
             Screen.autorotateToLandscapeLeft = autorotateToLandscapeLeft;
             Screen.autorotateToLandscapeRight = autorotateToLandscapeRight;
             Screen.autorotateToPortrait = autorotateToPortrait;
             Screen.autorotateToPortraitUpsideDown = autorotateToPortraitUpsideDown;
             Screen.orientation = ScreenOrientation.LandscapeLeft;
         };
-        FrameDelayCall.Add(caill, 2, null, false, false);
+        FrameDelayCall.Add(call, 2, null, false, false);
         SVHUDManager.dismiss();
     }
 
