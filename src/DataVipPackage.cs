@@ -131,7 +131,7 @@ public class DataVipPackage : DataModule
         float nextVipNeedRecharge = 0;
         // total_recharge and vipExp are both in hundredths. The text scales both by 0.01 so it
         // reads in whole units.
-        float hadRechargeTimes = (float)Global.userInfo.total_recharge;
+        float rechargedAmount = (float)Global.userInfo.total_recharge;
 
         // At or above the maximum level, the progress is measured against that level's own
         // requirement and a fixed message is shown.
@@ -141,9 +141,9 @@ public class DataVipPackage : DataModule
             nextVip = DataManager.instance.getVip((int)Global.userInfo.vip);
             nextVipNeedRecharge = nextVip.vipExp;
             
-            currentTimesText = (hadRechargeTimes * 0.01).ToString() + "/" + (nextVip.vipExp * 0.01).ToString();
+            currentTimesText = (rechargedAmount * 0.01).ToString() + "/" + (nextVip.vipExp * 0.01).ToString();
             // If vipExp is 0, this division gives infinity or NaN.
-            currentTimesValue = hadRechargeTimes / nextVipNeedRecharge;
+            currentTimesValue = rechargedAmount / nextVipNeedRecharge;
 
             vipRechargeTimesText = LanguageMgr.getValue(150072);
         }
@@ -152,12 +152,12 @@ public class DataVipPackage : DataModule
             nextVip = DataManager.instance.getVip(1);
             nextVipNeedRecharge = nextVip.vipExp;
             
-            currentTimesText = (hadRechargeTimes * 0.01).ToString() + "/" + (nextVipNeedRecharge * 0.01).ToString();
-            currentTimesValue = hadRechargeTimes / nextVipNeedRecharge;
+            currentTimesText = (rechargedAmount * 0.01).ToString() + "/" + (nextVipNeedRecharge * 0.01).ToString();
+            currentTimesValue = rechargedAmount / nextVipNeedRecharge;
 
             // For level 0 and below, the target is level 1 and the remaining amount is shown in
             // whole units.
-            vipRechargeTimesText = string.Format(LanguageMgr.getValue(140882), (nextVipNeedRecharge - hadRechargeTimes) * 0.01, 1);
+            vipRechargeTimesText = string.Format(LanguageMgr.getValue(140882), (nextVipNeedRecharge - rechargedAmount) * 0.01, 1);
         }
         else
         {
@@ -165,10 +165,10 @@ public class DataVipPackage : DataModule
             nextVip = DataManager.instance.getVip((int)Global.userInfo.vip + 1);
             nextVipNeedRecharge = nextVip.vipExp;
             
-            currentTimesText = (hadRechargeTimes * 0.01).ToString() + "/" + (nextVip.vipExp * 0.01).ToString();
-            currentTimesValue = hadRechargeTimes / nextVipNeedRecharge;
+            currentTimesText = (rechargedAmount * 0.01).ToString() + "/" + (nextVip.vipExp * 0.01).ToString();
+            currentTimesValue = rechargedAmount / nextVipNeedRecharge;
 
-            vipRechargeTimesText = string.Format(LanguageMgr.getValue(140882), (nextVip.vipExp - hadRechargeTimes) * 0.01, Global.userInfo.vip + 1);
+            vipRechargeTimesText = string.Format(LanguageMgr.getValue(140882), (nextVip.vipExp - rechargedAmount) * 0.01, Global.userInfo.vip + 1);
         }
 
         vipInfo.text = currentTimesText;
