@@ -106,8 +106,8 @@ public class TaskInfoUI : MonoBehaviour {
 		btnAccept = transform.Find("TaskDetail/BtnAccept").GetComponent<UIButton>();
 		btnFinish = transform.Find("TaskDetail/BtnFinish").GetComponent<UIButton>();
 		
-		EventDelegate dlgBitch = new EventDelegate(_clkAccept);
-		btnAccept.onClick.Add(dlgBitch);
+		EventDelegate dlgAccept = new EventDelegate(_clkAccept);
+		btnAccept.onClick.Add(dlgAccept);
 		
 		EventDelegate dlgFinish = new EventDelegate(_clkFinish);
 		btnFinish.onClick.Add(dlgFinish);
