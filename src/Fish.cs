@@ -320,16 +320,16 @@ public class Fish : MonoBehaviour {
             // and 1 gives none.
             if (Score < 10)
             {
-                int tempStage = 1;
+                int rowCount = 1;
                 if (Score > 8)
                 {
-                    tempStage = 2;
+                    rowCount = 2;
                 }
-                int uint_ = Score / 2;
+                int coinsPerRow = Score / 2;
 
-                for (int k = 0; k < tempStage; k++)
+                for (int k = 0; k < rowCount; k++)
                 {
-                    for (int i = 0; i < uint_; ++i)
+                    for (int i = 0; i < coinsPerRow; ++i)
                     {
                         tcoin = Singleton<ResourceManager>.instance.getObjectBypreb(coin, _thisTransform.position + new Vector3(coinDis.x * i, k * 0.5f, 0f), Quaternion.identity);
                         if (tcoin != null)
@@ -357,16 +357,16 @@ public class Fish : MonoBehaviour {
             }
             else if (10 <= Score && Score <= 80)
             {
-                int tempStage = 1;
-                int uint_ = Score / 10;
+                int rowCount = 1;
+                int coinsPerRow = Score / 10;
                 if (Score > 40)
                 {
-                    tempStage = 2;
+                    rowCount = 2;
                 }
 
-                for (int k = 0; k < tempStage; k++)
+                for (int k = 0; k < rowCount; k++)
                 {
-                    for (int i = 0; i < uint_; i++)
+                    for (int i = 0; i < coinsPerRow; i++)
                     {
                         tcoin = Singleton<ResourceManager>.instance.getObjectBypreb(coin, _thisTransform.position + new Vector3(coinDis.x * i, k * -0.5f, 0f), Quaternion.identity);
 
