@@ -8,7 +8,7 @@ public class MessageTips {
     private static MessageTips m_pInstance         = null;
     private GameObject      m_pBanner               = null;
     private AssetBundle     m_pBundle               = null;
-    private int             cout                    = 0;
+    private int             fadeStep                = 0;
     private int             m_iType                 = 0;
     public static void showBanner(string pMessage , Color color , string baseBundle , int type , GameObject parent = null)  {
         if (m_pInstance == null)    {
@@ -26,7 +26,7 @@ public class MessageTips {
             Object.DestroyImmediate(m_pBanner);
             m_pBanner 	= null;
             // The fade counter restarts so the next banner begins fully opaque.
-            cout 		= 0;
+            fadeStep 	= 0;
         }
 
         m_pBanner 	= new GameObject("MessageTips");
@@ -111,17 +111,17 @@ public class MessageTips {
     void onComplete1() {
         Object.DestroyImmediate(m_pBanner);
         m_pBanner   = null;
-        cout        = 0;
+        fadeStep    = 0;
     }
 
     void onUpdate() {
         if (m_pBanner) {
             CanvasGroup cg  = m_pBanner.GetComponent<CanvasGroup>();
             if (cg) {
-                cout ++;
+                fadeStep ++;
                 // Alpha falls by 1/12 per update, reaching 0 after 12 updates, e.g. 1 - 0.0833 * 6
                 // = 0.5.
-                cg.alpha    = 1 - 0.083333334f * cout;
+                cg.alpha    = 1 - 0.083333334f * fadeStep;
             }
         }
     }
