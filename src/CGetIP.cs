@@ -20,13 +20,13 @@ public class CGetIP : Singleton<CGetIP>
 
     private void _recvIp(int id, byte[] buff)
     {
-        FishStructs.ClientIpRespone respine = new FishStructs.ClientIpRespone(buff);
+        FishStructs.ClientIpRespone response = new FishStructs.ClientIpRespone(buff);
 
-        if (respine != null)
+        if (response != null)
         {
 
             // clientIp keeps 0 from init when the reply is not read.
-            clientIp = respine.ip;
+            clientIp = response.ip;
 
 
         }
