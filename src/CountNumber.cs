@@ -12,7 +12,7 @@ public class CountNumber : MonoBehaviour {
     private float _leftSecond = 0f;
     private static CountNumber instance = null;
     private Transform _transform;
-    private int temp = 0;
+    private int shownNumber = 0;
     private bool isComplete = false;
     private DateTime startTime = DateTime.Now;
     public float NumBig = 3f;
@@ -67,12 +67,12 @@ public class CountNumber : MonoBehaviour {
     /// </summary>
     /// <param name="Number">Number.</param>
     private void showNumber(int Number) {
-        // temp starts at 0, so a countdown that reaches 0 without first showing another value
-        // never redraws; the pulse also fires only when the displayed second changes.
-        if (Number == temp) {
+        // shownNumber starts at 0, so a countdown that reaches 0 without first showing another
+        // value never redraws; the pulse also fires only when the displayed second changes.
+        if (Number == shownNumber) {
             return;
         }
-        temp = Number;
+        shownNumber = Number;
 
         // Index 1 holds the tens digit and index 0 the ones, so 7 gives [7,0] and uses the
         // single-digit object while 12 gives [2,1] and uses the two-digit one.
