@@ -506,8 +506,8 @@ public class SC_API : API
             string config = File.ReadAllText(configPath, Encoding.UTF8);
             if (config == null || config == string.Empty) { return string.Empty; }
             config = config.Replace(" ", string.Empty);
-            Hashtable abc = MiniJSON.jsonDecode(config) as Hashtable;
-            config = MiniJSON.jsonEncode(abc[key]);
+            Hashtable configs = MiniJSON.jsonDecode(config) as Hashtable;
+            config = MiniJSON.jsonEncode(configs[key]);
             SetConfigs(config);
             return config;
         }
@@ -519,9 +519,9 @@ public class SC_API : API
         string configPath = Util.GetDataPath() + "/config.txt";
         Loom.RunAsync(() =>
         {
-            Hashtable abc = new Hashtable();
-            abc["module"] = MiniJSON.jsonDecode(config);
-            config = MiniJSON.jsonEncode(abc);
+            Hashtable configs = new Hashtable();
+            configs["module"] = MiniJSON.jsonDecode(config);
+            config = MiniJSON.jsonEncode(configs);
             config = config.Replace(" ", string.Empty);
             File.WriteAllText(configPath, config);
         });        
@@ -530,37 +530,37 @@ public class SC_API : API
     static void UpdateCongigsOnLine(string moduleKey, Dictionary<string, LuaTable> table)
     {
         if (table == null) { return; }
-        Hashtable abc = GetConfigsHt();
+        Hashtable configs = GetConfigsHt();
 
-        if (abc == null) { return; }
+        if (configs == null) { return; }
 
-        Hashtable abc3 = new Hashtable();
-        if (abc.ContainsKey(moduleKey))
+        Hashtable moduleConfigs = new Hashtable();
+        if (configs.ContainsKey(moduleKey))
         {
-            abc3 = abc[moduleKey] as Hashtable;
+            moduleConfigs = configs[moduleKey] as Hashtable;
         }
 
         foreach (KeyValuePair<string, LuaTable> kvPair in table)
         {
-            Hashtable abc1 = null;
-            if (abc3.ContainsKey(kvPair.Key.ToString()))
+            Hashtable entryConfigs = null;
+            if (moduleConfigs.ContainsKey(kvPair.Key.ToString()))
             {
-                abc1 = abc3[kvPair.Key.ToString()] as Hashtable;
+                entryConfigs = moduleConfigs[kvPair.Key.ToString()] as Hashtable;
             }
 
-            if (abc1 == null)
+            if (entryConfigs == null)
             {
-                abc1 = new Hashtable();
+                entryConfigs = new Hashtable();
             }
 
             foreach (LuaTable.TablePair arg in kvPair.Value)
             {
-                abc1[arg.key.ToString()] = arg.value.ToString();
+                entryConfigs[arg.key.ToString()] = arg.value.ToString();
             }
-            abc3[kvPair.Key.ToString()] = abc1;
+            moduleConfigs[kvPair.Key.ToString()] = entryConfigs;
         }
-        abc[moduleKey] = abc3;
-        configsHt = abc;
+        configs[moduleKey] = moduleConfigs;
+        configsHt = configs;
         string config = MiniJSON.jsonEncode(configsHt);
         config = config.Replace(" ", string.Empty);
         SetConfigs(config);
@@ -570,40 +570,40 @@ public class SC_API : API
     public static void UpdateConfigs(string moduleKey, LuaTable table)
     {
         if (table == null) { return; }
-        Hashtable abc = GetConfigsHt();
+        Hashtable configs = GetConfigsHt();
 
-        if (abc == null) { return; }
+        if (configs == null) { return; }
 
-        Hashtable abc3 = new Hashtable();
-        if (abc.ContainsKey(moduleKey))
+        Hashtable moduleConfigs = new Hashtable();
+        if (configs.ContainsKey(moduleKey))
         {
-            abc3 = abc[moduleKey] as Hashtable;
+            moduleConfigs = configs[moduleKey] as Hashtable;
         }
 
         foreach (LuaTable.TablePair arg in table)
         {
             string key = arg.key.ToString();
             LuaTable tempTable = arg.value as LuaTable;
-            Hashtable abc1 = null;
+            Hashtable entryConfigs = null;
 
-            if (abc3.ContainsKey(key))
+            if (moduleConfigs.ContainsKey(key))
             {
-                abc1 = abc3[key] as Hashtable;
+                entryConfigs = moduleConfigs[key] as Hashtable;
             }
 
-            if (abc1 == null)
+            if (entryConfigs == null)
             {
-                abc1 = new Hashtable();
+                entryConfigs = new Hashtable();
             }
 
             foreach (LuaTable.TablePair tablePair in tempTable)
             {
-                abc1[tablePair.key.ToString()] = tablePair.value.ToString();
+                entryConfigs[tablePair.key.ToString()] = tablePair.value.ToString();
             }
-            abc3[key] = abc1;
+            moduleConfigs[key] = entryConfigs;
         }
-        abc[moduleKey] = abc3;
-        configsHt = abc;
+        configs[moduleKey] = moduleConfigs;
+        configsHt = configs;
         string config = MiniJSON.jsonEncode(configsHt);
         config = config.Replace(" ", string.Empty);
         SetConfigs(config);
@@ -1114,30 +1114,30 @@ public class SC_API : API
 
     public delegate void callBackString(string a, string b,object c);
 
-    public static void testMultiDelegate(string abc, callBackString cb) {
-        cb(abc, abc, abc);
+    public static void testMultiDelegate(string configs, callBackString cb) {
+        cb(configs, configs, configs);
     }
 
-    public static void testMultiDelegate2(string abc, callBackString cb)
+    public static void testMultiDelegate2(string configs, callBackString cb)
     {
         GameObject newGO = new GameObject();
-        cb( abc, abc, newGO);
+        cb( configs, configs, newGO);
         GameObject.Destroy(newGO);
     }
 
-    public static void testMultiDelegate3(string abc, callBackString cb)
+    public static void testMultiDelegate3(string configs, callBackString cb)
     {
         GameObject newGO = new GameObject();
         newGO.AddComponent<SC_LuaBehaviour>();
-        cb(abc, abc, newGO);
+        cb(configs, configs, newGO);
         GameObject.Destroy(newGO);
     }
 
-    public static void testMultiDelegate4(string abc, callBackString cb)
+    public static void testMultiDelegate4(string configs, callBackString cb)
     {
         GameObject newGO = new GameObject();
         newGO.AddComponent<SC_LuaBehaviour>();
-        cb(abc, abc, newGO);        
+        cb(configs, configs, newGO);        
         GameObject.Destroy(newGO);
     }
 
