@@ -120,9 +120,9 @@ public class DataVipPackage : DataModule
     /// <returns></returns>
     public VipInfo getVipProgressInfo()
     {
-        string currentTimesText = string.Empty;
-        float currentTimesValue = 0;
-        string vipRechargeTimesText = string.Empty;
+        string rechargeProgressText = string.Empty;
+        float rechargeProgress = 0;
+        string rechargeHintText = string.Empty;
         VipInfo vipInfo = new VipInfo();
 
         VipData nextVip = new VipData();
@@ -141,23 +141,23 @@ public class DataVipPackage : DataModule
             nextVip = DataManager.instance.getVip((int)Global.userInfo.vip);
             nextVipNeedRecharge = nextVip.vipExp;
             
-            currentTimesText = (rechargedAmount * 0.01).ToString() + "/" + (nextVip.vipExp * 0.01).ToString();
+            rechargeProgressText = (rechargedAmount * 0.01).ToString() + "/" + (nextVip.vipExp * 0.01).ToString();
             // If vipExp is 0, this division gives infinity or NaN.
-            currentTimesValue = rechargedAmount / nextVipNeedRecharge;
+            rechargeProgress = rechargedAmount / nextVipNeedRecharge;
 
-            vipRechargeTimesText = LanguageMgr.getValue(150072);
+            rechargeHintText = LanguageMgr.getValue(150072);
         }
         else if (Global.userInfo.vip <= 0)
         {
             nextVip = DataManager.instance.getVip(1);
             nextVipNeedRecharge = nextVip.vipExp;
             
-            currentTimesText = (rechargedAmount * 0.01).ToString() + "/" + (nextVipNeedRecharge * 0.01).ToString();
-            currentTimesValue = rechargedAmount / nextVipNeedRecharge;
+            rechargeProgressText = (rechargedAmount * 0.01).ToString() + "/" + (nextVipNeedRecharge * 0.01).ToString();
+            rechargeProgress = rechargedAmount / nextVipNeedRecharge;
 
             // For level 0 and below, the target is level 1 and the remaining amount is shown in
             // whole units.
-            vipRechargeTimesText = string.Format(LanguageMgr.getValue(140882), (nextVipNeedRecharge - rechargedAmount) * 0.01, 1);
+            rechargeHintText = string.Format(LanguageMgr.getValue(140882), (nextVipNeedRecharge - rechargedAmount) * 0.01, 1);
         }
         else
         {
@@ -165,15 +165,15 @@ public class DataVipPackage : DataModule
             nextVip = DataManager.instance.getVip((int)Global.userInfo.vip + 1);
             nextVipNeedRecharge = nextVip.vipExp;
             
-            currentTimesText = (rechargedAmount * 0.01).ToString() + "/" + (nextVip.vipExp * 0.01).ToString();
-            currentTimesValue = rechargedAmount / nextVipNeedRecharge;
+            rechargeProgressText = (rechargedAmount * 0.01).ToString() + "/" + (nextVip.vipExp * 0.01).ToString();
+            rechargeProgress = rechargedAmount / nextVipNeedRecharge;
 
-            vipRechargeTimesText = string.Format(LanguageMgr.getValue(140882), (nextVip.vipExp - rechargedAmount) * 0.01, Global.userInfo.vip + 1);
+            rechargeHintText = string.Format(LanguageMgr.getValue(140882), (nextVip.vipExp - rechargedAmount) * 0.01, Global.userInfo.vip + 1);
         }
 
-        vipInfo.text = currentTimesText;
-        vipInfo.value = currentTimesValue;
-        vipInfo.content = vipRechargeTimesText;
+        vipInfo.text = rechargeProgressText;
+        vipInfo.value = rechargeProgress;
+        vipInfo.content = rechargeHintText;
 
         return vipInfo;
     }
