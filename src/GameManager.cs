@@ -71,7 +71,7 @@ public class GameManager : MonoBehaviour
     public bool isPower = false;
     public bool isGetBullet = false;
     public bool isGetControlFlag = false;
-    private int loginFailTime = 0;
+    private int loginFailCount = 0;
     public bool haveLogind = false;
     public bool serverDiscon {get; set;}
     public bool showDiscon { get; set; }
@@ -498,22 +498,22 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// Login timeout: after 15 seconds without being stopped, the first failure offers a reconnect
     /// and counts it; every later failure sends an exception report and quits the application when
-    /// the prompt is confirmed. loginFailTime is never reset here, so a second timeout at any point
-    /// in the session ends the app.
+    /// the prompt is confirmed. loginFailCount is never reset here, so a second timeout at any
+    /// point in the session ends the app.
     /// </summary>
     IEnumerator _loginTimeout()
     {
         yield return new WaitForSeconds(15f);
         DebugProcess.addLog("Login Time Out");
         SceneManager.instance.IsInGame = false;
-        if (loginFailTime == 0)
+        if (loginFailCount == 0)
         {
             QWDebug.LogWarning(string.Format(LanguageMgr.getValue(130275), Global.userInfo.uin, SystemInfo.deviceUniqueIdentifier));
             NotifyWindow.instance.showMessage(LanguageMgr.getValue(130277), 1, () =>
 			{
                 startConnectCoroutine();
             });
-            loginFailTime++;
+            loginFailCount++;
         }
         else
         {
