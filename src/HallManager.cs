@@ -38,7 +38,7 @@ public class HallManager : Singleton<HallManager>
 	{
         foreach (FishStructs.AreaInfo _area in listArea)
         {
-			if ((uint)(_area.area_id) == areaID)
+			if (_area.area_id == areaID)
 				return _area;
 		}
 		return null;
@@ -48,7 +48,7 @@ public class HallManager : Singleton<HallManager>
 	{
         foreach (FishStructs.AreaInfo _area in listArea)
         {
-			if ((uint)(_area.area_id) == curArea)
+			if (_area.area_id == curArea)
 				return _area;
 		}
 		return null;

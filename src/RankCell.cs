@@ -65,7 +65,7 @@ public class RankCell : MonoBehaviour
             _score.gameObject.SetActive(false);
             _rank.gameObject.SetActive(false);
             _name.text = LanguageMgr.getValue(130094);//>50   
-            showVIP((uint)rankInfo.vip);
+            showVIP(rankInfo.vip);
             return;
         }
         else if (rankInfo.rank == 1)
@@ -75,7 +75,7 @@ public class RankCell : MonoBehaviour
             _rank.text = rankInfo.rank.ToString();
             _name.text = rankInfo.nick.ToString();
             _score.text = rankInfo.score.ToString();
-            showVIP((uint)rankInfo.vip);
+            showVIP(rankInfo.vip);
             // Ranks 1 to 3 use color entries 0 to 2; other ranks keep entry 3 from init, so each
             // color array needs at least 4 entries.
             ColorGradient(0);
@@ -88,7 +88,7 @@ public class RankCell : MonoBehaviour
             _rank.text = rankInfo.rank.ToString();
             _name.text = rankInfo.nick;
             _score.text = rankInfo.score.ToString();
-            showVIP((uint)rankInfo.vip);
+            showVIP(rankInfo.vip);
             ColorGradient(1);
         }
         else if (rankInfo.rank == 3)
@@ -98,7 +98,7 @@ public class RankCell : MonoBehaviour
             _rank.text = rankInfo.rank.ToString();
             _name.text = rankInfo.nick;
             _score.text = rankInfo.score.ToString();
-            showVIP((uint)rankInfo.vip);
+            showVIP(rankInfo.vip);
             ColorGradient(2);
         }
         else
@@ -108,7 +108,7 @@ public class RankCell : MonoBehaviour
             _rank.text = rankInfo.rank.ToString();
             _name.text = rankInfo.nick;
             _score.text = rankInfo.score.ToString();
-            showVIP((uint)rankInfo.vip);
+            showVIP(rankInfo.vip);
         }
 
         // Type 0 is gold and 1 is ticket; any other value hides the icon. initData passes 3.

@@ -109,7 +109,7 @@ public class TaskPromptInfo : MonoBehaviour
         _taskInfo = taskInfo;
         // The task id from the server must exist in the local task table, otherwise _task is used
         // below without a check.
-        _task = (TaskData)Singleton<DataManager>.instance.getTask((int)taskInfo.task_id);
+        _task = Singleton<DataManager>.instance.getTask((int)taskInfo.task_id);
         taskRemaindTime = (float)taskInfo.remaining_time;
 
         // A targetTime of 0 marks a task with no time limit, so the countdown label is hidden.
@@ -141,7 +141,7 @@ public class TaskPromptInfo : MonoBehaviour
             int fishId = int.Parse(taskSplited[0]);
             int finalCount = int.Parse(taskSplited[1]);
 			
-            FishData fd = (FishData)Singleton<DataManager>.instance.getFish(fishId);
+            FishData fd = Singleton<DataManager>.instance.getFish(fishId);
             string fishIcon = fd.icon;
             fishSpriteList[i].spriteName = fishIcon;
 			
@@ -221,7 +221,7 @@ public class TaskPromptInfo : MonoBehaviour
         _showTaskInfo(false);
         // The reward row is looked up by task id, so every claimable task needs a reward entry
         // with the same id.
-        RewardData rd = (RewardData)Singleton<DataManager>.instance.getReward((int)_taskInfo.task_id);
+        RewardData rd = Singleton<DataManager>.instance.getReward((int)_taskInfo.task_id);
         int gold = rd.gold;
         showRewardLabel(gold);
 
