@@ -158,8 +158,7 @@ public class FlagManager : Singleton<FlagManager>
     public bool isShowLogo()
    {
        // Before any reply has ever been stored the default 0 hides the logo.
-       bool f = PlayerPrefs.GetInt("logFlag",0) == 1 ? true : false;
-       return f;
+       return PlayerPrefs.GetInt("logFlag",0) == 1;
    }
 
     /// <summary>

@@ -34,7 +34,6 @@ public class PvpHelpWindow : MonoBehaviour {
     public void setTextLabel(int textIndex)
     {
         gameObject.SetActive(true);
-        string str = LanguageMgr.getValue(textIndex);
-        textLabel.text = str;
+        textLabel.text = LanguageMgr.getValue(textIndex);
     }
 }

@@ -160,8 +160,7 @@ public class RankCell : MonoBehaviour
 
     void showVIP(uint vip)
     {
-        bool b = vip > 0;
-        _vip.SetActive(b);
+        _vip.SetActive(vip > 0);
     }
 
 }

@@ -142,8 +142,7 @@ public class TaskPromptInfo : MonoBehaviour
             int finalCount = int.Parse(taskSplited[1]);
 			
             FishData fd = Singleton<DataManager>.instance.getFish(fishId);
-            string fishIcon = fd.icon;
-            fishSpriteList[i].spriteName = fishIcon;
+            fishSpriteList[i].spriteName = fd.icon;
 			
 			
             string[] curCountSplited = taskCompVal[i].Split(':');
