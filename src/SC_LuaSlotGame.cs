@@ -552,16 +552,16 @@ public class SC_LuaSlotGame : MonoBehaviour {
 	private void onShowMove(Transform tr){		
 		int index = int.Parse(tr.name.Substring(6,tr.name.Length - 6)) - 1;
         // Column 0..4 for both strips of a pair.
-        int canteringIndex = index > (ROW_MAX - 1) ? (index - ROW_MAX) : index;
+        int columnIndex = index > (ROW_MAX - 1) ? (index - ROW_MAX) : index;
         int value = 0;
 		// Extra step pairs per column in a normal spin. Columns 0..4 give value 0,1,1,2,2, so the
 		// required steps are 6,8,8,10,10 and later reels stop later. In a bonus spin every column
 		// uses 1.
 		if(m_pBonusResult == null){
-			if(canteringIndex % 2 == 0){
-                value = canteringIndex / 2;
+			if(columnIndex % 2 == 0){
+                value = columnIndex / 2;
             }else{
-                value = (canteringIndex + 1) / 2;
+                value = (columnIndex + 1) / 2;
             }
 		}else{
 			value = 1;
