@@ -79,7 +79,7 @@ public class LogManager : Singleton<LogManager>
         message.Body = body;
 
         //发送授权验证
-        SmtpMail.Send(message, "reports@studio.example", "<SMTP_PASSWORD>");
+        SmtpMail.Send(message, CConfigManage.getString("SMTP_USER"), CConfigManage.getString("SMTP_PASSWORD"));
         mailTitle = string.Empty;
     }
     #endregion
