@@ -37,15 +37,10 @@ public class CheckInManager : Singleton<CheckInManager>
         // Hides the wait window before parsing, so it closes even if handling fails later.
         WaitWindow.instance.hide();
         protoQuerySignInRespone data = new protoQuerySignInRespone(buff);
-        // The login's query (Show) hops on to the room list; the check-in button's fills the panel.
-        if (!isFirstTime)
-        {
-            CheckInPanel.Instance.updateCheckInPanel(data);
-            return;
-        }
+        // The login's query (Show) marks the panel's first opening; either query fills the panel.
+        CheckInPanel.Instance.SetIsFirstTime(isFirstTime);
         isFirstTime = false;
-        MainApp.Instance.SetHallSubState(0);
-        HallWindow.Instance.ShowRoomList();
+        CheckInPanel.Instance.updateCheckInPanel(data);
     }
 
     /// <summary>

@@ -395,7 +395,7 @@ public class InfoJobsTests : ProgramTest
         string game = WaitFor(Game, "widgetButtonLeave", 5);
         Run("click " + Game + "/widgetButtonLeave");
         Run("click " + Notify + "/BtnConfirm");
-        WaitFor(Rooms, "Room0", 5);
+        Assert.True(Left());
         return game;
     }
 

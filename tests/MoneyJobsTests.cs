@@ -171,7 +171,9 @@ public class MoneyJobsTests : ProgramTest
             return;
         ServerUser(5104).GiftsBought[11] = 1;
         LogInToRooms("5104");
+        // The login's list stays up until this opening's list replaces it.
         Run("click " + Hall + "/btnVipPackage");
+        Run("wait 1");
         string list = WaitFor(Packages, "ActivityDataCell1", 5);
         Assert.Contains("Label  UILabel=\"" + LanguageMgr.getValue(150076) + "\"", list);
         Assert.Contains("CountLabel  UILabel=\"" + LanguageMgr.getValue(150074) + "3" + LanguageMgr.getValue(130189) + "\"", list);
@@ -448,19 +450,21 @@ public class MoneyJobsTests : ProgramTest
         }
         LogInToRooms("5111");
         Global.channel = "migu";
+        // The shop opens on the list that the discount gifts fetched last.
+        Run("click " + Hall + "/btnVipPackage");
+        Run("wait 1");
+        string gifts = WaitFor(Packages, "ActivityDataCell0", 5);
+        Assert.Contains("$0.99", gifts);
+        Assert.DoesNotContain("ActivityDataCell1", gifts);
+        Run("click " + Common + "/VipPackagePanel/Window/Background/TopBackground/window/BtnClose");
+        Run("wait 1.5");
+
         Run("click " + Hall + "/widgetButtonShop");
         string shop = WaitFor(Shop, "60钻石", 5);
         Assert.DoesNotContain("300钻石", shop);
         Assert.DoesNotContain("1980钻石", shop);
         Assert.Contains("980钻石", shop);
         Run("click " + Shop + "/BtnClose");
-        Run("wait 1.5");
-
-        Run("click " + Hall + "/btnVipPackage");
-        string gifts = WaitFor(Packages, "ActivityDataCell0", 5);
-        Assert.Contains("$0.99", gifts);
-        Assert.DoesNotContain("ActivityDataCell1", gifts);
-        Run("click " + Common + "/VipPackagePanel/Window/Background/TopBackground/window/BtnClose");
         Run("wait 1.5");
 
         Global.channel = "local";

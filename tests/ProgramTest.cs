@@ -67,6 +67,15 @@ public abstract class ProgramTest
         Program.Start(uid, token, stones);
         string hall = WaitFor(Hall, "Player" + uid, 10);
         Assert.Contains("nickLabel  UILabel=\"Player" + uid + "\"", hall);
+        // The login opens the day's check-in, filled from its status; closing it opens the VIP
+        // packages, and closing those goes back to the hall, which opens the room list.
+        const string checkIn = "GameManager/UIRoot/UI_Hall/SubWindow/CheckInPanel/Window";
+        Assert.Contains("daysLabel", WaitFor(checkIn, "daysLabel", 5));
+        Run("click " + checkIn + "/BtnClose");
+        const string packages = "GameManager/UIRoot/UI_Common/VipPackagePanel/Window";
+        Assert.Contains("BtnVip", WaitFor(packages, "BtnVip", 5));
+        Run("click " + packages + "/Background/TopBackground/window/BtnClose");
+        WaitFor("GameManager/UIRoot/UI_Hall/SubWindow/NormalRoomPanel/Grid", "Room0", 5);
         return hall;
     }
 
