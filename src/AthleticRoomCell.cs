@@ -92,6 +92,8 @@ public class AthleticRoomCell : MonoBehaviour
             if (props != 0)
             {
                 itemData = Singleton<DataManager>.instance.getItem((uint)props);
+                reward1.SetActive(true);
+                reward1.transform.Find("Label").GetComponent<UILabel>().text = itemData.name;
                 num++;
             }
             if (rewardData.ticket > 0)

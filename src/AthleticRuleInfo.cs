@@ -106,11 +106,34 @@ public class AthleticRuleInfo : MonoBehaviour
 				}
                 num++;
             }
+			if (rewardData.diamond > 0)
+            {
+				string diamondText = HallWindow.setNumberFormat(rewardData.diamond);
+                if (num == 1)
+                {
+                    Reward1.SetActive(true);
+                    Reward1.transform.Find("Sprite").GetComponent<UISprite>().spriteName = "钻石";
+                    Reward1.transform.Find("Label").GetComponent<UILabel>().text = diamondText;
+                }
+                else if (num == 2)
+                {
+                    Reward2.SetActive(true);
+                    Reward2.transform.Find("Sprite").GetComponent<UISprite>().spriteName = "钻石";
+                    Reward2.transform.Find("Label").GetComponent<UILabel>().text = diamondText;
+                }
+				else if (num == 3)
+				{
+					Reward3.SetActive(true);
+					Reward3.transform.Find("Sprite").GetComponent<UISprite>().spriteName = "钻石";
+					Reward3.transform.Find("Label").GetComponent<UILabel>().text = diamondText;
+				}
+                num++;
+            }
             // A tier whose two ranks are equal is a single rank; -1 as the upper rank uses the
             // open-ended text.
             if (rewardData.rank[0] == rewardData.rank[1])
             {
-                rankLabel.text = string.Format(LanguageMgr.getValue(130097), rewardData.rank[0]);
+                rankLabel.text = string.Format(LanguageMgr.getValue(130097) + "{0}" + LanguageMgr.getValue(130099), rewardData.rank[0]);
             }
             else if (rewardData.rank[1] == -1)
             {
@@ -118,7 +141,7 @@ public class AthleticRuleInfo : MonoBehaviour
             }
             else
             {
-                rankLabel.text = string.Format(LanguageMgr.getValue(130099), rewardData.rank[0], rewardData.rank[1]);
+                rankLabel.text = string.Format(LanguageMgr.getValue(130097) + "{0}-{1}" + LanguageMgr.getValue(130099), rewardData.rank[0], rewardData.rank[1]);
 
             }
         }

@@ -582,7 +582,7 @@ public class GameInfoWin : MonoBehaviour
             // text, and anything else shows a range.
             if (data1.rank[0] == data1.rank[1])
             {
-                label.text = string.Format(LanguageMgr.getValue(130097), data1.rank[0]);
+                label.text = string.Format(LanguageMgr.getValue(130097) + "{0}" + LanguageMgr.getValue(130099), data1.rank[0]);
             }
             else if (data1.rank[1] == -1)
             {
@@ -590,7 +590,7 @@ public class GameInfoWin : MonoBehaviour
             }
             else
             {
-                label.text = string.Format(LanguageMgr.getValue(130099), data1.rank[0], data1.rank[1]);
+                label.text = string.Format(LanguageMgr.getValue(130097) + "{0}-{1}" + LanguageMgr.getValue(130099), data1.rank[0], data1.rank[1]);
             }
         }
     }

@@ -153,10 +153,22 @@ public class CompeteJobsTests : ProgramTest
         s_server.State.Luck = new FixedLuck(0);
         AddUser(4800, 1000, 0);
         Enter("4800");
+        // A first prize of an item, tickets and diamonds: the room's row shows the item first, and
+        // the rule tab's first tier lists all three.
+        RewardData first = DataManager.instance.getReward(91);
+        first.items[0] = "1001:1";
+        first.diamond = 5;
+        string item = DataManager.instance.getItem(1001).name;
 
         Run("click " + Hall + "/btnAthletic");
+        Assert.Contains("Label  UILabel=\"" + item + "\"", WaitFor(Athletic + "/AthleticRooms/RoomList/Grid/Room0/Reward1", item, 5));
+        Assert.Contains("Label  UILabel=\"30\"", Run("show " + Athletic + "/AthleticRooms/RoomList/Grid/Room0/Reward2"));
         Run("click " + Athletic + "/AthleticRooms/RoomList/Grid/Room0");
         Assert.Equal("BtnRule", Checked(Athletic + "/RoomInfo/Toggle"));
+        string tier = Run("show " + Athletic + "/RoomInfo/RuleInfo/grid/cell0");
+        Assert.Contains("RankLabel  UILabel=\"" + LanguageMgr.getValue(130097) + 1 + LanguageMgr.getValue(130099) + "\"", tier);
+        Assert.Contains("Label  UILabel=\"" + item + "\"", tier);
+        Assert.Contains("Label  UILabel=\"5\"", Run("show " + Athletic + "/RoomInfo/RuleInfo/grid/cell0/Reward3"));
         Run("click " + Athletic + "/RoomInfo/Toggle/BtnRankToday");
         Assert.Contains("playerRankLabel  UILabel=\"0\"", WaitFor(Athletic + "/RoomInfo/RankInfoToday", "playerRankLabel  UILabel=\"0\"", 5));
         // The rule and board tabs are one group: the clicked tab alone is checked.
