@@ -66,8 +66,8 @@ using SLua;
 				progressBar.fillAmount = currValue;
 				if (onComplete != null)
 				{
-					onComplete ();
 					isAuto = false;
+					onComplete ();
 				}
 			}
 
