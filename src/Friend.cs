@@ -68,9 +68,10 @@ public class Friend : MonoBehaviour
     void _give()
     {
         Singleton<FriendManager>.instance.reqSendGold(friendInfo.f_uin);
+        friendInfo.today_gift = (int)FriendManager.GiveStatus.HAVE_GIVEN;
 
-        // The row updates at once without waiting for the server reply; the gold label hides again
-        // after one second.
+        // The row and its friend's entry update at once without waiting for the server reply; the
+        // gold label hides again after one second.
         _givenGoldLabel.enabled = true;
         _btnGive.isEnabled = false;
         _giveBtnLabel.text = LanguageMgr.getValue(130155) + LanguageMgr.getValue(130156) + "[-]";
