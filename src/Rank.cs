@@ -70,6 +70,7 @@ public class Rank : MonoBehaviour
                 cell.name = "rank" + i;
                 rankCellList.Add(cell);
             }
+            rankCellList[i].GetComponent<RoomRankCell>().updateCell(rankList[i], 3);
 
             grid.GetComponent<UIGrid>().Reposition();
         }
