@@ -492,8 +492,8 @@ public class GameInfoWin : MonoBehaviour
     }
 
     /// <summary>
-    /// Fills up to three reward slots in order: item, then tickets, then gold. itemNum counts the
-    /// next free slot starting at 1, so with no item the tickets go into Reward1.
+    /// Fills up to three reward slots in order: item, then tickets, gold and diamonds. itemNum
+    /// counts the next free slot starting at 1, so with no item the tickets go into Reward1.
     /// </summary>
     private void _setRankCellInfo(GameObject go, RewardData data)
     {
@@ -526,8 +526,9 @@ public class GameInfoWin : MonoBehaviour
                 {
                     itemName = item.name;
                 }
-                // The item takes a slot even when its data is missing, yet only its name is
-                // resolved and nothing is drawn in Reward1.
+                // The item takes Reward1 even when its data is missing; then its name is empty.
+                reward1.SetActive(true);
+                reward1.transform.Find("Label").GetComponent<UILabel>().text = itemName;
                 itemNum++;
             }
 
@@ -575,6 +576,30 @@ public class GameInfoWin : MonoBehaviour
                     reward3.SetActive(true);
                     reward3.transform.Find("Sprite").GetComponent<UISprite>().spriteName = "Icon_Gold";
                     reward3.transform.Find("Label").GetComponent<UILabel>().text = gold;
+                }
+                itemNum++;
+            }
+
+            if (data1.diamond > 0)
+            {
+                string diamond = HallWindow.setNumberFormat(data1.diamond);
+                if (itemNum == 1)
+                {
+                    reward1.SetActive(true);
+                    reward1.transform.Find("Sprite").GetComponent<UISprite>().spriteName = "Icon_Diamond";
+                    reward1.transform.Find("Label").GetComponent<UILabel>().text = diamond;
+                }
+                else if (itemNum == 2)
+                {
+                    reward2.SetActive(true);
+                    reward2.transform.Find("Sprite").GetComponent<UISprite>().spriteName = "Icon_Diamond";
+                    reward2.transform.Find("Label").GetComponent<UILabel>().text = diamond;
+                }
+                else if (itemNum == 3)
+                {
+                    reward3.SetActive(true);
+                    reward3.transform.Find("Sprite").GetComponent<UISprite>().spriteName = "Icon_Diamond";
+                    reward3.transform.Find("Label").GetComponent<UILabel>().text = diamond;
                 }
                 itemNum++;
             }

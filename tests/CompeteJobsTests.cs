@@ -238,10 +238,19 @@ public class CompeteJobsTests : ProgramTest
         AddUser(4501, 0, 0).AddScore(201, DateTime.Today, 900);
         AddUser(4500, 500, 0);
         Enter("4500");
+        // The last tier's prize of an item, gold and diamonds fills its three slots in that order.
+        RewardData last = DataManager.instance.getReward(83);
+        last.items[0] = "1001:1";
+        last.diamond = 5;
 
         Run("click " + HallUI + "/BottmPanel/pkBtn");
         string info = WaitFor(FishJoy + "/GameInfoWin", "ConditionLabel  UILabel=\"1000\"", 5);
         Assert.Contains("RankLabel  UILabel=\"" + LanguageMgr.getValue(130451) + "\"", info);
+        string rewards = FishJoy + "/GameInfoWin/Scroll View/RewardGrid/";
+        Assert.Contains("RankLabel  UILabel=\"" + LanguageMgr.getValue(130097) + 1 + LanguageMgr.getValue(130099) + "\"", Run("show " + rewards + "cell0"));
+        Assert.Contains("Label  UILabel=\"" + DataManager.instance.getItem(1001).name + "\"", Run("show " + rewards + "cell2/Reward1"));
+        Assert.Contains("Label  UILabel=\"1000\"", Run("show " + rewards + "cell2/Reward2"));
+        Assert.Contains("Label  UILabel=\"5\"", Run("show " + rewards + "cell2/Reward3"));
         // The room tabs are one group: the clicked tab alone is checked.
         Assert.Equal("toggle0", Checked(FishJoy + "/PVPWindow/Toggle"));
         Run("click " + FishJoy + "/PVPWindow/Toggle/toggle1");
