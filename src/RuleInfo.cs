@@ -119,6 +119,31 @@ public class RuleInfo : MonoBehaviour
 				++rewardCount;
 			}
 			
+			if (rewardData.diamond > 0)
+			{
+				string diamond = HallWindow.setNumberFormat(rewardData.diamond);
+				
+				if (rewardCount == 1)
+				{
+					reward1.SetActive(true);
+					reward1.transform.Find("Sprite").GetComponent<UISprite>().spriteName = "钻石";
+					reward1.transform.Find("Label").GetComponent<UILabel>().text = diamond;
+				}
+				else if (rewardCount == 2)
+				{
+					reward2.SetActive(true);
+					reward2.transform.Find("Sprite").GetComponent<UISprite>().spriteName = "钻石";
+					reward2.transform.Find("Label").GetComponent<UILabel>().text = diamond;
+				}
+				else if (rewardCount == 3)
+				{
+					reward3.SetActive(true);
+					reward3.transform.Find("Sprite").GetComponent<UISprite>().spriteName = "钻石";
+					reward3.transform.Find("Label").GetComponent<UILabel>().text = diamond;
+				}
+				++rewardCount;
+			}
+			
 			// Equal bounds show a single rank, an upper bound of -1 shows its own text, and
 			// anything else shows a range such as 4-10.
 			if (rewardData.rank[0] == rewardData.rank[1])
