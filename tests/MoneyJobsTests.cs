@@ -21,16 +21,11 @@ public class MoneyJobsTests : ProgramTest
     // What SDKBase shows for a cancelled payment, the Google Play stand-in's answer.
     const string PayCancelled = "支付取消";
 
-    // Logs in and waits for the client's own hop from the hall to the room list, which would
+    // Logs in; LogIn waits for the client's own hop from the hall to the room list, which would
     // close a window opened before it.
     static void LogInToRooms(string uid, string stones = "0")
     {
         LogIn(uid, string.Empty, stones);
-        for (int i = 0; i < 40 && HallController.Instance.NowWin != HallSunWin.Room; i++)
-        {
-            Run("wait 0.25");
-        }
-        Assert.Equal(HallSunWin.Room, HallController.Instance.NowWin);
     }
 
     static GameServer.Order LastOrder()

@@ -75,8 +75,17 @@ public abstract class ProgramTest
         const string packages = "GameManager/UIRoot/UI_Common/VipPackagePanel/Window";
         Assert.Contains("BtnVip", WaitFor(packages, "BtnVip", 5));
         Run("click " + packages + "/Background/TopBackground/window/BtnClose");
-        WaitFor("GameManager/UIRoot/UI_Hall/SubWindow/NormalRoomPanel/Grid", "Room0", 5);
+        WaitForRoomList();
         return hall;
+    }
+
+    // Runs frames until the login has hopped on to the room list, as a person waits for it before
+    // opening a window the room list would close.
+    protected static void WaitForRoomList()
+    {
+        for (float t = 0; t < 10 && HallController.Instance.NowWin != HallSunWin.Room; t += 0.25f)
+            Run("wait 0.25");
+        Assert.Equal(HallSunWin.Room, HallController.Instance.NowWin);
     }
 
     protected static string Run(string line)

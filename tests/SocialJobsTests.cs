@@ -341,13 +341,11 @@ public class SocialJobsTests : ProgramTest
         }
     }
 
-    // Logs in and waits for the client's own hop to the room list, which would close a panel opened
-    // before it.
+    // Logs in; LogIn waits for the client's own hop to the room list, which would close a panel
+    // opened before it.
     static void logIn(string uid)
     {
         LogIn(uid, string.Empty, "0");
-        for (float t = 0; t < 5 && HallController.Instance.NowWin != HallSunWin.Room; t += 0.25f)
-            Run("wait 0.25");
     }
 
     static void addFriend(string name)

@@ -27,15 +27,6 @@ public class TaskJobsTests : ProgramTest
         return s_server.State.GetOrAddUser(uin);
     }
 
-    // Runs frames until the login has hopped on to the room list (check-in → room list), as a
-    // person waits for it before opening a window the room list would close.
-    static void WaitForRoomList()
-    {
-        for (float t = 0; t < 10 && HallController.Instance.NowWin != HallSunWin.Room; t += 0.25f)
-            Run("wait 0.25");
-        Assert.Equal(HallSunWin.Room, HallController.Instance.NowWin);
-    }
-
     // Enters the first room as soon as the login has settled, catches three clownfish (tDictFish
     // 101) and leaves again.
     static void CatchClownfish(string uid)
